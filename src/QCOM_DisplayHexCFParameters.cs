@@ -1,0 +1,345 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+public partial class QCOM_GUIClass
+{
+
+	private void QCOM_DisplayHexCFParameters (string filePathString, [MarshalAs(UnmanagedType.U1)] bool primaryDisplay)
+	{
+		string[] QCOM_CF_ParameterArray;
+		string version;
+		Button displayNativeRefCFFButton;
+		Button displayNativeNonRefCFFButton;
+		Button closeParametersWindowButton;
+		Label totalParametersLabel;
+		long parameterNumberSigned;
+		Label parameterLabel;
+		Label littleEndianLabel;
+		string @string;
+		StreamReader textStreamReader;
+		byte localQCOM_EventLogSeverity;
+		object[] QCOM_RecordEvent_arguments;
+		object[] ErrorAlert_arguments_;
+		string refCrfPath;
+		string refCrtPath;
+		uint numberRemaining;
+		string nonRefCffPath;
+		string nonRefCftPath;
+		object[] ErrorAlert_arguments;
+		int lineArray;
+		uint QCOM_RetrieveCoefficientFileParameters_returnVal__;
+		string[] coefficientArray;
+		int counter;
+		int col1_mshb;
+		int col1_mlsb;
+		int col1_llsb;
+		int col1_lshb;
+		int col2_mshb;
+		int col2_mlsb;
+		int col2_llsb;
+		int col2_lshb;
+		byte localIsLittleEndian;
+		object[] QCOM_RecordEvent_arguments_;
+		
+		version = null;
+		localIsLittleEndian = 0;
+		localQCOM_EventLogSeverity = 0;
+		QCOM_RecordEvent_arguments = new object[1];
+		QCOM_RecordEvent_arguments [0] = "QCOM_DisplayHexCFParameters";
+		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
+			localQCOM_EventLogSeverity = 0;
+		} else {
+			localQCOM_EventLogSeverity = 1;
+		}
+		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "{0} called", QCOM_RecordEvent_arguments);
+		if (filePathString != null && filePathString.Length != 0 && File.Exists (filePathString)) {
+			QCOM_CF_ParameterArray = new string[70];
+			QCOM_CF_ParameterArray [0] = "Transducer serial number";
+			QCOM_CF_ParameterArray [1] = "Transducer model / part number";
+			QCOM_CF_ParameterArray [2] = "Calibration date";
+			QCOM_CF_ParameterArray [3] = "Minimum pressure";
+			QCOM_CF_ParameterArray [4] = "Maximum pressure";
+			QCOM_CF_ParameterArray [5] = "Minimum temperature";
+			QCOM_CF_ParameterArray [6] = "Maximum temperature";
+			QCOM_CF_ParameterArray [7] = "Primary calibration type";
+			QCOM_CF_ParameterArray [8] = "Pressure prescale type";
+			QCOM_CF_ParameterArray [9] = "Pressure polynomial order for pressure";
+			QCOM_CF_ParameterArray [10] = "Pressure polynomial order for temperature";
+			QCOM_CF_ParameterArray [11] = "Pressure scale factor (standard units)";
+			QCOM_CF_ParameterArray [12] = "Pressure scale factor (alternate units)";
+			QCOM_CF_ParameterArray [13] = "Pressure alternate units offset";
+			QCOM_CF_ParameterArray [14] = "Pressure Coefficient 0";
+			QCOM_CF_ParameterArray [15] = "Pressure Coefficient 1";
+			QCOM_CF_ParameterArray [16] = "Pressure Coefficient 2";
+			QCOM_CF_ParameterArray [17] = "Pressure Coefficient 3";
+			QCOM_CF_ParameterArray [18] = "Pressure Coefficient 4";
+			QCOM_CF_ParameterArray [19] = "Pressure Coefficient 5";
+			QCOM_CF_ParameterArray [20] = "Pressure Coefficient 6";
+			QCOM_CF_ParameterArray [21] = "Pressure Coefficient 7";
+			QCOM_CF_ParameterArray [22] = "Pressure Coefficient 8";
+			QCOM_CF_ParameterArray [23] = "Pressure Coefficient 9";
+			QCOM_CF_ParameterArray [24] = "Pressure Coefficient 10";
+			QCOM_CF_ParameterArray [25] = "Pressure Coefficient 11";
+			QCOM_CF_ParameterArray [26] = "Pressure Coefficient 12";
+			QCOM_CF_ParameterArray [27] = "Pressure Coefficient 13";
+			QCOM_CF_ParameterArray [28] = "Pressure Coefficient 14";
+			QCOM_CF_ParameterArray [29] = "Pressure Coefficient 15";
+			QCOM_CF_ParameterArray [30] = "Pressure Coefficient 16";
+			QCOM_CF_ParameterArray [31] = "Pressure Coefficient 17";
+			QCOM_CF_ParameterArray [32] = "Pressure Coefficient 18";
+			QCOM_CF_ParameterArray [33] = "Pressure Coefficient 19";
+			QCOM_CF_ParameterArray [34] = "Pressure Coefficient 20";
+			QCOM_CF_ParameterArray [35] = "Pressure Coefficient 21";
+			QCOM_CF_ParameterArray [36] = "Pressure Coefficient 22";
+			QCOM_CF_ParameterArray [37] = "Pressure Coefficient 23";
+			QCOM_CF_ParameterArray [38] = "Pressure Coefficient 24";
+			QCOM_CF_ParameterArray [39] = "Secondary calibration type";
+			QCOM_CF_ParameterArray [40] = "Temperature prescale type";
+			QCOM_CF_ParameterArray [41] = "Temperature polynomial order for pressure";
+			QCOM_CF_ParameterArray [42] = "Temperature polynomial order for temperature";
+			QCOM_CF_ParameterArray [43] = "Temperature scale factor (standard units)";
+			QCOM_CF_ParameterArray [44] = "Temperature scale factor (alternate units)";
+			QCOM_CF_ParameterArray [45] = "Temperature alternate units offset";
+			QCOM_CF_ParameterArray [46] = "Temperature Coefficient 0";
+			QCOM_CF_ParameterArray [47] = "Temperature Coefficient 1";
+			QCOM_CF_ParameterArray [48] = "Temperature Coefficient 2";
+			QCOM_CF_ParameterArray [49] = "Temperature Coefficient 3";
+			QCOM_CF_ParameterArray [50] = "Temperature Coefficient 4";
+			QCOM_CF_ParameterArray [51] = "Temperature Coefficient 5";
+			QCOM_CF_ParameterArray [52] = "Temperature Coefficient 6";
+			QCOM_CF_ParameterArray [53] = "Temperature Coefficient 7";
+			QCOM_CF_ParameterArray [54] = "Temperature Coefficient 8";
+			QCOM_CF_ParameterArray [55] = "Temperature Coefficient 9";
+			QCOM_CF_ParameterArray [56] = "Temperature Coefficient 10";
+			QCOM_CF_ParameterArray [57] = "Temperature Coefficient 11";
+			QCOM_CF_ParameterArray [58] = "Temperature Coefficient 12";
+			QCOM_CF_ParameterArray [59] = "Temperature Coefficient 13";
+			QCOM_CF_ParameterArray [60] = "Temperature Coefficient 14";
+			QCOM_CF_ParameterArray [61] = "Temperature Coefficient 15";
+			QCOM_CF_ParameterArray [62] = "Temperature Coefficient 16";
+			QCOM_CF_ParameterArray [63] = "Temperature Coefficient 17";
+			QCOM_CF_ParameterArray [64] = "Temperature Coefficient 18";
+			QCOM_CF_ParameterArray [65] = "Temperature Coefficient 19";
+			QCOM_CF_ParameterArray [66] = "Temperature Coefficient 20";
+			QCOM_CF_ParameterArray [67] = "Temperature Coefficient 21";
+			QCOM_CF_ParameterArray [68] = "Temperature Coefficient 22";
+			QCOM_CF_ParameterArray [69] = "Temperature Coefficient 23";
+			textStreamReader = File.OpenText (filePathString);
+			if (textStreamReader != null) {
+				@string = textStreamReader.ReadLine ().Trim ();
+				if (Module1.isdigit ((byte)@string [11]) != 0) {
+					col1_mshb = (int)@string [11] - 48;
+				} else {
+					col1_mshb = (int)Module1.toupper ((byte)@string [11]) - 55;
+				}
+				if (Module1.isdigit ((byte)@string [12]) != 0) {
+					col1_mlsb = (int)@string [12] - 48;
+				} else {
+					col1_mlsb = (int)Module1.toupper ((byte)@string [12]) - 55;
+				}
+				if (Module1.isdigit ((byte)@string [9]) != 0) {
+					col1_llsb = (int)@string [9] - 48;
+				} else {
+					col1_llsb = (int)Module1.toupper ((byte)@string [9]) - 55;
+				}
+				if (Module1.isdigit ((byte)@string [10]) != 0) {
+					col1_lshb = (int)@string [10] - 48;
+				} else {
+					col1_lshb = (int)Module1.toupper ((byte)@string [10]) - 55;
+				}
+				if ((((((int)col1_mshb & 15) << 4 | (int)col1_mlsb & 15) << 4 | (int)col1_llsb & 15) << 4 | (int)col1_lshb & 15) == 1037) {
+					localIsLittleEndian = 1;
+				}
+				if (Module1.isdigit ((byte)@string [15]) != 0) {
+					col2_mshb = (int)@string [15] - 48;
+				} else {
+					col2_mshb = (int)Module1.toupper ((byte)@string [15]) - 55;
+				}
+				if (Module1.isdigit ((byte)@string [16]) != 0) {
+					col2_mlsb = (int)@string [16] - 48;
+				} else {
+					col2_mlsb = (int)Module1.toupper ((byte)@string [16]) - 55;
+				}
+				if (Module1.isdigit ((byte)@string [13]) != 0) {
+					col2_llsb = (int)@string [13] - 48;
+				} else {
+					col2_llsb = (int)Module1.toupper ((byte)@string [13]) - 55;
+				}
+				if (Module1.isdigit ((byte)@string [14]) != 0) {
+					col2_lshb = (int)@string [14] - 48;
+				} else {
+					col2_lshb = (int)Module1.toupper ((byte)@string [14]) - 55;
+				}
+				version = string.Format ("{0}.{1:D2}", (int)col2_llsb * 10 + (int)col2_lshb, (int)col2_mshb * 10 + (int)col2_mlsb);
+				textStreamReader.Close ();
+			}
+			coefficientArray = new string[71];
+			QCOM_RetrieveCoefficientFileParameters_returnVal__ = QCOM_RetrieveCoefficientFileParameters (filePathString, coefficientArray);
+			if (QCOM_RetrieveCoefficientFileParameters_returnVal__ == 0) {
+				displayHexCFParametersWindow = new Form ();
+				displayHexCFParametersWindow.MaximizeBox = false;
+				displayHexCFParametersWindow.HelpButton = false;
+				displayHexCFParametersWindow.Icon = QCOM_SoftwareIcon;
+				displayHexCFParametersWindow.BackgroundImage = whiteSandBackground;
+				displayHexCFParametersWindow.Text = string.Format ("Coefficient File Parameters from " + "{0}", filePathString);
+				if (QCOM_StringWidth (displayHexCFParametersWindow.Text) + 430 > 890) {
+					numberRemaining = QCOM_StringWidth (displayHexCFParametersWindow.Text) + 430;
+				} else {
+					numberRemaining = 890;
+				}
+				displayHexCFParametersWindow.Size = new Size ((int)numberRemaining, 790);
+				displayHexCFParametersWindow.Font = new Font (FontFamily.GenericSansSerif, 10.0f, FontStyle.Regular);
+				displayHexCFParametersWindow.FormBorderStyle = FormBorderStyle.Fixed3D;
+				lineArray = 0;
+				for (; ; ) {
+					counter = 0;
+					parameterLabel = new Label ();
+					parameterLabel.Text = string.Format ("{0} : {1}", QCOM_CF_ParameterArray [lineArray], coefficientArray [lineArray]);
+					parameterNumberSigned = (long)QCOM_CF_ParameterArray.Length / 2;
+					if ((long)lineArray > parameterNumberSigned - 1)
+						counter = 1;
+
+					parameterLabel.Location = new Point (counter * 430 + 10, lineArray % (int)parameterNumberSigned * 20 + 10);
+					parameterLabel.Size = new Size (420, 16);
+					parameterLabel.BackColor = System.Drawing.Color.Transparent;
+					parameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+					displayHexCFParametersWindow.Controls.Add (parameterLabel);
+					lineArray++;
+					if (!(lineArray < 70)) {
+						break;
+					}
+				}
+				totalParametersLabel = new Label ();
+				totalParametersLabel.Text = string.Format ("File Version: {0}", version);
+				totalParametersLabel.Location = new Point (10, displayHexCFParametersWindow.Bottom - 66);
+				totalParametersLabel.Size = new Size (120, 16);
+				totalParametersLabel.BackColor = System.Drawing.Color.Transparent;
+				totalParametersLabel.TextAlign = ContentAlignment.MiddleLeft;
+				displayHexCFParametersWindow.Controls.Add (totalParametersLabel);
+				littleEndianLabel = new Label ();
+				if ((int)localIsLittleEndian != 0) {
+					littleEndianLabel.Text = "Coefficient and floating-point storage orientation: " + "Little-endian";
+				} else {
+					littleEndianLabel.Text = "Coefficient and floating-point storage orientation: " + "Big-endian";
+				}
+				littleEndianLabel.Location = new Point (totalParametersLabel.Right + 15, totalParametersLabel.Top);
+				littleEndianLabel.Size = new Size (400, 16);
+				littleEndianLabel.BackColor = System.Drawing.Color.Transparent;
+				littleEndianLabel.TextAlign = ContentAlignment.MiddleLeft;
+				displayHexCFParametersWindow.Controls.Add (littleEndianLabel);
+				if (primaryDisplay) {
+					refCrfPath = string.Format ("{0}\\{1}.crf", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					refCrtPath = string.Format ("{0}\\{1}.crt", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					if (File.Exists (refCrfPath) && File.Exists (refCrtPath)) {
+						displayNativeRefCFFButton = new Button ();
+						displayNativeRefCFFButton.Tag = refCrfPath;
+						displayNativeRefCFFButton.Text = "Display Native\nRef Files";
+						displayNativeRefCFFButton.Location = new Point (displayHexCFParametersWindow.Right - 330, displayHexCFParametersWindow.Bottom - 77);
+						displayNativeRefCFFButton.Size = new Size (100, 32);
+						displayNativeRefCFFButton.Font = new Font (FontFamily.GenericSansSerif, 8.0f, FontStyle.Regular);
+						if (displayNativeRefCFFButton != null) {
+							displayNativeRefCFFButton.BackgroundImage = sandBackground;
+							displayNativeRefCFFButton.BackColor = System.Drawing.Color.Transparent;
+							displayNativeRefCFFButton.Cursor = Cursors.Hand;
+						}
+						displayNativeRefCFFButton.Click += QCOM_DisplayNativeRefCFParametersButtonClicked;
+						displayHexCFParametersWindow.Controls.Add (displayNativeRefCFFButton);
+					}
+					nonRefCffPath = string.Format ("{0}\\{1}.cff", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					nonRefCftPath = string.Format ("{0}\\{1}.cft", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					if (File.Exists (nonRefCffPath) && File.Exists (nonRefCftPath)) {
+						displayNativeNonRefCFFButton = new Button ();
+						displayNativeNonRefCFFButton.Tag = (string)nonRefCffPath;
+						displayNativeNonRefCFFButton.Text = "Display Native\nNon-ref Files";
+						displayNativeNonRefCFFButton.Location = new Point (displayHexCFParametersWindow.Right - 215, displayHexCFParametersWindow.Bottom - 77);
+						displayNativeNonRefCFFButton.Size = new Size (100, 32);
+						displayNativeNonRefCFFButton.Font = new Font (FontFamily.GenericSansSerif, 8.0f, FontStyle.Regular);
+						if (displayNativeNonRefCFFButton != null) {
+							displayNativeNonRefCFFButton.BackgroundImage = sandBackground;
+							displayNativeNonRefCFFButton.BackColor = System.Drawing.Color.Transparent;
+							displayNativeNonRefCFFButton.Cursor = Cursors.Hand;
+						}
+						displayNativeNonRefCFFButton.Click += QCOM_DisplayNativeNonRefCFParametersButtonClicked;
+						displayHexCFParametersWindow.Controls.Add (displayNativeNonRefCFFButton);
+					}
+				}
+				closeParametersWindowButton = new Button ();
+				closeParametersWindowButton.Text = "Close";
+				closeParametersWindowButton.Location = new Point (displayHexCFParametersWindow.Right - 100, displayHexCFParametersWindow.Bottom - 70);
+				closeParametersWindowButton.Size = new Size (75, 25);
+				closeParametersWindowButton.Font = new Font (FontFamily.GenericSansSerif, 8.0f, FontStyle.Regular);
+				closeParametersWindowButton.DialogResult = DialogResult.OK;
+				if (closeParametersWindowButton != null) {
+					closeParametersWindowButton.BackgroundImage = sandBackground;
+					closeParametersWindowButton.BackColor = System.Drawing.Color.Transparent;
+					closeParametersWindowButton.Cursor = Cursors.Hand;
+				}
+				closeParametersWindowButton.Click += QCOM_DisplayHexCFParametersCloseWindow;
+				displayHexCFParametersWindow.Controls.Add (closeParametersWindowButton);
+				displayHexCFParametersWindow.AcceptButton = closeParametersWindowButton;
+				displayHexCFParametersWindow.CancelButton = closeParametersWindowButton;
+				displayHexCFParametersWindow.ShowDialog ();
+			} else {
+				ErrorAlert_arguments_ = new object[0];
+				QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, QCOM_RetrieveCoefficientFileParameters_returnVal__, 257u, string.Format ("QCOM_RetrieveCoefficientFileParameters(hex) for\n" + "{0}", filePathString), ErrorAlert_arguments_);
+			}
+		} else if (filePathString != null && filePathString.Length != 0) {
+			ErrorAlert_arguments = new object[1];
+			ErrorAlert_arguments [0] = (string)filePathString;
+			QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, 0, 256u, "File '{0}'\n" + "could not be found", ErrorAlert_arguments);
+		} else {
+			ErrorAlert_arguments = new object[0];
+			QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, 0, 256u, "Invalid filename pointer", ErrorAlert_arguments);
+		}
+		QCOM_RecordEvent_arguments_ = new object[1];
+		QCOM_RecordEvent_arguments_ [0] = "QCOM_DisplayHexCFParameters";
+		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
+			localQCOM_EventLogSeverity = 0;
+		} else {
+			localQCOM_EventLogSeverity = 1;
+		}
+		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "{0} concluded", QCOM_RecordEvent_arguments_);
+		return;
+	}
+
+	private void QCOM_DisplayHexCFParametersButtonClicked (object sender, EventArgs evt)
+	{
+		string cffPath;
+		byte localQCOM_EventLogSeverity;
+		object[] QCOM_RecordEvent_arguments;
+		
+		cffPath = (string)(sender as Button).Tag;
+		QCOM_RecordEvent_arguments = new object[0];
+		localQCOM_EventLogSeverity = 0;
+		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
+			localQCOM_EventLogSeverity = 0;
+		} else {
+			localQCOM_EventLogSeverity = 1;
+		}
+		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "Display Hex Coefficient File Parameters button clicked", QCOM_RecordEvent_arguments);
+		QCOM_DisplayHexCFParameters (cffPath, false);
+		return;
+	}
+
+	private void QCOM_DisplayHexCFParametersCloseWindow (object sender, EventArgs evt)
+	{
+		byte localQCOM_EventLogSeverity;
+		object[] QCOM_RecordEvent_arguments;
+		
+		QCOM_RecordEvent_arguments = new object[0];
+		localQCOM_EventLogSeverity = 0;
+		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
+			localQCOM_EventLogSeverity = 0;
+		} else {
+			localQCOM_EventLogSeverity = 1;
+		}
+		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "Hex Coefficient File Parameters window closed", QCOM_RecordEvent_arguments);
+		displayHexCFParametersWindow.Close();
+		return;
+	}
+
+
+}

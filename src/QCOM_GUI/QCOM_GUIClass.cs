@@ -1,0 +1,438 @@
+#if X86
+using Microsoft.VisualC;
+#endif
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+
+
+
+public partial class QCOM_GUIClass : System.Windows.Forms.Form
+{
+    private void QCOM_LogAllUpdateCaptions()
+	{
+		const string funcName = "QCOM_LogAllUpdateCaptions";
+	        
+		byte tempCond;
+		if(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled)	tempCond = 1;	else	tempCond = 0;
+		QCOM_RecordEvent(tempCond != 0, "{0} called", funcName);
+		
+		for(uint unitNumber = 0;  unitNumber < Module1.QCOM_CurrentNumberOfUnits;  ++unitNumber)
+		{
+			if(unitNumber <= 20)
+			{
+				if(QCOM_UnitInfoArray[unitNumber] != null)
+				{
+					UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+					
+					if((unitInfo.flags & 0x80008009u) == 0x80008009u)
+					{
+						QCOM_LogUnitUpdateCaptions(unitInfo);
+					}
+				}
+			}
+		}
+
+		if(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled) tempCond = 1;  else tempCond = 0;;
+		QCOM_RecordEvent(tempCond != 0, "{0} concluded", funcName);
+	}
+	
+	/* QCOM_LogAllWrapDisplayChecked() is the Event Handler for logAllWrapDisplayCheckBox.CheckedChanged */
+	private void QCOM_LogAllWrapDisplayChecked(object sender, EventArgs evt)
+	{
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(0x00004000u, 0x00004000u);
+
+		String checkedOrUnCheckedString;
+		if((QCOM_GeneralInfo.logFlags & 0x00004000u) != 0)
+               checkedOrUnCheckedString = "checked";
+        else
+               checkedOrUnCheckedString = "un-checked";
+
+		byte tempCond;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+            tempCond = 1;
+		else tempCond = 0;;
+		QCOM_RecordEvent(tempCond != 0, "Log All File Wrap Text {0}", checkedOrUnCheckedString);
+	}
+
+	void QCOM_LogFileMovePair(string sourcePathString, string destinationPathString)
+	{
+		const string funcName = "QCOM_LogFileMovePair";
+
+		byte tempCond;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond = 1;  else  tempCond = 0;;
+		QCOM_RecordEvent(tempCond != 0, "{0} called", funcName);
+
+        if(	(sourcePathString      != null) && (sourcePathString.Length      != 0) &&
+            (destinationPathString != null) && (destinationPathString.Length != 0))
+		{
+			sourcePathString      = sourcePathString.Trim();
+			destinationPathString = destinationPathString.Trim();
+            // the source .log file may exist in an empty form (length == 0), if so, get rid of it
+            // if a .log file exists with the same path & root name as the destination, that destination .log file is deleted
+            string data = null;
+			
+			if(File.Exists(sourcePathString))
+			{
+				if(new FileInfo(sourcePathString).Length == 0)
+				{
+					File.Delete(sourcePathString);	Thread.Sleep(100);
+				}
+				
+				// we remove a possible .log destination file because we are creating a file for the wrong unit
+				if(File.Exists(destinationPathString))
+				{
+					File.Delete(destinationPathString);	Thread.Sleep(100);
+				}
+
+				var sourceLogExtension = Path.GetExtension(sourcePathString);
+				var destinationLogExtension = Path.GetExtension(destinationPathString);
+				
+				if(string.Compare(sourceLogExtension, destinationLogExtension, true) != 0)
+				{
+					// the filenames differ, we need to convert
+                    if(File.Exists(sourcePathString))
+					{
+						// we want to read the file in old mode, despite the extension
+						StreamReader streamReader = File.OpenText(sourcePathString);
+						if(streamReader != null)
+						{
+							data = streamReader.ReadToEnd();	streamReader.Close();
+						}
+						
+						string convertedData;
+						
+						if(sourcePathString.EndsWith(".log"))
+						{
+							convertedData =
+							   QCOM_ConvertLogDataToCSV(data);
+						}
+						else
+						{
+							convertedData =
+							   QCOM_ConvertCSVToLogData(data);
+						}
+
+						// check the destination file exists...
+						// we remove a possible .log destination file because we are creating a file for the wrong unit
+						if(File.Exists(destinationPathString))
+						{
+							File.Delete(destinationPathString);	Thread.Sleep(100);
+						}
+
+                        // if it does (or does not) write the converted data to the destination file
+                        StreamWriter streamWriter = File.CreateText(destinationPathString);
+						if(streamWriter != null)
+						{
+                            streamWriter.WriteLine(convertedData);	streamWriter.Close();
+						}
+					}
+				}
+				else if(File.Exists(sourcePathString))
+				{
+					File.Move(sourcePathString, destinationPathString);
+				}
+
+                byte tempCond2;
+				if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond2 = 1; else tempCond2 = 0;
+				QCOM_RecordEvent(tempCond2 != 0, "    Moved\n    {0}\n    to\n    {1}", sourcePathString, destinationPathString);
+			}
+
+            // Now the .csv file
+            if (sourcePathString.EndsWith(".log")) {
+                sourcePathString = sourcePathString.Replace(Path.GetExtension(sourcePathString), ".csv");
+            } else {
+                sourcePathString = sourcePathString.Replace(Path.GetExtension(sourcePathString), ".log");
+            }
+            if(destinationPathString.EndsWith(".log")) {
+                destinationPathString = destinationPathString.Replace(Path.GetExtension(destinationPathString), ".csv");
+            } else {
+                destinationPathString = destinationPathString.Replace(Path.GetExtension(destinationPathString), ".log");
+            }
+
+            
+            if(File.Exists(sourcePathString))
+			{
+				if(new FileInfo(sourcePathString).Length == 0)
+				{
+					File.Delete(sourcePathString);	Thread.Sleep(100);
+				}
+				
+				// we remove a possible .log destination file because we are creating a file for the wrong unit
+				if(File.Exists(destinationPathString))
+				{
+					File.Delete(destinationPathString);	Thread.Sleep(100);
+				}
+
+				var sourceLogExtension = Path.GetExtension(sourcePathString);
+				var destinationLogExtension = Path.GetExtension(destinationPathString);
+				
+				if(string.Compare(sourceLogExtension, destinationLogExtension, true) != 0)
+				{
+					// the filenames differ, we need to convert
+                    if(File.Exists(sourcePathString))
+					{
+						// we want to read the file in old mode, despite the extension
+						var streamReader = File.OpenText(sourcePathString);
+						if(streamReader != null)
+						{
+							data = streamReader.ReadToEnd();	streamReader.Close();
+						}
+
+						string convertedData;
+						if(sourcePathString.EndsWith(".log"))
+						{
+							convertedData =
+							   QCOM_ConvertLogDataToCSV(data);
+						}
+						else
+						{
+							convertedData =
+							   QCOM_ConvertCSVToLogData(data);
+						}
+
+						// check the destination file exists...
+						// we remove a possible .log destination file because we are creating a file for the wrong unit
+						if(File.Exists(destinationPathString))
+						{
+							File.Delete(destinationPathString);	Thread.Sleep(100);
+						}
+
+                        // if it does (or does not) write the converted data to the destination file
+                        var streamWriter = File.CreateText(destinationPathString);
+						if(streamWriter != null)
+						{
+                            streamWriter.WriteLine(convertedData);	streamWriter.Close();
+						}
+					}
+				}
+				else if(File.Exists(sourcePathString))
+				{
+					File.Move(sourcePathString, destinationPathString);
+				}
+
+                byte tempCond2;
+				if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond2 = 1; else tempCond2 = 0;
+				QCOM_RecordEvent(tempCond2 != 0, "    Moved\n    {0}\n    to\n    {1}", sourcePathString, destinationPathString);
+			}
+		}
+
+		byte tempCond3;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+		QCOM_RecordEvent(tempCond3 != 0, "{0} concluded", funcName);
+	}
+	
+	/* QCOM_LogUnitBothFileFormatsChecked() is the Event Handler for logUnitBothFileFormatsCheckBox.CheckedChanged */
+	private void QCOM_LogUnitBothFileFormatsChecked(object sender, EventArgs evt)
+	{
+		const string funcName = "QCOM_LogUnitBothFileFormatsChecked";
+		
+		uint unitNumber = (uint)(((CheckBox)sender).Tag);
+		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
+		{
+			byte tempCond2;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+                tempCond2 = 1;
+			else tempCond2 = 0;
+			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+	
+			QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0x00000100u, 0x00000100u);
+		
+            String selectedOrDeSelected;
+			if((unitInfo.dataLogFlags & 0x00000100u) != 0)
+	               selectedOrDeSelected = "selected";
+            else
+	               selectedOrDeSelected = "de-selected";
+
+			byte tempCond3;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+			QCOM_RecordEvent(tempCond3 != 0, "    Both CSV and Text file formats {0} for module {1}", selectedOrDeSelected, unitInfo.moduleSerialNumber);
+
+			byte tempCond4;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
+			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+		}
+		else
+		{
+			byte tempCond5;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
+			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+		}		
+	}
+
+	/* QCOM_LogUnitClearCommentButtonClicked() is the Event Handler for logUnitClearCommentButton.Click */
+	private void QCOM_LogUnitClearCommentButtonClicked(object sender, EventArgs evt)
+	{
+		const string funcName = "QCOM_LogUnitClearCommentButtonClicked";
+		
+		uint unitNumber = (uint)(((Button)sender).Tag);
+		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
+		{
+			byte tempCond2;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+                tempCond2 = 1;
+			else tempCond2 = 0;
+			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+
+			logUnitInsertCommentBoxArray[unitNumber].Clear();
+		
+            byte tempCond3;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+			QCOM_RecordEvent(tempCond3 != 0, "    Log Clear Comment button clicked for module {0}", unitInfo.moduleSerialNumber);
+			
+			byte tempCond4;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
+			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+		}
+		else
+		{
+			byte tempCond5;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
+			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+		}		
+	}
+	
+	/* QCOM_LogUnitClearDataButtonClicked() is the Event Handler for logClearDataButton.Click */
+	private void QCOM_LogUnitClearDataButtonClicked(object sender, System.EventArgs evt)
+	{
+		const string funcName = "QCOM_LogUnitClearDataButtonClicked";
+		
+		uint unitNumber = (uint)(((Button)sender).Tag);
+		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
+		{
+			byte tempCond2;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+                tempCond2 = 1;
+			else tempCond2 = 0;
+			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+		
+            byte tempCond3;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+			QCOM_RecordEvent(tempCond3 != 0, "    Clear Data Log button clicked for module {0}", unitInfo.moduleSerialNumber);
+			
+			QCOM_ClearDataLog(unitInfo);
+		
+			byte tempCond4;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
+			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+		}
+		else
+		{
+			byte tempCond5;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
+			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+		}		
+	}
+	
+	/* QCOM_LogUnitCloseWindow() is the Event Handler for logUnitWindowSelectionButton.Click */
+private void QCOM_LogUnitCloseWindow(object sender, EventArgs evt)
+{
+	const string funcName = "QCOM_LogUnitCloseWindow";
+	
+	uint unitNumber = (uint)(((Button)sender).Tag);
+	if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
+	{
+		byte tempCond2;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+            tempCond2 = 1;
+		else tempCond2 = 0;
+		QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+		UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+
+        byte tempCond3;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+		QCOM_RecordEvent(tempCond3 != 0, "    Data Logging window closed for module {0}", unitInfo.moduleSerialNumber);
+		
+		logUnitWindowArray[unitNumber].Hide();
+
+		byte tempCond4;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
+		QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+	}
+	else
+	{
+		byte tempCond5;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
+		QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+	}
+}
+		
+    /* QCOM_LogUnitClosingWindow() is the Event Handler for logUnitWindowArray FormClosing */
+    private void QCOM_LogUnitClosingWindow(object sender, FormClosingEventArgs evt)
+	{
+		const string funcName = "QCOM_LogUnitClosingWindow";
+
+		uint unitNumber = (uint)(((Form)sender).Tag);
+		evt.Cancel    = true;	// cause windows closing event to be cancelled, we'll just hide them instead
+
+		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
+		{
+			byte tempCond2;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+                tempCond2 = 1;
+			else tempCond2 = 0;
+			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+
+            byte tempCond3;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+			QCOM_RecordEvent(tempCond3 != 0, "    Data Logging window button closed for module {0}", unitInfo.moduleSerialNumber);
+			
+			logUnitWindowArray[unitNumber].Hide();
+
+			byte tempCond4;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
+			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+		}
+		else
+		{
+			byte tempCond5;
+			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
+			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+		}
+	}
+	
+/* QCOM_LogUnitCommentTimeStampChecked() is the Event Handler for logUnitCommentTimeStampCheckBox.CheckedChanged */
+private void QCOM_LogUnitCommentTimeStampChecked(object sender, EventArgs evt)
+{
+	const string funcName = "QCOM_LogUnitCommentTimeStampChecked";
+	
+	uint unitNumber = (uint)(((CheckBox)sender).Tag);
+	if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
+	{
+		byte tempCond2;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
+            tempCond2 = 1;
+		else tempCond2 = 0;
+		QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+		UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
+
+		QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0, 0x00080000u);
+
+        String checkedOrUnCheckedString;
+		if((unitInfo.dataLogFlags & 0x00080000u) != 0)
+               checkedOrUnCheckedString = "checked";
+        else
+               checkedOrUnCheckedString = "un-checked";
+		
+		byte tempCond3;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
+		QCOM_RecordEvent(tempCond3 != 0, "    Log Comment Time Stamp {0} for module {1}", checkedOrUnCheckedString, unitInfo.moduleSerialNumber);
+
+		byte tempCond4;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
+		QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+	}
+	else
+	{
+		byte tempCond5;
+		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
+		QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+	}
+}
+}
