@@ -33,7 +33,7 @@ public partial class QCOM_GUIClass : Form
         object[]        args;
         string          context     = "QCOM_LogUnitSnapshotDataButtonClicked";
         uint            uNum        = (uint)button.Tag;
-        ValueType       thisUnit;
+        UnitInfo       thisUnit;
 
         // make sure the specified unit still exists
         if (uNum <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[uNum] != null)
@@ -80,7 +80,7 @@ public partial class QCOM_GUIClass : Form
         object[]        args;
         string          context     = "QCOM_LogUnitStartStopButtonClicked";
         uint            uNum        = (uint)button.Tag;
-        ValueType       thisUnit;
+        UnitInfo       thisUnit;
         uint            checks      = 0x00000002;
 
         // make sure the specified unit still exists
@@ -126,7 +126,7 @@ public partial class QCOM_GUIClass : Form
     //  QCOM_LogUnitUpdateCaptions -
     //-------------------------------------------------------------
     private void QCOM_LogUnitUpdateCaptions
-            (ValueType      unit)
+            (UnitInfo      unit)
     {
         UnitInfo        thisUnit;
         StringBuilder   builder     = new StringBuilder(1024);
@@ -449,7 +449,7 @@ public partial class QCOM_GUIClass : Form
     //  QCOM_LogUnitUpdateChecks -
     //-------------------------------------------------------------
     private void QCOM_LogUnitUpdateChecks
-            (ValueType      unit)
+            (UnitInfo      unit)
     {
         UnitInfo        thisUnit;
         uint            index;
@@ -660,7 +660,7 @@ public partial class QCOM_GUIClass : Form
     //  QCOM_LogUnitUpdateFullProgressBars -
     //-------------------------------------------------------------
     private void QCOM_LogUnitUpdateFullProgressBars
-            (ValueType      unit)
+            (UnitInfo      unit)
     {
         int             percent=0;
         object[]        args;
@@ -711,7 +711,7 @@ public partial class QCOM_GUIClass : Form
         object[]        args;
         string          context     = "QCOM_LogUnitWrapDisplayChecked";
         uint            uNum        = (uint)check.Tag;
-        ValueType       thisUnit;
+        UnitInfo       thisUnit;
 
         // make sure the specified unit still exists
         if (uNum <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[uNum] != null)
@@ -766,7 +766,7 @@ public partial class QCOM_GUIClass : Form
         object[]        args;
         string          context     = "QCOM_MiscBootLoaderButtonClicked";
         uint            uNum        = (uint)button.Tag;
-        ValueType       thisUnit;
+        UnitInfo       thisUnit;
 
         // make sure the specified unit still exists and is connected
         if (uNum <= QCOM_MAX_UNIT_NUM)
@@ -805,7 +805,7 @@ public partial class QCOM_GUIClass : Form
         object[]        args;
         string          context     = "QCOM_MiscClearErrorCodeButtonClicked";
         uint            uNum        = (uint)button.Tag;
-        ValueType       thisUnit;
+        UnitInfo       thisUnit;
 
         // make sure the specified unit still exists and is connected
         if (uNum <= QCOM_MAX_UNIT_NUM)
@@ -846,7 +846,7 @@ public partial class QCOM_GUIClass : Form
         object[]        args;
         string          context     = "QCOM_MiscClearI2CCommandBox";
         uint            uNum        = (uint)box.Tag;
-        ValueType[]     unitArray   = QCOM_UnitInfoArray;
+        UnitInfo[]     unitArray   = QCOM_UnitInfoArray;
 
         // make sure the specified unit still exists and is connected
         if (uNum <= QCOM_MAX_UNIT_NUM)

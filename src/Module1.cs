@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 public partial class QCOM_GUIClass : Form
 {
-	private bool blinkerCurrentlyAnimating;
 	
 	private Bitmap yellowLEDBlinkImage;
 	
@@ -20,17 +19,11 @@ public partial class QCOM_GUIClass : Form
 	
 	private Button homeTestingStatusButton;
 	
-	private GeneralInfo QCOM_GeneralInfo;
 	
-	private RichTextBox[] testingDetailedResultsBoxArray;
 	
-	private RichTextBox[] testingSummaryResultsBoxArray;
 	
-	private string[] QCOM_IntervalUnitsStringArray;
 	
-	private string[] QCOM_MonthStringArray;
 	
-	private UnitInfo[] QCOM_UnitInfoArray;
 	
 	private void QCOM_StampDataLogStarted(UnitInfo unit)
 	{

@@ -128,7 +128,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		aboutHelpWindow.CancelButton=helpCloseButton;
 		// Create, position, size, and color the software logo, setting it to be a link to the home page
 		softwareLogoLabel=new Label();
-		softwareLogo=Image.FromFile(Application.StartupPath+"\\QCOM.png");
+		softwareLogo=Image.FromFile(Application.StartupPath+"/QCOM.png");
 		softwareLogoLabel.Image=softwareLogo;
 		helpWindowLogoLoc=new Point(aboutHelpWindow.Width-(int)helpWindowLogoExtra,10);
 		softwareLogoLabel.Location=helpWindowLogoLoc;

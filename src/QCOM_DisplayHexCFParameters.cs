@@ -231,8 +231,8 @@ public partial class QCOM_GUIClass
 				littleEndianLabel.TextAlign = ContentAlignment.MiddleLeft;
 				displayHexCFParametersWindow.Controls.Add (littleEndianLabel);
 				if (primaryDisplay) {
-					refCrfPath = string.Format ("{0}\\{1}.crf", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
-					refCrtPath = string.Format ("{0}\\{1}.crt", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					refCrfPath = string.Format ("{0}/{1}.crf", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					refCrtPath = string.Format ("{0}/{1}.crt", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
 					if (File.Exists (refCrfPath) && File.Exists (refCrtPath)) {
 						displayNativeRefCFFButton = new Button ();
 						displayNativeRefCFFButton.Tag = refCrfPath;
@@ -248,8 +248,8 @@ public partial class QCOM_GUIClass
 						displayNativeRefCFFButton.Click += QCOM_DisplayNativeRefCFParametersButtonClicked;
 						displayHexCFParametersWindow.Controls.Add (displayNativeRefCFFButton);
 					}
-					nonRefCffPath = string.Format ("{0}\\{1}.cff", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
-					nonRefCftPath = string.Format ("{0}\\{1}.cft", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					nonRefCffPath = string.Format ("{0}/{1}.cff", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
+					nonRefCftPath = string.Format ("{0}/{1}.cft", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
 					if (File.Exists (nonRefCffPath) && File.Exists (nonRefCftPath)) {
 						displayNativeNonRefCFFButton = new Button ();
 						displayNativeNonRefCFFButton.Tag = (string)nonRefCffPath;

@@ -16,7 +16,7 @@ using System.Windows.Forms;
 public partial class QCOM_GUIClass : System.Windows.Forms.Form
 {
     
-    private void QCOM_SetUpUnitGraphingWindow(ValueType unit)
+    private void QCOM_SetUpUnitGraphingWindow(UnitInfo unit)
     {
         Label graphingWindowXHRLabel;
         Label graphingWindowYHRLabel;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 public partial class QCOM_GUIClass: Form
 {
-	unsafe private void QCOM_DisplayLoadedCoefficientData(ValueType unit)
+	unsafe private void QCOM_DisplayLoadedCoefficientData(UnitInfo unit)
 	{
 	_CoefficientDataFormat *cFData;
 	sbyte *conversionStrings;
@@ -37,7 +37,7 @@ public partial class QCOM_GUIClass: Form
 				displayCFDataWindowArray[i].HelpButton = false;
 				displayCFDataWindowArray[i].TopMost = true;
 				displayCFDataWindowArray[i].Icon = QCOM_SoftwareIcon;
-				displayCFDataWindowArray[i].BackgroundImage = new Bitmap(Application.StartupPath + "\\" + "QCOM-BG-WhiteSand.jpg", true);
+				displayCFDataWindowArray[i].BackgroundImage = new Bitmap(Application.StartupPath + "/" + "QCOM-BG-WhiteSand.jpg", true);
 				moduleSerialNumberString = unitInfo.moduleSerialNumber;
 				transducerSerialNumberString = unitInfo.transducerSerialNumber;
 				if(i == 20)
@@ -81,7 +81,7 @@ public partial class QCOM_GUIClass: Form
 				closeWindowButton.Text = "Close";
 				closeWindowButton.Location = new Point(displayCFDataWindowArray[i].Right - 100, displayCFDataWindowArray[i].Bottom - 70);
 				closeWindowButton.Size = new Size(75, 25);
-				closeWindowButton.BackgroundImage = new Bitmap(Application.StartupPath + "\\" + "QCOM-BG-Sand.jpg", true);
+				closeWindowButton.BackgroundImage = new Bitmap(Application.StartupPath + "/" + "QCOM-BG-Sand.jpg", true);
 				closeWindowButton.DialogResult = DialogResult.OK;
 				if(closeWindowButton != null)
 				{

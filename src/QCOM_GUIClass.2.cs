@@ -7,7 +7,6 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Forms;
 
-namespace QCOM {
     public partial class QCOM_GUIClass : Form {
         private void QCOM_LogUnitDataSample(UnitInfo unit) {
             bool displayNeedsComma = false;
@@ -453,4 +452,3 @@ namespace QCOM {
             }
         }
     }
-}

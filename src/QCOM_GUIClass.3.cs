@@ -8,7 +8,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form{
 private void QCOM_MiscValidateI2CDataRateBox(Object sender,
                                              CancelEventArgs evt){
        uint          unitNumber;
-       System.ValueType unitPointer;
+       UnitInfo unitPointer;
        double        boxData;
        String        sourceName;
 
@@ -48,7 +48,7 @@ private void QCOM_MiscValidateI2CDataRateBox(Object sender,
 }	/* End of QCOM_MiscValidateI2CDataRateBox() */
 private void QCOM_MiscWriteXDMemoryButtonClicked(Object sender,
                                                  EventArgs evt){
-       System.ValueType module;
+       UnitInfo module;
        uint             unitNumber;
        String           sourceName;
 
@@ -154,7 +154,7 @@ private void QCOM_MultipleCoefficientClosingWindow(Object sender,
 }	/* End of QCOM_MultipleCoefficientClosingWindow() */
 private void QCOM_MultipleCoefficientModuleClearButtonClicked(Object sender,
                                                               EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -199,7 +199,7 @@ private void QCOM_MultipleCoefficientModuleClearButtonClicked(Object sender,
 }	/* End of QCOM_MultipleCoefficientModuleClearButtonClicked() */
 private void QCOM_MultipleCoefficientModuleCopyButtonClicked(Object sender,
                                                             EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -245,7 +245,7 @@ private void QCOM_MultipleCoefficientModuleCopyButtonClicked(Object sender,
 }	/* End of QCOM_MultipleCoefficientModuleCopyButtonClicked() */
 private void QCOM_MultipleCoefficientModuleUpdateButtonClicked(Object sender,
                                                                EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -291,7 +291,7 @@ private void QCOM_MultipleCoefficientModuleUpdateButtonClicked(Object sender,
 }	/* End of QCOM_MultipleCoefficientModuleUpdateButtonClicked() */
 private void QCOM_MultipleCoefficientModuleVerifyButtonClicked(Object sender,
                                                                EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -337,7 +337,7 @@ private void QCOM_MultipleCoefficientModuleVerifyButtonClicked(Object sender,
 }	/* End of QCOM_MultipleCoefficientModuleVerifyButtonClicked() */
 private void QCOM_MultipleCoefficientTransducerClearButtonClicked(Object sender,
                                                                   EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -383,7 +383,7 @@ private void QCOM_MultipleCoefficientTransducerClearButtonClicked(Object sender,
 }	/* End of QCOM_MultipleCoefficientTransducerClearButtonClicked() */
 private void QCOM_MultipleCoefficientTransducerCopyButtonClicked(Object sender,
                                                              EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -429,7 +429,7 @@ private void QCOM_MultipleCoefficientTransducerCopyButtonClicked(Object sender,
 }	/* End of QCOM_MultipleCoefficientTransducerCopyButtonClicked() */
 private void QCOM_MultipleCoefficientTransducerUpdateButtonClicked(Object sender,
                                                                EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;
@@ -475,7 +475,7 @@ private void QCOM_MultipleCoefficientTransducerUpdateButtonClicked(Object sender
 }	/* End of QCOM_MultipleCoefficientTransducerUpdateButtonClicked() */
 private void QCOM_MultipleCoefficientTransducerVerifyButtonClicked(Object sender,
                                                                EventArgs evt){
-       System.ValueType          unit;
+       UnitInfo          unit;
        uint                      unitNumber;
        byte                      slotNumber;
        String                    sourceName;

@@ -140,19 +140,19 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled | Module1.QCOM_EventLogVerboseEnabled | Module1.QCOM_EventLogDetailedEnabled | Module1.QCOM_EventLogTestEnabled, "{0} concluded", "QCOM_ConstructHomeWindow");
     }
 
-    void QCOM_ConstructUnitLogTabInAllWindow(UnitInfo? unit)
+    void QCOM_ConstructUnitLogTabInAllWindow(UnitInfo unit)
     {
         UInt32 unitNumber;
 
         if (unit != null)
         {
-            unitNumber = unit.Value.unitNumber;
+            unitNumber = unit.unitNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled | Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", "QCOM_ConstructUnitLogTabInAllWindow", unitNumber);
 
             // construct a unit log tab page in the All window
             TabPage tabPage = new TabPage();
-            if ((unit.Value.flags & 4U) != 0)
-                tabPage.Text = unit.Value.moduleSerialNumber;
+            if ((unit.flags & 4U) != 0)
+                tabPage.Text = unit.moduleSerialNumber;
             else
                 tabPage.Text = "Unit " + unitNumber;
             tabPage.TabIndex = (int)unitNumber;
@@ -335,7 +335,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             TextBox dataBox = new System.Windows.Forms.TextBox();
             dataBox.Location = new System.Drawing.Point(captionLabel.Left, captionLabel.Bottom + 2);
             dataBox.Size = new System.Drawing.Size(captionLabel.Width, 100);
-            dataBox.MaxLength = (int)unit.Value.dataLogSize;
+            dataBox.MaxLength = (int)unit.dataLogSize;
             dataBox.Multiline = true;
             dataBox.ReadOnly = true;
             dataBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

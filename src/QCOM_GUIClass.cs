@@ -10,7 +10,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_DLMillisecondsChecked(System.Object sender, System.EventArgs evt)
     {
         uint index;
-        ValueType ptr;
+        UnitInfo ptr;
 
         index = (uint)((Control)sender).Tag;
 
@@ -233,7 +233,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_EmbedCaptionInFileChecked(object sender, System.EventArgs evt)
     {
         uint index;
-        ValueType ptr;
+        UnitInfo ptr;
 
         index = (uint)((Control)sender).Tag;
 
@@ -263,7 +263,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         }
     }
 
-    private void QCOM_ErrorAlert(string titleString, ValueType unit, uint status, uint messageFlags, string formatString, params object[] parameters)
+    private void QCOM_ErrorAlert(string titleString, UnitInfo unit, uint status, uint messageFlags, string formatString, params object[] parameters)
     {
         string errStr;
         unsafe
@@ -448,7 +448,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
     private void QCOM_ExpertDisplayCoefficientDataButtonMouseEntered(System.Object sender, System.EventArgs evt)
     {
-        ValueType unit;
+        UnitInfo unit;
         uint index;
 
         index = (uint)((Control)sender).Tag;
@@ -505,7 +505,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     }
     private void QCOM_ExpertEraseCoefficientDataButtonClicked(System.Object sender, System.EventArgs evt)
     {
-        ValueType unit;
+        UnitInfo unit;
 
         uint index;
 
@@ -529,7 +529,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
         uint index;
 
-        ValueType unit;
+        UnitInfo unit;
 
         string associatedSerialNumber;
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using static Module1;
 
 public partial class QCOM_GUIClass : Form
 {
@@ -171,7 +172,7 @@ public partial class QCOM_GUIClass : Form
 				DateTime now = DateTime.Now;
 				do {
 					filename = String.Format ("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.png", unit.moduleSerialNumber, unit.transducerSerialNumber, now.Year % 100, now.Month, now.Day, noClobber);
-					pathString = QCOM_GeneralInfo.logDirectory + "\\" + filename;
+					pathString = QCOM_GeneralInfo.logDirectory + "/" + filename;
 					if (System.IO.File.Exists (pathString)) {
 						noClobber++;
 					}

@@ -51,7 +51,7 @@ public partial class QCOM_GUIClass : Form
 		string functionName = "QCOM_ExpertManageMultipleCoefficientDataButtonClicked";
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
-			ValueType unit = QCOM_UnitInfoArray[unitNumber];
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Manage Multiple Coefficient Data Storage button clicked for module {0}", ((UnitInfo) unit).moduleSerialNumber);
 			if (multipleCoefficientDataWindowArray[unitNumber].WindowState == FormWindowState.Minimized)
 			{
@@ -82,7 +82,7 @@ public partial class QCOM_GUIClass : Form
 		uint unitNumber = (uint) (sender as Button).Tag;
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
-			ValueType unit = QCOM_UnitInfoArray[unitNumber];
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			string str = "module " + ((UnitInfo) unit).moduleSerialNumber;
 			if (unit != null && (((UnitInfo) unit).flags & 0x200u) != 0 && (((UnitInfo) unit).flags & 0x400u) != 0 && ((UnitInfo) unit).transducerType != 1u && ((UnitInfo) unit).transducerType != 5u)
 			{
@@ -135,7 +135,7 @@ public partial class QCOM_GUIClass : Form
 		Module1.QCOM_DetailedMessagesEnabled = false;
 		Module1.QCOM_StackTracesEnabled = false;
 		Module1.QCOM_ExpMessagesEnabled = false;
-		(*Module1.QD_DLLMessagesEnabled) = false;
+		(*Module1.__imp_QD_DLLMessagesEnabled) = false;
 		QCOM_UpdateMessageChecks();
 	}
 	private void QCOM_ExpertResetAllMessagesButtonMouseEntered(object sender, EventArgs evt)
@@ -196,7 +196,7 @@ public partial class QCOM_GUIClass : Form
 		string functionName = "QCOM_ExpertTransducerPowerButtonClicked";
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
-			ValueType unit = QCOM_UnitInfoArray[unitNumber];
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Transducer Power button clicked for module {0}...power {1}", ((UnitInfo) unit).moduleSerialNumber, (((UnitInfo) unit).flags & 0x80000000u) != 0 ? "disabled" : "enabled");
 			QCOM_ToggleTransducerPowerState(unit);
 		}
@@ -211,7 +211,7 @@ public partial class QCOM_GUIClass : Form
 		string str = "this transducer";
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
-			ValueType unit = QCOM_UnitInfoArray[unitNumber];
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			if (unit != null && (((UnitInfo) unit).flags & 0x400u) != 0)
 			{
 				str = "transducer " + ((UnitInfo) unit).transducerSerialNumber;
@@ -239,7 +239,7 @@ public partial class QCOM_GUIClass : Form
 		string functionName = "QCOM_ExportCoefficientDataFileButtonClicked";
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
-			ValueType unit = QCOM_UnitInfoArray[unitNumber];
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Export Coefficient Data File button clicked for module {0}", ((UnitInfo) unit).moduleSerialNumber);
 			QCOM_ExportCoefficientDataToFile(unit);
 		}
@@ -283,7 +283,7 @@ public partial class QCOM_GUIClass : Form
 	}
 	
 	
-	private double QCOM_GetTemperatureValue(ValueType unit, int units)
+	private double QCOM_GetTemperatureValue(UnitInfo unit, int units)
 	{
 		double temperatureValue = 0.0;
 		

@@ -329,7 +329,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
 		System.Drawing.Image graphicExitButton =
 			System.Drawing.Image.FromFile(
-				Application.StartupPath + "\\QCOM-Exit-Button.png");
+				Application.StartupPath + "/QCOM-Exit-Button.png");
 		Button buttonExitProgram = new Button();
 		buttonExitProgram.Location = new Point(
 			955, 50);

@@ -11,7 +11,7 @@ public partial class QCOM_GUIClass : Form
 {
 #region Button click methods
 
-	private void QCOM_GraphingSaveGraph (ValueType unit)
+	private void QCOM_GraphingSaveGraph (UnitInfo unit)
 	{
 		const string routineName = "QCOM_GraphingSaveGraph";
 
@@ -34,7 +34,7 @@ public partial class QCOM_GUIClass : Form
 				do
 				{
 					outputFileName = String.Format("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.png", ((UnitInfo) unit).moduleSerialNumber, ((UnitInfo) unit).transducerSerialNumber, CurrentTime.Year % 100, CurrentTime.Month, CurrentTime.Day, fileNumber);
-					logFileName = ((GeneralInfo) QCOM_GeneralInfo).logDirectory + "\\" + outputFileName;
+					logFileName = ((GeneralInfo) QCOM_GeneralInfo).logDirectory + "/" + outputFileName;
 					if (true == System.IO.File.Exists(logFileName)) ++fileNumber;
 				} while (true == System.IO.File.Exists(logFileName));
 
@@ -49,7 +49,7 @@ public partial class QCOM_GUIClass : Form
 				do
 				{
 					outputFileName = String.Format("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.pdf", ((UnitInfo) unit).moduleSerialNumber, ((UnitInfo) unit).transducerSerialNumber, CurrentTime.Year % 100, CurrentTime.Month, CurrentTime.Day, fileNumber);
-					logFileName = ((GeneralInfo) QCOM_GeneralInfo).logDirectory + "\\" + outputFileName;
+					logFileName = ((GeneralInfo) QCOM_GeneralInfo).logDirectory + "/" + outputFileName;
 					if (true == System.IO.File.Exists(logFileName)) ++fileNumber;
 				} while (true == System.IO.File.Exists(logFileName));
 				String savePromptText = "Save PDF graph for " + ((UnitInfo) unit).transducerSerialNumber + " on " + ((UnitInfo) unit).moduleSerialNumber;
@@ -311,7 +311,7 @@ public partial class QCOM_GUIClass : Form
 				"{0}({1:D}) called",
 				routineName, unitIndex);
 
-			ValueType unit = QCOM_UnitInfoArray[unitIndex];
+			UnitInfo unit = QCOM_UnitInfoArray[unitIndex];
 
 			// Set default boundary values
 			QCOM_GraphingSetDefaultBoundaryValues(unit);
@@ -351,7 +351,7 @@ public partial class QCOM_GUIClass : Form
 				routineName, unitIndex);
 
 			// If acquiring continuously, stop the sampling
-			ValueType unit = QCOM_UnitInfoArray[unitIndex];
+			UnitInfo unit = QCOM_UnitInfoArray[unitIndex];
 			if (0 != (((UnitInfo) unit).flags & (uint) UnitInfoFlagBits.ACQUIRING_CONTINUOUSLY))
 			{
 				QCOM_StartStopSamplingUnit(unit);
@@ -443,7 +443,7 @@ public partial class QCOM_GUIClass : Form
 						// The controls are visible, but will have no data
 						testingSummaryResultsBoxArray[index].Visible = true;
 						testingDetailedResultsBoxArray[index].Visible = true;
-						ValueType outputDevice = QCOM_UnitInfoArray[index];
+						UnitInfo outputDevice = QCOM_UnitInfoArray[index];
 						if ((null != outputDevice) && (0 != (((UnitInfo) outputDevice).testFlags & (uint) QCOM_TestSelectionBits.PF_TEST_GROUP_TRANSDUCER_READOUT)))
 						{
 							testingSummaryResultsBoxArray[index].Visible = false;

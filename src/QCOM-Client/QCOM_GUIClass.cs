@@ -35,8 +35,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		helpTSDDButton,
 		resetTSDDButton;
 
-	private System.ValueType
-		QCOM_GeneralInfo;
 
 	private void QCOM_InstallToolStrip ( ) {
 		object [ ]

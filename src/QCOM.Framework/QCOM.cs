@@ -13,19 +13,19 @@ public partial class QCOM_GUIClass : Form
         
         if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null)
         {
-            ValueType unitInfo = QCOM_UnitInfoArray[unitNumber];
+            UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
             
             if ((((UnitInfo)unitInfo).flags & 1u) == 1u)    // coefficient data is loaded
             {
-                QCOM_RecordEvent(logEventBasic, "Display Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
                 
                 QCOM_DisplayLoadedCoefficientData(unitInfo);
             }
             else
-                QCOM_RecordEvent(logEventBasic, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
         }
         else
-            QCOM_RecordEvent(logEventBasic, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
     }
     
     private DialogResult QCOM_DisplayModalMessage(bool allow, uint flag, string titleString, string formatString, params object[] parameters)
@@ -34,7 +34,7 @@ public partial class QCOM_GUIClass : Form
         
         if (allow && titleString != null && titleString.Length != 0 && formatString != null && formatString.Length != 0)
         {
-            QCOM_RecordEvent(logEventBasic, "{0} called", nameString);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} called", nameString);
             
             string formattedString = String.Format(formatString, parameters); MessageBoxIcon icon;
             
@@ -55,9 +55,9 @@ public partial class QCOM_GUIClass : Form
             
             if (window != null) window.Dispose();
             
-            QCOM_RecordEvent(logEventBasic, "    Title '{0}' and text\n'{1}'\nresulted in '{2}'", titleString, formattedString, result);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Title '{0}' and text\n'{1}'\nresulted in '{2}'", titleString, formattedString, result);
             
-            QCOM_RecordEvent(logEventBasic, "{0} concluded, returning {1}", nameString, result);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded, returning {1}", nameString, result);
         }
         
         return result;
@@ -65,7 +65,7 @@ public partial class QCOM_GUIClass : Form
     
     private void QCOM_DisplayMostRecentEventLog()
     {
-        string nameString = "QCOM_DisplayMostRecentEventLog"; QCOM_RecordEvent(logEventBasic, "{0} called", nameString);
+        string nameString = "QCOM_DisplayMostRecentEventLog"; QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} called", nameString);
 
         int windowHeight = 0, windowWidth = 0;
 
@@ -96,7 +96,7 @@ public partial class QCOM_GUIClass : Form
 
                 eventLogWindow = new Form(); eventLogWindow.HelpButton = false; eventLogWindow.Icon = QCOM_SoftwareIcon;
 
-                eventLogWindow.BackgroundImage = new Bitmap(Application.StartupPath + "\\QCOM-BG-WhiteSand.jpg", true); eventLogWindow.Text = "Event Log " +
+                eventLogWindow.BackgroundImage = new Bitmap(Application.StartupPath + "/QCOM-BG-WhiteSand.jpg", true); eventLogWindow.Text = "Event Log " +
                                                             ((GeneralInfo)QCOM_GeneralInfo).mostRecentEventLogPath; eventLogWindow.Size = new Size(1000, 500);
 
                 eventLogWindow.Font = new Font(FontFamily.GenericMonospace, 10.0f, FontStyle.Regular); eventLogWindow.FormBorderStyle = FormBorderStyle.Sizable;
@@ -126,12 +126,12 @@ public partial class QCOM_GUIClass : Form
             }
         }
 
-        QCOM_RecordEvent(logEventBasic, "{0} concluded", nameString);
+        QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", nameString);
     }
     
     private void QCOM_DisplayNativeCFParameters(string filePathString, bool primaryDisplay)
     {
-        string nameString = "QCOM_DisplayNativeCFParameters"; QCOM_RecordEvent(logEventBasic, "{0} called", nameString);
+        string nameString = "QCOM_DisplayNativeCFParameters"; QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} called", nameString);
         
         if (filePathString != null && filePathString.Length != 0 && File.Exists(filePathString))
         {
@@ -156,7 +156,7 @@ public partial class QCOM_GUIClass : Form
             
             else {fileNameArray[0] = Path.GetFileNameWithoutExtension(filePathString) + ".cff"; fileNameArray[1] = Path.GetFileNameWithoutExtension(filePathString) + ".cft";}
             
-            string nonrefFileString = Path.GetDirectoryName(filePathString) + "\\" + fileNameArray[0];
+            string nonrefFileString = Path.GetDirectoryName(filePathString) + "/" + fileNameArray[0];
             
             StreamReader fileStream = File.OpenText(nonrefFileString); uint errorCode = 0u; int nLabels, nLines = 25; string lineString = null;
             
@@ -177,7 +177,7 @@ public partial class QCOM_GUIClass : Form
 
             #region retrieve Reference data
             
-            string refFileString = Path.GetDirectoryName(filePathString) + "\\" + fileNameArray[1];
+            string refFileString = Path.GetDirectoryName(filePathString) + "/" + fileNameArray[1];
             
             fileStream = File.OpenText(refFileString);
             
@@ -258,7 +258,7 @@ public partial class QCOM_GUIClass : Form
                 
                 if (primaryDisplay)
                 {
-                    string hexFilePath = Path.GetDirectoryName(filePathString) + "\\" + Path.GetFileNameWithoutExtension(filePathString) + ".hex";
+                    string hexFilePath = Path.GetDirectoryName(filePathString) + "/" + Path.GetFileNameWithoutExtension(filePathString) + ".hex";
                     
                     if (File.Exists(hexFilePath))
                     {
@@ -310,12 +310,12 @@ public partial class QCOM_GUIClass : Form
             else QCOM_ErrorAlert(nameString, null, 0u, 256u, "Invalid filename pointer");
         }
 
-        QCOM_RecordEvent(logEventBasic, "{0} concluded", nameString);
+        QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", nameString);
     }
 
     private void QCOM_DisplayNativeCFParametersCloseWindow(object sender, EventArgs evt)
     {
-        QCOM_RecordEvent(logEventBasic, "Native Coefficient File Parameters window closed");
+        QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Native Coefficient File Parameters window closed");
 
         displayNativeCFParametersWindow.Close();
     }
@@ -324,7 +324,7 @@ public partial class QCOM_GUIClass : Form
     {
         string filePathString = (string)((Button)sender).Tag;
 
-        QCOM_RecordEvent(logEventBasic, "Display Native Non-ref Coefficient File Parameters button clicked");
+        QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Native Non-ref Coefficient File Parameters button clicked");
         
         QCOM_DisplayNativeCFParameters(filePathString, false);
     }
@@ -333,7 +333,7 @@ public partial class QCOM_GUIClass : Form
     {
         string filePathString = (string)((Button)sender).Tag;
 
-        QCOM_RecordEvent(logEventBasic, "Display Native Ref Coefficient File Parameters button clicked");
+        QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Native Ref Coefficient File Parameters button clicked");
         
         QCOM_DisplayNativeCFParameters(filePathString, false);
     }
@@ -382,24 +382,24 @@ public partial class QCOM_GUIClass : Form
         {
             if (QCOM_UnitInfoArray[unitNumber] != null)
             {
-                QCOM_RecordEvent(logEventBasic, "{0}({1:D}) called", nameString, unitNumber);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", nameString, unitNumber);
                 
-                ValueType unitInfo = QCOM_UnitInfoArray[unitNumber];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
                 QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0u, 65536u);
 
-                QCOM_RecordEvent(logEventBasic, "    Log Counts in Hex {0} for module {1}", (((UnitInfo)unitInfo).dataLogFlags &
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Counts in Hex {0} for module {1}", (((UnitInfo)unitInfo).dataLogFlags &
                                                             65536u) != 0u ? "checked" : "un-checked", ((UnitInfo)unitInfo).moduleSerialNumber);
                 
                 QCOM_LogUnitUpdateCaptions(unitInfo);
                 
-                QCOM_RecordEvent(logEventBasic, "{0} concluded", nameString);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", nameString);
 
             }
             else
-                QCOM_RecordEvent(logEventBasic, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
         }
         else
-            QCOM_RecordEvent(logEventBasic, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", nameString, unitNumber);
     }
 }

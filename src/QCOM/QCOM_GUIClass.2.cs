@@ -256,7 +256,7 @@ public partial class QCOM_GUIClass : Form
 			form.Text = "QCOM";
 		}
 		form.Icon = QCOM_SoftwareIcon;
-		form.BackgroundImage = new Bitmap(Application.StartupPath + "\\QCOM-BG-LightPoplar.bmp", true);
+		form.BackgroundImage = new Bitmap(Application.StartupPath + "/QCOM-BG-LightPoplar.bmp", true);
 		form.FormBorderStyle = FormBorderStyle.FixedDialog;
 		form.StartPosition = FormStartPosition.CenterScreen;
 		form.TopMost = true;
@@ -305,7 +305,7 @@ public partial class QCOM_GUIClass : Form
 		okButton.Text = "OK";
 		okButton.Location = new Point(textBox.Right + 10, textBox.Top - 2);
 		okButton.Size = new Size(40, 25);
-		okButton.BackgroundImage = new Bitmap(Application.StartupPath + "\\QCOM-BG-Sand.jpg", true);
+		okButton.BackgroundImage = new Bitmap(Application.StartupPath + "/QCOM-BG-Sand.jpg", true);
 		okButton.DialogResult = DialogResult.OK;
 		if (okButton != null)
 		{
@@ -319,7 +319,7 @@ public partial class QCOM_GUIClass : Form
 		cancelButton.Text = "Cancel";
 		cancelButton.Location = new Point(form.Width - 70, okButton.Top);
 		cancelButton.Size = new Size(50, 25);
-		cancelButton.BackgroundImage = new Bitmap(Application.StartupPath + "\\QCOM-BG-Sand.jpg", true);
+		cancelButton.BackgroundImage = new Bitmap(Application.StartupPath + "/QCOM-BG-Sand.jpg", true);
 		cancelButton.DialogResult = DialogResult.Cancel;
 		if (cancelButton != null)
 		{

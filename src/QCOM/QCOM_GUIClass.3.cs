@@ -36,7 +36,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             for (uint i = 0;i < 20;++i)
                 if (QCOM_UnitInfoArray[i] != null)
                 {
-                    System.ValueType unitInfo = QCOM_UnitInfoArray[i];
+                    UnitInfo unitInfo = QCOM_UnitInfoArray[i];
                     QCOM_GraphingClearGraph(unitInfo);
                     QCOM_GraphingDisplayCurrentBoundaryValues(unitInfo);
                 }
@@ -66,7 +66,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         for (uint i = 0;i < 20;++i)
             if (QCOM_UnitInfoArray[i] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[i];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[i];
                 QCOM_GraphingClearGraph(unitInfo);
                 QCOM_GraphingDisplayCurrentBoundaryValues(unitInfo);
             }
@@ -107,7 +107,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             for (uint i = 0;i < 20;++i)
                 if (QCOM_UnitInfoArray[i] != null)
                 {
-                    System.ValueType unitInfo = QCOM_UnitInfoArray[i];
+                    UnitInfo unitInfo = QCOM_UnitInfoArray[i];
                     QCOM_GraphingClearGraph(unitInfo);
                     QCOM_GraphingDisplayCurrentBoundaryValues(unitInfo);
                 }
@@ -136,7 +136,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         for (uint i = 0;i < 20;++i)
             if (QCOM_UnitInfoArray[i] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[i];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[i];
                 QCOM_GraphingClearGraph(unitInfo);
                 QCOM_GraphingDisplayCurrentBoundaryValues(unitInfo);
             }
@@ -166,7 +166,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ReadoutClearUnitLogButtonMouseEntered(object sender, System.EventArgs evt)
     {
         uint unitIndex           = (uint)(sender as Button).Tag;
-        System.ValueType unitInfo = null;
+        UnitInfo unitInfo = null;
         String serialNumber      = "this transducer";
         if (unitIndex <= 20)
         {
@@ -175,7 +175,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
-                    System.ValueType unitInfoRef = unitInfo;
+                    UnitInfo unitInfoRef = unitInfo;
                     if (unitInfoRef != null && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
                         serialNumber = "transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber;
                 }
@@ -256,7 +256,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         for (uint i = 0;i < 20;++i)
             if (QCOM_UnitInfoArray[i] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[i];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[i];
                 QCOM_GraphingClearGraph(unitInfo);
                 QCOM_GraphingDisplayCurrentBoundaryValues(unitInfo);
             }
@@ -348,7 +348,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[unitIndex];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Graph button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
@@ -390,10 +390,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[unitIndex];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
-                    System.ValueType unitInfoRef = unitInfo;
+                    UnitInfo unitInfoRef = unitInfo;
                     QCOM_UpdateStatusLine("Displays the data graphing window for transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber + " on module " + ((UnitInfo)unitInfoRef).moduleSerialNumber);
                 }
             }
@@ -416,7 +416,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[unitIndex];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 QCOM_ToggleUnitFlagThenSetGeneralFlag(unitInfo, 0x00100000, 0x00080000);
                 object[] input       = new object[2];
                 if ((((UnitInfo)unitInfo).flags & 0x00080000) != 0)
@@ -446,7 +446,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ReadoutDisplayUnitFrequenciesCheckMouseEntered(object sender, System.EventArgs evt)
     {
         uint unitIndex           = (uint)(sender as CheckBox).Tag;
-        System.ValueType unitInfo = null;
+        UnitInfo unitInfo = null;
         String serialNumber      = "this transducer";
         if (unitIndex <= 20)
         {
@@ -455,7 +455,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
-                    System.ValueType unitInfoRef = unitInfo;
+                    UnitInfo unitInfoRef = unitInfo;
                     if (unitInfoRef != null && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
                         serialNumber = "transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber;
                 }
@@ -481,7 +481,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[unitIndex];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 QCOM_ToggleUnitFlagThenSetGeneralFlag(unitInfo, 0x00200000, 0x00100000);
                 object[] input       = new object[2];
                 if ((((UnitInfo)unitInfo).flags & 0x00100000) != 0)
@@ -511,7 +511,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ReadoutDisplayUnitVIValuesCheckMouseEntered(object sender, System.EventArgs evt)
     {
         uint unitIndex           = (uint)(sender as CheckBox).Tag;
-        System.ValueType unitInfo = null;
+        UnitInfo unitInfo = null;
         String serialNumber      = "this transducer";
         if (unitIndex <= 20)
         {
@@ -520,7 +520,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
-                    System.ValueType unitInfoRef = unitInfo;
+                    UnitInfo unitInfoRef = unitInfo;
                     if (unitInfoRef != null && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
                         serialNumber = "transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber;
                 }
@@ -541,7 +541,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ReadoutFirmwareInfoLabelMouseEntered(object sender, System.EventArgs evt)
     {
         uint unitIndex           = (uint)(sender as Label).Tag;
-        System.ValueType unitInfo = null;
+        UnitInfo unitInfo = null;
         String serialNumber      = "this module";
         if (unitIndex <= 20)
         {
@@ -550,7 +550,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
-                    System.ValueType unitInfoRef = unitInfo;
+                    UnitInfo unitInfoRef = unitInfo;
                     serialNumber     = "module " + ((UnitInfo)unitInfoRef).moduleSerialNumber;
                 }
             }
@@ -645,7 +645,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
-                System.ValueType unitInfo = QCOM_UnitInfoArray[unitIndex];
+                UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 QCOM_ToggleUnitFlagThenSetGeneralFlag(unitInfo, 0x00002000, 0x00000800);
                 object[] input       = new object[2];
                 if ((((UnitInfo)unitInfo).flags & 0x00000800) != 0)
@@ -674,7 +674,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ReadoutIncludeUnitInSamplingCheckMouseEntered(object sender, System.EventArgs evt)
     {
         uint unitIndex           = (uint)(sender as CheckBox).Tag;
-        System.ValueType unitInfo = null;
+        UnitInfo unitInfo = null;
         String name              = "this unit";
         if (unitIndex <= 20)
         {
@@ -684,7 +684,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
                 {
                     name         = "unit " + unitIndex;
-                    System.ValueType unitInfoRef = unitInfo;
+                    UnitInfo unitInfoRef = unitInfo;
                     if (unitInfoRef != null)
                     {
                         if ((((UnitInfo)unitInfoRef).flags & 0x00000004) != 0 || (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)

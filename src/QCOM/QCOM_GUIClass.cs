@@ -95,148 +95,148 @@ public partial class QCOM_GUIClass : Form
 			"{0} called", new object[1] { functionName });
 		if (!Module1.QCOM_CommandLineOnly)
 		{
-			if (File.Exists(Application.StartupPath + "\\QCOM.ico"))
+			if (File.Exists(Application.StartupPath + "/QCOM.ico"))
 			{
-				QCOM_SoftwareIcon = new Icon(Application.StartupPath + "\\QCOM.ico");
+				QCOM_SoftwareIcon = new Icon(Application.StartupPath + "/QCOM.ico");
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM.ico" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM.ico" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-GreenMarble.jpg"))
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-GreenMarble.jpg"))
 			{
-				greenMarbleBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-GreenMarble.jpg", useIcm: true);
-			}
-			else
-			{
-				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-GreenMarble.jpg" });
-			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-PinkTexture.jpg"))
-			{
-				pinkTextureBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-PinkTexture.jpg", useIcm: true);
+				greenMarbleBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-GreenMarble.jpg", useIcm: true);
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-PinkTexture.jpg" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-GreenMarble.jpg" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-Sand.jpg"))
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-PinkTexture.jpg"))
 			{
-				sandBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-Sand.jpg", useIcm: true);
-			}
-			else
-			{
-				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-Sand.jpg" });
-			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-VioletStucco.jpg"))
-			{
-				violetStuccoBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-VioletStucco.jpg", useIcm: true);
+				pinkTextureBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-PinkTexture.jpg", useIcm: true);
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-VioletStucco.jpg" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-PinkTexture.jpg" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-WhiteMarble.gif"))
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-Sand.jpg"))
 			{
-				whiteMarbleBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-WhiteMarble.gif", useIcm: true);
-			}
-			else
-			{
-				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-WhiteMarble.gif" });
-			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-WhiteSand.jpg"))
-			{
-				whiteSandBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-WhiteSand.jpg", useIcm: true);
+				sandBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-Sand.jpg", useIcm: true);
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-WhiteSand.jpg" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-Sand.jpg" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-BG-LightPoplar.bmp"))
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-VioletStucco.jpg"))
 			{
-				woodGrainBackground = new Bitmap(Application.StartupPath + "\\QCOM-BG-LightPoplar.bmp", useIcm: true);
-			}
-			else
-			{
-				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-BG-LightPoplar.bmp" });
-			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-IMG-Yellow-LED-Off.gif"))
-			{
-				yellowLEDOffImage = new Bitmap(Application.StartupPath + "\\QCOM-IMG-Yellow-LED-Off.gif", useIcm: true);
+				violetStuccoBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-VioletStucco.jpg", useIcm: true);
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-IMG-Yellow-LED-Off.gif" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-VioletStucco.jpg" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-IMG-Yellow-LED-On.gif"))
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-WhiteMarble.gif"))
 			{
-				yellowLEDOnImage = new Bitmap(Application.StartupPath + "\\QCOM-IMG-Yellow-LED-On.gif", useIcm: true);
-			}
-			else
-			{
-				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-IMG-Yellow-LED-On.gif" });
-			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-IMG-Yellow-LED-Blink.gif"))
-			{
-				yellowLEDBlinkImage = new Bitmap(Application.StartupPath + "\\QCOM-IMG-Yellow-LED-Blink.gif", useIcm: true);
+				whiteMarbleBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-WhiteMarble.gif", useIcm: true);
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-IMG-Yellow-LED-Blink.gif" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-WhiteMarble.gif" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-Down.wav"))
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-WhiteSand.jpg"))
 			{
-				SoundPlayer downPlayer = new SoundPlayer(Application.StartupPath + "\\QCOM-Down.wav");
+				whiteSandBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-WhiteSand.jpg", useIcm: true);
+			}
+			else
+			{
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-WhiteSand.jpg" });
+			}
+			if (File.Exists(Application.StartupPath + "/QCOM-BG-LightPoplar.bmp"))
+			{
+				woodGrainBackground = new Bitmap(Application.StartupPath + "/QCOM-BG-LightPoplar.bmp", useIcm: true);
+			}
+			else
+			{
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-BG-LightPoplar.bmp" });
+			}
+			if (File.Exists(Application.StartupPath + "/QCOM-IMG-Yellow-LED-Off.gif"))
+			{
+				yellowLEDOffImage = new Bitmap(Application.StartupPath + "/QCOM-IMG-Yellow-LED-Off.gif", useIcm: true);
+			}
+			else
+			{
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-IMG-Yellow-LED-Off.gif" });
+			}
+			if (File.Exists(Application.StartupPath + "/QCOM-IMG-Yellow-LED-On.gif"))
+			{
+				yellowLEDOnImage = new Bitmap(Application.StartupPath + "/QCOM-IMG-Yellow-LED-On.gif", useIcm: true);
+			}
+			else
+			{
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-IMG-Yellow-LED-On.gif" });
+			}
+			if (File.Exists(Application.StartupPath + "/QCOM-IMG-Yellow-LED-Blink.gif"))
+			{
+				yellowLEDBlinkImage = new Bitmap(Application.StartupPath + "/QCOM-IMG-Yellow-LED-Blink.gif", useIcm: true);
+			}
+			else
+			{
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-IMG-Yellow-LED-Blink.gif" });
+			}
+			if (File.Exists(Application.StartupPath + "/QCOM-Down.wav"))
+			{
+				SoundPlayer downPlayer = new SoundPlayer(Application.StartupPath + "/QCOM-Down.wav");
 				downSound = downPlayer;
 				downPlayer.Load();
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-Down.wav" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-Down.wav" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-Error.wav"))
+			if (File.Exists(Application.StartupPath + "/QCOM-Error.wav"))
 			{
-				SoundPlayer errorPlayer = new SoundPlayer(Application.StartupPath + "\\QCOM-Error.wav");
+				SoundPlayer errorPlayer = new SoundPlayer(Application.StartupPath + "/QCOM-Error.wav");
 				errorSound = errorPlayer;
 				errorPlayer.Load();
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-Error.wav" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-Error.wav" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-Open.wav"))
+			if (File.Exists(Application.StartupPath + "/QCOM-Open.wav"))
 			{
-				SoundPlayer openPlayer = new SoundPlayer(Application.StartupPath + "\\QCOM-Open.wav");
+				SoundPlayer openPlayer = new SoundPlayer(Application.StartupPath + "/QCOM-Open.wav");
 				openSound = openPlayer;
 				openPlayer.Load();
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-Open.wav" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-Open.wav" });
 			}
-			if (File.Exists(Application.StartupPath + "\\QCOM-Tada.wav"))
+			if (File.Exists(Application.StartupPath + "/QCOM-Tada.wav"))
 			{
-				SoundPlayer tadaPlayer = new SoundPlayer(Application.StartupPath + "\\QCOM-Tada.wav");
+				SoundPlayer tadaPlayer = new SoundPlayer(Application.StartupPath + "/QCOM-Tada.wav");
 				tadaSound = tadaPlayer;
 				tadaPlayer.Load();
 			}
 			else
 			{
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "\\QCOM-Tada.wav" });
+					"!!! " + "    File {0} is missing", new object[1] { Application.StartupPath + "/QCOM-Tada.wav" });
 			}
 		}
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
@@ -312,7 +312,7 @@ public partial class QCOM_GUIClass : Form
 			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x8000) != 0 ? "checked" : "un-checked" });
 	}
 
-	private void QCOM_LogAllInsertComment(ValueType unit)
+	private void QCOM_LogAllInsertComment(UnitInfo unit)
 	{
 		string text = "QCOM_LogAllInsertComment";
 		if (unit != null && (((UnitInfo)unit).flags & 1u) == 1u)

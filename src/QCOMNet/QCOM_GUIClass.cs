@@ -15,27 +15,22 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
   private Timer[] sendEveryTimerArray = new Timer[(int)QCOM_DLL.QCOM_MaximumUnitCount];
 
-  private ValueType QCOM_GeneralInfo = new QCOM_DLL.QCOM_GeneralInfoType();
+  private GeneralInfo QCOM_GeneralInfo = new GeneralInfo();
 
-  private ValueType[] QCOM_UnitInfoArray = new ValueType[(int)QCOM_DLL.QCOM_MaximumUnitCount];
+  private UnitInfo[] QCOM_UnitInfoArray = new UnitInfo[(int)QCOM_DLL.QCOM_MaximumUnitCount];
 
   private ValueType[] QCOM_UnitAccessSpinLockArray = new ValueType[(int)QCOM_DLL.QCOM_MaximumUnitCount];
   private ValueType[] QCOM_LogSpinLockArray = new ValueType[(int)QCOM_DLL.QCOM_MaximumUnitCount];
   private ValueType[] QCOM_TestSpinLockArray = new ValueType[(int)QCOM_DLL.QCOM_MaximumUnitCount];
 
-  private ValueType[] QCOM_ModuleTransducerPairArray = new ValueType[(int)QCOM_DLL.QCOM_MaximumUnitCount];
+  private ModuleTransducerPair[] QCOM_ModuleTransducerPairArray = new ModuleTransducerPair[(int)QCOM_DLL.QCOM_MaximumUnitCount];
 
   private Bitmap greenMarbleBackground;
   private Bitmap pinkTextureBackground;
-  private Bitmap sandBackground;
   private Bitmap violetStuccoBackground;
-  private Bitmap whiteMarbleBackground;
   private Bitmap whiteSandBackground;
   private Bitmap woodGrainBackground;
 
-  private Bitmap yellowLEDBlinkImage;
-  private Bitmap yellowLEDOffImage;
-  private Bitmap yellowLEDOnImage;
 
   private bool blinkerCurrentlyAnimating = false;
 
@@ -49,10 +44,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
    private Button[] expertTransducerPowerButtonArray =
    new Button[(int)QCOM_DLL.QCOM_MaximumUnitCount];
 
-  private Button homeLoggingStatusButton;
-  private Button homeSamplingStatusButton;
-  private Button homeSendingStatusButton;
-  private Button homeTestingStatusButton;
 
    private Button[] graphingClearGraphButtonArray =
    new Button[(int)QCOM_DLL.QCOM_MaximumUnitCount];
@@ -909,37 +900,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
   private TextBox testingInsertCommentBox;
   private TextBox testingLoopCountBox;
 
-  private ToolStripDropDownButton advancedTSDDButton;
-  private ToolStripDropDownButton deleteTSDDButton;
-  private ToolStripDropDownButton eventLogRecordingTSDDButton;
-  private ToolStripDropDownButton fileTSDDButton;
-  private ToolStripDropDownButton functionsTSDDButton;
-  private ToolStripDropDownButton helpTSDDButton;
-  private ToolStripDropDownButton resetTSDDButton;
 
-  private ToolStripDropDown helpTSDropDown;
 
-  private ToolStripButton configFileTSButton;
-  private ToolStripButton deleteAllDataCSVFilesTSButton;
-  private ToolStripButton deleteAllDataLogFilesTSButton;
-  private ToolStripButton deleteAllErrorLogFilesTSButton;
-  private ToolStripButton deleteAllEventLogFilesTSButton;
-  private ToolStripButton deleteAllLogFilesTSButton;
-  private ToolStripButton deleteAllTestResultsFilesTSButton;
-  private ToolStripButton displayEventLogTSButton;
-  private ToolStripButton eventLogAllTSButton;
-  private ToolStripButton eventLogBasicTSButton;
-  private ToolStripButton eventLogDetailedTSButton;
-  private ToolStripButton eventLogVerboseTSButton;
-  private ToolStripButton eventLogTestTSButton;
-  private ToolStripButton expertFunctionTSButton;
   private ToolStripButton refreshFunctionTSButton;
-  private ToolStripButton rescanFunctionTSButton;
-  private ToolStripButton resetAllFunctionTSButton;
-  private ToolStripButton resetAllModulesFunctionTSButton;
-  private ToolStripButton resetAllTransducersFunctionTSButton;
-  private ToolStripButton resetSoftwareFunctionTSButton;
-  private ToolStripButton saveLogFilesOnExitTSButton;
   
   private ToolStripStatusLabel homeStatusLineTSSLabel;
  

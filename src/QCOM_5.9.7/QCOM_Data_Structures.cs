@@ -1,8 +1,9 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
-public struct EmailInfo
+public class EmailInfo
 {
         public string   toAddress;
         public string[] toAddressArray;
@@ -20,7 +21,7 @@ public struct EmailInfo
         public string[] attachmentArray;
 };
 
-public struct GeneralInfo
+public class GeneralInfo
 {
 	public uint   numberOfUnits;
 	public uint   maximumNumberOfUnits;
@@ -59,7 +60,7 @@ public struct GeneralInfo
 	public string searchString;
 }
 
-public struct LoggingStatsInfo
+public class LoggingStatsInfo
 {
 	public uint startTime;
 	public uint cumulative;
@@ -108,7 +109,7 @@ public struct LoggingStatsInfo
 	public UInt32 numberOfUnsavedSamples;
 };
 
-public struct ModuleTransducerPair
+public class ModuleTransducerPair
 {
         public string currentUnitPair;
         public string currentModuleSerialNumber;
@@ -117,7 +118,7 @@ public struct ModuleTransducerPair
         public string newTransducerSerialNumber;
 };
 
-public struct TestingStatsInfo
+public class TestingStatsInfo
 {
 	public uint startTime;
 	public uint cumulative;
@@ -125,8 +126,13 @@ public struct TestingStatsInfo
 	public uint cumulativeLoop;
 };
 
-public struct UnitInfo
+public class UnitInfo
 {
+	public static class UnitInfoFlags
+	{
+		public const uint kUnitInfoValidBit = 0x00000001;
+	}
+
 	public uint        unitNumber;
 	public uint        physicalUnitNumber;
 	public unsafe void *unitHandle;
@@ -167,7 +173,7 @@ public struct UnitInfo
 	public uint          dataLogFlags;
 	public uint          dataLogPoints;
 
-	public ValueType     loggingStats;
+	public LoggingStatsInfo loggingStats;
 
 	public uint   graphingFlags;
 	public Int32  graphingLeft;
@@ -220,5 +226,42 @@ public struct UnitInfo
 	public uint          testsToComplete;
 	public uint          testFlags;
 	public uint          testSuites;
-	public ValueType     testingStats;
+	public TestingStatsInfo testingStats;
 };
+
+//	the transducer's coefficient data record, as the module and transducer hold it
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
+public unsafe struct _CoefficientDataFormat
+{
+	public UInt16 test_id;
+	public UInt16 version;
+	public UInt32 transducer_number;
+	public fixed byte transducer_part[8];
+	public UInt16 cal_year;
+	public byte   cal_month;
+	public byte   cal_day;
+	public byte   min_pressure;
+	public byte   max_pressure;
+	public byte   min_temperature;
+	public byte   max_temperature;
+	public fixed byte ofStdPresUnits[4];
+	public fixed byte ofStdTempUnits[4];
+	public fixed byte ofAlt1PresUnits[4];
+	public fixed byte ofAlt1TempUnits[4];
+	public UInt32 ofAlt1PresUnitsOffset;
+	public UInt32 ofAlt1TempUnitsOffset;
+	public byte   num_of_coeff;
+	public byte   prescale_type;
+	public byte   n1_coeff;
+	public byte   n2_coeff;
+	public fixed byte conversion_stuff[100];
+	public byte   num_of_coeff2;
+	public byte   prescale_type2;
+	public byte   n1_coeff2;
+	public byte   n2_coeff2;
+	public fixed byte conversion_stuff2[100];
+	public byte   eof_sum_hi;
+	public byte   eof_sum_lo;
+	public byte   eof_sum_lolo;
+	public byte   checksum;
+}

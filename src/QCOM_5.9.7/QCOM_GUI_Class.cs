@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Packaging;
 using System.Windows.Forms;
+using static Module1;
 
 public partial class QCOM_GUIClass : Form
 {
@@ -12,7 +13,7 @@ public partial class QCOM_GUIClass : Form
                 string method = "QCOM_UtilResetModuleButtonClicked";
 		if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
 		{
-			ValueType unitInfo = QCOM_UnitInfoArray[unit];
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
 
                         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
                         QCOM_ResetUnit(unitInfo);
@@ -30,7 +31,7 @@ public partial class QCOM_GUIClass : Form
 
                 if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
                 {
-                        ValueType unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
 
                         moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
                 }
@@ -47,7 +48,7 @@ public partial class QCOM_GUIClass : Form
                 string method = "QCOM_UtilResetTransducerButtonClicked";
 		if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
 		{
-			ValueType unitInfo = QCOM_UnitInfoArray[unit];
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
 
 
 			if( unitInfo != null && (((UnitInfo)unitInfo).flags & 1024) != 0 )
@@ -71,7 +72,7 @@ public partial class QCOM_GUIClass : Form
 
                 if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
                 {
-                        ValueType unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
 
                         moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
 
@@ -112,7 +113,7 @@ public partial class QCOM_GUIClass : Form
                 string method = "QCOM_UtilUpdateFirmwareButtonClicked";
                 if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
                 {
-                        ValueType unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
 
                         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Update Firmware button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
                         QCOM_UpdateModuleFirmware(unitInfo);
@@ -130,7 +131,7 @@ public partial class QCOM_GUIClass : Form
 
                 if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
                 {
-                        ValueType unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
 
                         moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
                 }

@@ -3,16 +3,8 @@
 
 using System;
 using System.Windows.Forms;
-using DRAVINOR;
-using ASC;
 
-using EventCodes;
-using UnitInfoCode;
-using Globals;
-using COMDLL;
 
-using QCOM_Replacement;
-using QCOM_ColorMap;
 
 public partial class QCOM_GUIClass : Form
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Microsoft.Win32; //- for Registry stuff and OpenFileDialog...
+using static Module1;
 
 	//	===============================================================
 	public partial class QCOM_GUIClass : Form
@@ -12,37 +13,8 @@ using Microsoft.Win32; //- for Registry stuff and OpenFileDialog...
 		private Bitmap sandBackground;
 		private Bitmap whiteMarbleBackground;
 
-		private Button[]		readoutClearLogButtonArray;
-		private Button[]		readoutDisplayDataGraphButtonArray;
-		private Button[]		readoutStartStopLoggingButtonArray;
-		private Button[]		readoutStartStopSamplingButtonArray;
-		private CheckBox[]		readoutDisplayFrequenciesCheckArray;
-		private CheckBox[]		readoutDisplayVIValuesCheckArray;
-		private CheckBox[]		readoutIncludeInSamplingCheckArray;
-		private GroupBox[]		readoutGroupBoxArray;
-		private Label[]			readoutAmperageTitleLabelArray;
-		private Label[]			readoutAmperageUnitsLabelArray;
-		private Label[]			readoutTemperatureUnitsLabelArray;
-		private Label[]			readoutFirmwareInfoLabelArray;
-		private Label[]			readoutPressureFrequencyTitleLabelArray;
-		private Label[]			readoutPressureFrequencyUnitsLabelArray;
-		private Label[]			readoutPressureTitleLabelArray;
-		private Label[]			readoutPressureUnitsLabelArray;
-		private Label[]			readoutTemperatureFrequencyTitleLabelArray;
-		private Label[]			readoutTemperatureFrequencyUnitsLabelArray;
-		private Label[]			readoutTemperatureTitleLabelArray;
-		private Label[]			readoutVoltageTitleLabelArray;
-		private Label[]			readoutVoltageUnitsLabelArray;
-		private string[]		QCOM_AmperageUnitsStringArray;
-		private TabPage[]		readoutUnitTabPageArray;
-		private TextBox[]		readoutAmperageBoxArray;
-		private TextBox[]		readoutPressureBoxArray;
-		private TextBox[]		readoutPressureFrequencyBoxArray;
-		private TextBox[]		readoutTemperatureBoxArray;
-		private TextBox[]		readoutTemperatureFrequencyBoxArray;
-		private TextBox[]		readoutVoltageBoxArray;
 
-		private void		QCOM_ConstructUnitReadoutGroupBox(ValueType unit)
+		private void		QCOM_ConstructUnitReadoutGroupBox(UnitInfo unit)
 		{
 			uint	unitNumber;
 			if (unit != null)

@@ -861,8 +861,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             {
                 if (currentUnit <= 20)
                 {
-                    System.ValueType activeUnit;
-                    System.ValueType tempUnit;
+                    UnitInfo activeUnit;
+                    UnitInfo tempUnit;
 
                     if (null != (QCOM_UnitInfoArray[currentUnit]))
                     {

@@ -3,8 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 
 
-namespace QCOM
-{
 	using QDLLType = System.UInt32;		// Natively 32-bits as defined by tstypes.h etc.
 	using QDErrorValue = System.UInt32;	// Natively 32-bits as defined by tstypes.h etc.
 
@@ -19,7 +17,7 @@ namespace QCOM
 			{
 				if ( QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null )
 				{
-					System.ValueType QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
+					UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
 					if ( (((UnitInfo)QCOM_UnitPointer).flags & 1u) == 1u )
 					{
 						string startStopText, unitText, samplingText;
@@ -138,7 +136,7 @@ namespace QCOM
 			if ( (QCOM_ArrayIndex <= 20u) && (QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null) )
 			{
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0}({1:D}) called", QCOM_CurrentSourceFunction, QCOM_ArrayIndex);
-				System.ValueType QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
+				UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
 				string startStopText;
 				if ( (((UnitInfo)QCOM_UnitPointer).flags & 268435456u) != 0 )
 					startStopText = "Stop";
@@ -159,7 +157,7 @@ namespace QCOM
 			{
 				if ( QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null )
 				{
-					System.ValueType QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
+					UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
 					if ( (((UnitInfo)QCOM_UnitPointer).flags & 1u) == 1u )
 					{
 						string startStopText, unitText, samplingText;
@@ -224,7 +222,7 @@ namespace QCOM
 		}
 
 
-		private void QCOM_ReDrawGraphingWindow( System.ValueType unit )
+		private void QCOM_ReDrawGraphingWindow( UnitInfo unit )
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ReDrawGraphingWindow";
 			if ( (unit != null) && ((((UnitInfo)unit).flags & 1u) == 1u) )
@@ -279,7 +277,7 @@ namespace QCOM
 					{
 						if ( QCOM_UnitInfoArray[(int)i] != null )
 						{
-							System.ValueType unit = QCOM_UnitInfoArray[(int)i];
+							UnitInfo unit = QCOM_UnitInfoArray[(int)i];
 							if ( (((UnitInfo)unit).flags & 1u) == 1u )
 								QCOM_ResetTransducer(unit);
 						}
@@ -323,7 +321,7 @@ namespace QCOM
 		}
 
 
-		private void QCOM_ResetUnit( System.ValueType unit )
+		private void QCOM_ResetUnit( UnitInfo unit )
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ResetUnit";
 			if ( (unit != null) && ((((UnitInfo)unit).flags & 1u) == 1u) )
@@ -351,7 +349,7 @@ namespace QCOM
 		}
 
 
-		private void QCOM_ResetUnitSoftware( System.ValueType unit )
+		private void QCOM_ResetUnitSoftware( UnitInfo unit )
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ResetUnitSoftware";
 			if ( (unit != null) && ((((UnitInfo)unit).flags & 1u) == 1u) )
@@ -386,7 +384,7 @@ namespace QCOM
 			if ( (QCOM_ArrayIndex <= 20u) && (QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null) && ((((UnitInfo)QCOM_UnitInfoArray[(int)QCOM_ArrayIndex]).flags & 1u) == 1u) )
 			{
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0}({1:D}) called", QCOM_CurrentSourceFunction, QCOM_ArrayIndex);
-				System.ValueType QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
+				UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "Software Reset button clicked for module {0}", ((UnitInfo)QCOM_UnitPointer).moduleSerialNumber);
 				QCOM_ResetUnitSoftware(QCOM_UnitPointer);
 			}
@@ -477,4 +475,3 @@ namespace QCOM
 
 
 	} //QCOM_GUIClass
-} // namespace

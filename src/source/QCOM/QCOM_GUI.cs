@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows.Forms;
+using static Module1;
 
 public partial class QCOM_GUIClass : Form
 {
@@ -245,7 +246,7 @@ public partial class QCOM_GUIClass : Form
         return (response);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    private bool QCOM_QueryEnableTransducerPower(ValueType unit)
+    private unsafe bool QCOM_QueryEnableTransducerPower(UnitInfo unit)
     {
         bool returnStatus = true;
         string message = "QCOM_QueryEnableTransducerPower";
@@ -302,7 +303,7 @@ public partial class QCOM_GUIClass : Form
     private void QCOM_QuerySaveUnsavedLogData()
     {
         UInt32 monitorIndex;
-        ValueType unit;
+        UnitInfo unit;
         string message = "QCOM_QuerySaveUnsavedLogData";
 
         QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", message);
@@ -324,7 +325,7 @@ public partial class QCOM_GUIClass : Form
     private void QCOM_QuerySaveUnsavedTestResults()
     {
         UInt32 monitorIndex;
-        ValueType unit;
+        UnitInfo unit;
         string message = "QCOM_QuerySaveUnsavedTestResults";
 
         QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", message);
@@ -344,7 +345,7 @@ public partial class QCOM_GUIClass : Form
         QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} concluded", message);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    private bool QCOM_QuerySelectDataLogFile(ValueType unit)
+    private bool QCOM_QuerySelectDataLogFile(UnitInfo unit)
     {
         bool returnSt = false;
         string message = "QCOM_QuerySelectDataLogFile";
@@ -369,7 +370,7 @@ public partial class QCOM_GUIClass : Form
         return returnSt;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    private bool QCOM_QuerySelectTestResultsFile(ValueType unit)
+    private bool QCOM_QuerySelectTestResultsFile(UnitInfo unit)
     {
         bool returnSt = false;
         string message = "QCOM_QuerySelectTestResultsFile";
@@ -392,7 +393,7 @@ public partial class QCOM_GUIClass : Form
         return returnSt;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    private bool QCOM_QueryStopLogging(ValueType unit, string formatString, params object[] parameters)
+    private bool QCOM_QueryStopLogging(UnitInfo unit, string formatString, params object[] parameters)
     {
         bool returnSt = false;
         string message = "QCOM_QueryStopLogging";
@@ -524,7 +525,7 @@ public partial class QCOM_GUIClass : Form
         QCOM_LogAllUpdateCaptions();
         for (monitorIndex = 0; monitorIndex < 20; ++monitorIndex)
         {
-            ValueType unit = QCOM_UnitInfoArray[monitorIndex];
+            UnitInfo unit = QCOM_UnitInfoArray[monitorIndex];
             if (unit != null)
             {
                 QCOM_GraphingClearGraph(unit);

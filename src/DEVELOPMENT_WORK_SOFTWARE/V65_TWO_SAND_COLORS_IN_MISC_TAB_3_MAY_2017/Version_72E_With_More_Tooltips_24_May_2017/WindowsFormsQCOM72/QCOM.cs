@@ -10,7 +10,7 @@ using System.Threading;
 
     public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
-        private void QCOM_MiscConstructUnitControlTab(ValueType unit)
+        private void QCOM_MiscConstructUnitControlTab(UnitInfo unit)
         {
             Boolean freqXD = false;
             Boolean digXD = false;

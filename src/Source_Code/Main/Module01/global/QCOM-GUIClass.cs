@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 public partial class QCOM_GUIClass : Form
 {
-    private void QCOM_ConstructUnitUtilitiesGroupBox(ValueType unit)
+    private void QCOM_ConstructUnitUtilitiesGroupBox(UnitInfo unit)
     {
         string procName                      = "QCOM_ConstructUnitUtilitiesGroupBox";
         if (unit != null)
@@ -268,7 +268,7 @@ public partial class QCOM_GUIClass : Form
 
         if (logFileSetMask != 0)
         {
-            string directoryPath      = ((GeneralInfo)QCOM_GeneralInfo).logDirectory + "\\";
+            string directoryPath      = ((GeneralInfo)QCOM_GeneralInfo).logDirectory + "/";
             if (((logFileSetMask & 0x7Fu) == 0x7Fu) && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
             {
                 object[] args2      = new object[1];
@@ -522,7 +522,7 @@ public partial class QCOM_GUIClass : Form
             args[1]                         = unitNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", args);
 
-            ValueType unit                   = QCOM_UnitInfoArray[unitNumber];
+            UnitInfo unit                   = QCOM_UnitInfoArray[unitNumber];
 
             QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0, 0x2000);
 

@@ -1,0 +1,129 @@
+// Stand-in for the QCOM modules on USB and their device library (the QD_* functions).
+// No real module is attached here: the environment variable QCOM_STUB_MODULES lists the
+// serial numbers of the attached modules, separated by commas (unset or empty: none),
+// and each module's transducer is a simple model whose counts change over time.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+public static unsafe partial class Module1
+{
+	public const uint QD_SUCCESS                = 0x00000000;
+	public const uint QD_ERROR_INVALID_HANDLE   = 0x00000001;
+
+	public static bool *__imp_QD_DLLMessagesEnabled = (bool *) Marshal.AllocHGlobal(sizeof(bool));
+
+	public static int QD_DLLMessagesEnabled
+	{
+		get { return *__imp_QD_DLLMessagesEnabled ? 1 : 0; }
+	}
+
+	public static uint QD_ReadTimeout;
+	public static uint QD_WriteTimeout;
+
+	//	one attached module and its transducer
+	public class QD_StubModule
+	{
+		public string serialNumber;
+		public uint   firmwareMode;
+		public bool   transducerPowered = true;
+		public uint   internalError;
+	}
+
+	static List<QD_StubModule> QD_StubModules;
+
+	public static List<QD_StubModule> QD_AttachedModules()
+	{
+		if (QD_StubModules == null)
+		{
+			QD_StubModules = new List<QD_StubModule>();
+			string setting = Environment.GetEnvironmentVariable("QCOM_STUB_MODULES");
+			if (!String.IsNullOrEmpty(setting))
+			{
+				foreach (string serialNumber in setting.Split(','))
+				{
+					if (serialNumber.Trim().Length > 0)
+					{
+						QD_StubModule module = new QD_StubModule();
+						module.serialNumber = serialNumber.Trim();
+						QD_StubModules.Add(module);
+					}
+				}
+			}
+		}
+		return QD_StubModules;
+	}
+
+	//	a module's handle is its position in the list, counted from 1
+	public static QD_StubModule QD_ModuleFromHandle(void *handle)
+	{
+		int index = (int) (long) handle - 1;
+		List<QD_StubModule> modules = QD_AttachedModules();
+		return ((index >= 0) && (index < modules.Count)) ? modules[index] : null;
+	}
+
+	public static uint QD_GetNumberOfModules()
+	{
+		return (uint) QD_AttachedModules().Count;
+	}
+
+	public static uint QD_SetTimeouts(uint readTimeout, uint writeTimeout)
+	{
+		QD_ReadTimeout = readTimeout;
+		QD_WriteTimeout = writeTimeout;
+		return QD_SUCCESS;
+	}
+
+	public static uint QD_ResetUnit(void *handle)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		if (module == null)
+			return QD_ERROR_INVALID_HANDLE;
+		module.internalError = 0;
+		return QD_SUCCESS;
+	}
+
+	public static uint QD_SetFirmwareMode(void *handle, uint mode)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		if (module == null)
+			return QD_ERROR_INVALID_HANDLE;
+		module.firmwareMode = mode;
+		return QD_SUCCESS;
+	}
+
+	public static uint QD_ClearInternalError(void *handle)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		if (module == null)
+			return QD_ERROR_INVALID_HANDLE;
+		module.internalError = 0;
+		return QD_SUCCESS;
+	}
+
+	public static uint QD_SetTransducerPowerState(void *handle, uint state)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		if (module == null)
+			return QD_ERROR_INVALID_HANDLE;
+		module.transducerPowered = (state != 0);
+		return QD_SUCCESS;
+	}
+
+	//	writes the meaning of an error code into the caller's buffer and returns it
+	public static sbyte *QD_InterpretErrorCode(uint errorCode, sbyte *buffer)
+	{
+		string meaning;
+		switch (errorCode)
+		{
+			case QD_SUCCESS:                meaning = "No error";       break;
+			case QD_ERROR_INVALID_HANDLE:   meaning = "Invalid handle"; break;
+			default:                        meaning = String.Format("Unknown error 0x{0:X8}", errorCode); break;
+		}
+		int i;
+		for (i = 0; (i < meaning.Length) && (i < 255); i++)
+			buffer[i] = (sbyte) meaning[i];
+		buffer[i] = 0;
+		return buffer;
+	}
+}
