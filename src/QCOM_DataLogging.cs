@@ -96,7 +96,7 @@ public partial class QCOM_GUIClass : Form
 		throw new NotImplementedException();
 	}
 
-	private void QCOM_ToggleUnitLogFlagThenSetGeneralFlag(UnitInfo unit, uint unitFlag, uint generalFlag)
+	private void QCOM_ToggleUnitLogFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
 		throw new NotImplementedException();
 	}

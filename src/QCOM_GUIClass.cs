@@ -60,7 +60,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             var fileSpec = "https://updates.example/public/" + "QCOM" + "/" + "pkg" + "/";
             var fileName = "QCOM" + ".zip";
 
-            pathToFile = Application.StartupPath + @"\" + "QCOM" + ".zip";
+            pathToFile = Application.StartupPath + @"/" + "QCOM" + ".zip";
 
             if (!System.IO.File.Exists(pathToFile) || this.QCOM_PromptYesNoModal("Download File Exists", string.Empty, string.Empty, "Over-write {0} ?", pathToFile))
             {
@@ -72,8 +72,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 else
                 {
 
-                    var line1 = Application.StartupPath + @"\" + "QCOM" + ".exe";
-                    var line2 = Application.StartupPath + @"\" + "QCOM" + ".pdb";
+                    var line1 = Application.StartupPath + @"/" + "QCOM" + ".exe";
+                    var line2 = Application.StartupPath + @"/" + "QCOM" + ".pdb";
                     var line3 = Application.StartupPath;
                     QCOM_PromptYesNoModal("Latest Software Downloaded", null, null, "Update your software as follows:" +
                     "\n\n1.  Exit the QCOM software\n2.  Delete the two files\n        {0}\n        {1}\n3.  Un-ZIP QCOM.zip and copy the two uncompressed files"

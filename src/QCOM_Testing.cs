@@ -51,7 +51,7 @@ public partial class QCOM_GUIClass : Form
 		throw new NotImplementedException();
 	}
 
-	private void QCOM_ToggleUnitTestFlagThenSetGeneralFlag(UnitInfo unit, uint unitFlag, uint generalFlag)
+	private void QCOM_ToggleUnitTestFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
 		throw new NotImplementedException();
 	}

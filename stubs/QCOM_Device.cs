@@ -22,9 +22,13 @@ public static unsafe partial class Module1
 	public static uint QD_WriteTimeout;
 
 	//	one attached module and its transducer
-	public class QD_StubModule
+	public partial class QD_StubModule
 	{
 		public string serialNumber;
+		public string transducerSerialNumber;
+		public string transducerPartNumber = "QXD-16K-200";
+		public uint   transducerType = 2;
+		public int[]  firmwareID = new int[] { 0x51, 0x43, 0x01, 0x07 };
 		public uint   firmwareMode;
 		public bool   transducerPowered = true;
 		public uint   internalError;
@@ -46,6 +50,7 @@ public static unsafe partial class Module1
 					{
 						QD_StubModule module = new QD_StubModule();
 						module.serialNumber = serialNumber.Trim();
+						module.transducerSerialNumber = "X" + module.serialNumber;
 						QD_StubModules.Add(module);
 					}
 				}
@@ -65,6 +70,45 @@ public static unsafe partial class Module1
 	public static uint QD_GetNumberOfModules()
 	{
 		return (uint) QD_AttachedModules().Count;
+	}
+
+	//	opens the module at the given position (counted from 0), returning its handle
+	public static void *QD_OpenModuleByIndex(uint moduleIndex)
+	{
+		return (moduleIndex < QD_AttachedModules().Count) ? (void *) (long) (moduleIndex + 1) : null;
+	}
+
+	public static uint QD_GetModuleSerialNumber(void *handle, out string serialNumber)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		serialNumber = (module != null) ? module.serialNumber : String.Empty;
+		return (module != null) ? QD_SUCCESS : QD_ERROR_INVALID_HANDLE;
+	}
+
+	public static uint QD_GetFirmwareID(void *handle, int[] firmwareID)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		if (module == null)
+			return QD_ERROR_INVALID_HANDLE;
+		Array.Copy(module.firmwareID, firmwareID, 4);
+		return QD_SUCCESS;
+	}
+
+	//	reads the serial number, part number and type of the transducer on the module
+	public static uint QD_GetTransducerIdentity(void *handle, out string serialNumber, out string partNumber, out uint transducerType)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		serialNumber = (module != null) ? module.transducerSerialNumber : String.Empty;
+		partNumber = (module != null) ? module.transducerPartNumber : String.Empty;
+		transducerType = (module != null) ? module.transducerType : 0;
+		return (module != null) ? QD_SUCCESS : QD_ERROR_INVALID_HANDLE;
+	}
+
+	public static uint QD_GetTransducerPowerState(void *handle, out uint state)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		state = ((module != null) && module.transducerPowered) ? 1u : 0u;
+		return (module != null) ? QD_SUCCESS : QD_ERROR_INVALID_HANDLE;
 	}
 
 	public static uint QD_SetTimeouts(uint readTimeout, uint writeTimeout)

@@ -51,7 +51,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			toolStrip = new System.Windows.Forms.ToolStrip ( );
 
 		System.Drawing.Bitmap
-			backgroundImage = new System.Drawing.Bitmap ( System.Windows.Forms.Application.StartupPath + @"\QCOM-BG-OrangeGradient.png", useIcm: true );
+			backgroundImage = new System.Drawing.Bitmap ( System.Windows.Forms.Application.StartupPath + @"/QCOM-BG-OrangeGradient.png", useIcm: true );
 
 		toolStrip.ShowItemToolTips =
 			false;

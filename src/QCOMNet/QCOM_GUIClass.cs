@@ -756,7 +756,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
   private string[] QCOM_MonthStringArray =
     new string[]
      {
-      "Jan", "Feb", "Mar", "Apr", "May", "Jun",
+      "", "Jan", "Feb", "Mar", "Apr", "May", "Jun",
       "Jul", "Aug", "Sep", "Oct", "Nov", "Dec"
      };
 

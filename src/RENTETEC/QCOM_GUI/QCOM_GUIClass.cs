@@ -12,7 +12,7 @@ public partial class QCOM_GUIClass : Form
         bool QCOM_EnableDeleteLogFilesButton = false;
 
         // Get the output data directory path
-        QCOM_DataDirectory = QCOM_GeneralInfo.logDirectory + @"\";
+        QCOM_DataDirectory = QCOM_GeneralInfo.logDirectory + @"/";
 
         // Update the controls
         if (deleteAllDataLogFilesTSButton is object)

@@ -47,7 +47,7 @@ public partial class QCOM_GUIClass : Form
                 aForm.Text = "QCOM";
             }
             aForm.Icon = QCOM_SoftwareIcon;
-            aForm.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"\QCOM-BG-LightPoplar.bmp", true);
+            aForm.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-LightPoplar.bmp", true);
             aForm.FormBorderStyle = FormBorderStyle.FixedDialog;
             aForm.StartPosition = FormStartPosition.CenterScreen;
             aForm.TopMost = true;
@@ -124,7 +124,7 @@ public partial class QCOM_GUIClass : Form
                 acceptButton.Tag = (int)1;
                 acceptButton.Location = new Point(standardButtonWidth - (labelButtonMinimumWidth / 2), aForm.Height - 65);
                 acceptButton.Size = new Size(labelButtonMinimumWidth, 25);
-                acceptButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"\QCOM-BG-Sand.jpg", true);
+                acceptButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
                 acceptButton.DialogResult = DialogResult.OK;
                 if (acceptButton != null)
                 {
@@ -137,7 +137,7 @@ public partial class QCOM_GUIClass : Form
                 cancelButton.Text = noText;
                 cancelButton.Location = new Point(aForm.Width - labelButtonMinimumWidth - acceptButton.Left, acceptButton.Top);
                 cancelButton.Size = acceptButton.Size;
-                cancelButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"\QCOM-BG-Sand.jpg", true);
+                cancelButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
                 cancelButton.DialogResult = DialogResult.Cancel;
                 if (cancelButton != null)
                 {
@@ -160,7 +160,7 @@ public partial class QCOM_GUIClass : Form
                 okButton.Text = "OK";
                 okButton.Location = new Point(aForm.Width - 15 - okButton.Width, aForm.Height - 65);
                 okButton.Size = new Size(40, 25);
-                okButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"\QCOM-BG-Sand.jpg", true);
+                okButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
                 okButton.DialogResult = DialogResult.OK;
                 if (okButton != null)
                 {
