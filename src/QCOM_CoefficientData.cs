@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 //	QCOM_GUIClass: coefficient data
-public partial class QCOM_GUIClass : Form
+public unsafe partial class QCOM_GUIClass : Form
 {
 	private unsafe string QCOM_BuildCoefficientDataLine(sbyte *conversionStrings, uint lineNumber)
 	{

@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 //	QCOM_GUIClass: data logging and the data-log/CSV conversions
-public partial class QCOM_GUIClass : Form
+public unsafe partial class QCOM_GUIClass : Form
 {
 	private void QCOM_ClearAllDataLogs()
 	{

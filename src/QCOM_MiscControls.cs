@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 //	QCOM_GUIClass: misc (expert) controls, persistent flags, firmware, resets, transducer power
-public partial class QCOM_GUIClass : Form
+public unsafe partial class QCOM_GUIClass : Form
 {
 	private void QCOM_ExpertSendAllTransducerReadingsChecked(object sender, EventArgs evt)
 	{
@@ -28,7 +28,28 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_MiscGetAndPostI2CDataRate(UnitInfo unit)
 	{
-		throw new NotImplementedException();
+		string functionName = "QCOM_MiscGetAndPostI2CDataRate";
+		double dataRate;
+
+		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		{
+			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
+			uint status = Module1.QD_GetI2CDataRate(unit.unitHandle, out dataRate);
+			if (status == 0)
+			{
+				unit.dataRate = dataRate;
+				miscGetDataRateBoxArray[unit.unitNumber].Text = String.Format("{0:F1}", dataRate);
+			}
+			else
+			{
+				QCOM_ErrorAlert(functionName, unit, status, 0x103, "QD_GetI2CDataRate failed");
+			}
+			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} concluded", functionName);
+		}
+		else
+		{
+			QCOM_RecordAndModalErrorEvent("{0} called with an invalid unit pointer", functionName);
+		}
 	}
 
 	private void QCOM_MiscGetControlRegisterButtonClicked(object sender, EventArgs evt)
@@ -183,7 +204,24 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_MiscSetAndPostI2CDataRate(UnitInfo unit)
 	{
-		throw new NotImplementedException();
+		string functionName = "QCOM_MiscSetAndPostI2CDataRate";
+
+		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		{
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
+			double dataRate = Convert.ToDouble(miscGetDataRateBoxArray[unit.unitNumber].Text);
+			uint status = Module1.QD_SetI2CDataRate(unit.unitHandle, dataRate);
+			if (status != 0)
+			{
+				QCOM_ErrorAlert(functionName, unit, status, 0x103, "QD_SetI2CDataRate failed");
+			}
+			QCOM_MiscGetAndPostI2CDataRate(unit);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
+		}
+		else
+		{
+			QCOM_RecordAndModalErrorEvent("{0} called with an invalid unit pointer", functionName);
+		}
 	}
 
 	private void QCOM_MiscSetCadenceTimerButtonClicked(object sender, EventArgs evt)
@@ -258,11 +296,39 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_ValidateExperimentNumberValue(object sender, CancelEventArgs evt)
 	{
-		throw new NotImplementedException();
+		string functionName = "QCOM_ValidateExperimentNumberValue";
+		uint experimentNumber;
+
+		if (QCOM_ParseAndConvertStringToUnsigned(expertExperimentNumberBox.Text, &experimentNumber))
+		{
+			Module1.QCOM_CurrentExperimentNumber = experimentNumber;
+			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "    {0} : Experiment number set to {1:D}", functionName, experimentNumber);
+			evt.Cancel = false;
+		}
+		else
+		{
+			QCOM_ErrorAlert(functionName, null, 0, 0x110, "The experiment number must be a whole number");
+			expertExperimentNumberBox.Text = String.Format("{0:D}", Module1.QCOM_CurrentExperimentNumber);
+			evt.Cancel = true;
+		}
 	}
 
 	private void QCOM_ValidateProgramIntervalValue(object sender, CancelEventArgs evt)
 	{
-		throw new NotImplementedException();
+		string functionName = "QCOM_ValidateProgramIntervalValue";
+		uint programInterval;
+
+		if (QCOM_ParseAndConvertStringToUnsigned(expertProgramIntervalBox.Text, &programInterval) && (programInterval >= 500) && (programInterval <= 10000))
+		{
+			programTimer.Interval = (int) programInterval;
+			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "    {0} : Program interval set to {1:D} ms", functionName, programInterval);
+			evt.Cancel = false;
+		}
+		else
+		{
+			QCOM_ErrorAlert(functionName, null, 0, 0x110, "Valid values are {0:D} through {1:D}, inclusive", 500, 10000);
+			expertProgramIntervalBox.Text = String.Format("{0:D}", programTimer.Interval);
+			evt.Cancel = true;
+		}
 	}
 }

@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 
 //	QCOM_GUIClass: start, home window, status line, config file, shut-down
-public partial class QCOM_GUIClass : Form
+public unsafe partial class QCOM_GUIClass : Form
 {
 	//	general flags that the config file keeps
 	private const uint QCOM_CONFIG_GENERAL_FLAGS = 0x80001000;
@@ -277,6 +277,8 @@ public partial class QCOM_GUIClass : Form
 		{
 			openingBannerLabel.Text = String.Format("QCOM found {0:D} module{1}", Module1.QCOM_CurrentNumberOfUnits, (Module1.QCOM_CurrentNumberOfUnits == 1) ? "" : "s");
 		}
+		expertExperimentNumberBox.Text = String.Format("{0:D}", Module1.QCOM_CurrentExperimentNumber);
+		expertProgramIntervalBox.Text = String.Format("{0:D}", programTimer.Interval);
 		QCOM_UpdateGlobalObjectsPerFlags();
 		QCOM_UpdateStatusLine("QCOM Ready");
 		QCOM_OneSecondTimerElapsed(this, EventArgs.Empty);
@@ -578,7 +580,7 @@ public partial class QCOM_GUIClass : Form
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
 	}
 
-	private unsafe void QCOM_ScanForDevices()
+	private void QCOM_ScanForDevices()
 	{
 		string functionName = "QCOM_ScanForDevices";
 		uint powerState;
