@@ -249,7 +249,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		QCOM_GeneralInfo.maximumNumberOfUnits = QCOM_MAX_UNIT_NUM;
 		QCOM_GeneralInfo.generalUsePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Lorvarix/QCOM";
 		QCOM_GeneralInfo.configFilePath = QCOM_GeneralInfo.generalUsePath + "/QCOM-Config.txt";
-		QCOM_GeneralInfo.logDirectory = QCOM_GeneralInfo.generalUsePath + "/Logs";
+		QCOM_GeneralInfo.logDirectory = QCOM_GeneralInfo.generalUsePath + "/QLog";
 		Directory.CreateDirectory(QCOM_GeneralInfo.logDirectory);
 		QCOM_GeneralInfo.flags = 0x00001000;
 		QCOM_GeneralInfo.logFlags = QCOM_DATA_LOG_DISPLAY_SUMMARY | QCOM_DATA_LOG_DISPLAY_WRAP | QCOM_DATA_LOG_DISPLAY_CAPTIONS | QCOM_DATA_LOG_EMBED_CAPTIONS | QCOM_DATA_LOG_APPEND_FILES;
@@ -478,9 +478,9 @@ public unsafe partial class QCOM_GUIClass : Form
 						case "UnitTestFlags":       unit.testFlags = number & ~QCOM_STATE_TEST_FLAGS;       break;
 						case "UnitTestSuites":      unit.testSuites = number;                               break;
 						case "UnitGraphingFlags":   unit.graphingFlags = number;                            break;
-						case "DataLogFilePath":     unit.dataLogFilePath = value;                           break;
-						case "TestResultsFilePath": unit.testResultsFilePath = value;                       break;
-						case "CoefficientFilePath": unit.coefficientFilePath = value;                       break;
+						case "DataLogFilePath":     unit.dataLogFilePath = QCOM_ReadFilePathFromLine(line, "= ");     break;
+						case "TestResultsFilePath": unit.testResultsFilePath = QCOM_ReadFilePathFromLine(line, "= "); break;
+						case "CoefficientFilePath": unit.coefficientFilePath = QCOM_ReadFilePathFromLine(line, "= "); break;
 					}
 				}
 			}
@@ -568,9 +568,9 @@ public unsafe partial class QCOM_GUIClass : Form
 					config.AppendLine("UnitTestFlags = " + (unit.testFlags & ~QCOM_STATE_TEST_FLAGS));
 					config.AppendLine("UnitTestSuites = " + unit.testSuites);
 					config.AppendLine("UnitGraphingFlags = " + unit.graphingFlags);
-					config.AppendLine("DataLogFilePath = " + unit.dataLogFilePath);
-					config.AppendLine("TestResultsFilePath = " + unit.testResultsFilePath);
-					config.AppendLine("CoefficientFilePath = " + unit.coefficientFilePath);
+					config.AppendLine("DataLogFilePath = " + (String.IsNullOrEmpty(unit.dataLogFilePath) ? "None" : unit.dataLogFilePath));
+					config.AppendLine("TestResultsFilePath = " + (String.IsNullOrEmpty(unit.testResultsFilePath) ? "None" : unit.testResultsFilePath));
+					config.AppendLine("CoefficientFilePath = " + (String.IsNullOrEmpty(unit.coefficientFilePath) ? "None" : unit.coefficientFilePath));
 				}
 			}
 			Directory.CreateDirectory(QCOM_GeneralInfo.generalUsePath);

@@ -11,7 +11,7 @@ public class QCOM_StartTests : IDisposable
 
 	string EventLogText()
 	{
-		string logs = Path.Combine(configHome, "Lorvarix", "QCOM", "Logs");
+		string logs = Path.Combine(configHome, "Lorvarix", "QCOM", "QLog");
 		return String.Concat(Directory.GetFiles(logs, "QCOM-EventLog-*.log").Select(File.ReadAllText));
 	}
 
@@ -49,6 +49,20 @@ public class QCOM_StartTests : IDisposable
 		gui.Close();
 
 		Assert.False(File.Exists(Path.Combine(configHome, "Lorvarix", "QCOM", "QCOM-Config.txt")));
+	}
+
+	[Fact]
+	public void DeletingTheEventLogFilesKeepsTheCurrentOne()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		QCOM_Access.Call(gui, "QCOM_ToggleExpertMode");
+		string logs = Path.Combine(configHome, "Lorvarix", "QCOM", "QLog");
+		File.WriteAllText(Path.Combine(logs, "QCOM-EventLog-000101-000000.log"), "an earlier event log");
+
+		QCOM_Access.Call(gui, "QCOM_ToolStripDeleteAllEventLogFilesDropDownClicked", null, EventArgs.Empty);
+
+		Assert.Equal(new[] { QCOM_Access.Field<GeneralInfo>(gui, "QCOM_GeneralInfo").eventLogPath }, Directory.GetFiles(logs, "QCOM-EventLog-*.log"));
+		gui.Close();
 	}
 
 	[Fact]
