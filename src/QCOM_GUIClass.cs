@@ -57,7 +57,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             content = new WebClient();
 
-            var fileSpec = "https://updates.example/public/" + "QCOM" + "/" + "pkg" + "/";
+            var fileSpec = QCOM_WebAddress("https://updates.example/public/" + "QCOM" + "/" + "pkg" + "/");
             var fileName = "QCOM" + ".zip";
 
             pathToFile = Application.StartupPath + @"/" + "QCOM" + ".zip";

@@ -681,7 +681,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         QCOM_RecordEvent(eventLoggingActive, "Online Help URL drop-down button clicked", cStr);
         if (QCOM_InternetIsAvailable())
         {
-            Process.Start("http://docs.example/public/QCOM/QCOM-Help.php");
+            Process.Start(QCOM_WebAddress("http://docs.example/public/QCOM/QCOM-Help.php"));
         }
         else
         {

@@ -562,7 +562,7 @@ public partial class QCOM_GUIClass : Form
         linkLabel.LinkBehavior           = LinkBehavior.HoverUnderline;
         linkLabel.TabIndex               = 0;
         linkLabel.TabStop                = true;
-        linkLabel.Links[0].LinkData      = "http://www.lorvarix.example/";
+        linkLabel.Links[0].LinkData      = QCOM_WebAddress("http://www.lorvarix.example/");
         linkLabel.LinkClicked           += new LinkLabelLinkClickedEventHandler(QCOM_InternetHyperLinkClicked);
         linkLabel.MouseEnter            += new EventHandler(QCOM_HelpAboutLorvarixLogoMouseEntered);
         linkLabel.MouseLeave            += new EventHandler(QCOM_AnyObjectMouseExited);
