@@ -37,7 +37,7 @@ public enum PdfFileTypes : uint
 
 public enum QCOM_TestSelectionBits : uint
 {
-	PF_TEST_GROUP_TRANSDUCER_READOUT = 0x00010000
+	PF_TEST_GROUP_TRANSDUCER_READOUT = 0x00001000
 }
 
 public enum DeviceQueryReplyBytes : uint

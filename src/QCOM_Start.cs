@@ -14,6 +14,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	//	log, test and unit flags that only hold state while the program runs
 	private const uint QCOM_STATE_LOG_FLAGS      = 0x0000000E;
 	private const uint QCOM_STATE_TEST_FLAGS     = 0x00000306;
+	private const uint QCOM_STATE_UNIT_TEST_FLAGS = 0x00000006;
 	private const uint QCOM_CONFIG_UNIT_FLAGS    = 0x233B0800;
 
 	private uint QCOM_ElapsedTimePausedAt;
@@ -109,6 +110,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				QCOM_ConstructUnitUtilitiesGroupBox(unit);
 				utilitiesUnitTabPageArray[unitNumber].Text = unit.moduleSerialNumber;
 				utilitiesTabControl.TabPages.Add(utilitiesUnitTabPageArray[unitNumber]);
+				QCOM_ConstructUnitTestingGroupBox(unit);
 			}
 		}
 
@@ -475,7 +477,7 @@ public unsafe partial class QCOM_GUIClass : Form
 						case "UnitFlags":           unit.flags = (unit.flags & ~QCOM_CONFIG_UNIT_FLAGS) | (number & QCOM_CONFIG_UNIT_FLAGS); break;
 						case "UnitLogFlags":        unit.dataLogFlags = number & ~QCOM_STATE_LOG_FLAGS;     break;
 						case "UnitLogDataPoints":   unit.dataLogPoints = number;                            break;
-						case "UnitTestFlags":       unit.testFlags = number & ~QCOM_STATE_TEST_FLAGS;       break;
+						case "UnitTestFlags":       unit.testFlags = number & ~QCOM_STATE_UNIT_TEST_FLAGS;  break;
 						case "UnitTestSuites":      unit.testSuites = number;                               break;
 						case "UnitGraphingFlags":   unit.graphingFlags = number;                            break;
 						case "DataLogFilePath":     unit.dataLogFilePath = QCOM_ReadFilePathFromLine(line, "= ");     break;
@@ -565,7 +567,7 @@ public unsafe partial class QCOM_GUIClass : Form
 					config.AppendLine("UnitFlags = " + (unit.flags & QCOM_CONFIG_UNIT_FLAGS));
 					config.AppendLine("UnitLogFlags = " + (unit.dataLogFlags & ~QCOM_STATE_LOG_FLAGS));
 					config.AppendLine("UnitLogDataPoints = " + unit.dataLogPoints);
-					config.AppendLine("UnitTestFlags = " + (unit.testFlags & ~QCOM_STATE_TEST_FLAGS));
+					config.AppendLine("UnitTestFlags = " + (unit.testFlags & ~QCOM_STATE_UNIT_TEST_FLAGS));
 					config.AppendLine("UnitTestSuites = " + unit.testSuites);
 					config.AppendLine("UnitGraphingFlags = " + unit.graphingFlags);
 					config.AppendLine("DataLogFilePath = " + (String.IsNullOrEmpty(unit.dataLogFilePath) ? "None" : unit.dataLogFilePath));
@@ -734,6 +736,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			{
 				readoutStartStopSamplingButtonArray[unitNumber].Text = ((unit.flags & 0x10000000) != 0) ? "Stop Sampling" : "Start Sampling";
 				readoutStartStopLoggingButtonArray[unitNumber].Text = ((unit.dataLogFlags & 0x00000002) != 0) ? "Stop Logging" : "Start Logging";
+				testingStartStopButtonArray[unitNumber].Text = ((unit.testFlags & 0x00000002) != 0) ? "Stop Tests" : "Start Tests";
 			}
 		}
 		if ((objectFlags & 0x00000001) != 0)
@@ -750,6 +753,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		{
 			homeTestingStatusButton.BackgroundImage = testing ? yellowLEDOnImage : yellowLEDOffImage;
 			homeTestingStatusLabel.Text = testing ? "Testing" : "Not Testing";
+			testingStartStopAllButton.Text = testing ? "Stop All Tests" : "Start All Tests";
 		}
 		if ((objectFlags & 0x00000008) != 0)
 		{
