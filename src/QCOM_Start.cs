@@ -72,6 +72,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		expertTabPage.TabIndex = 3;
 		expertTabPage.BackgroundImage = whiteMarbleBackground;
 
+		QCOM_ConstructGeneralReadoutGroupBox(readoutTabPage);
 		readoutTabControl = new TabControl();
 		readoutTabControl.Location = new Point(15, 182);
 		readoutTabControl.Size = new Size(885, 195);
@@ -222,6 +223,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		programTimer.Interval = 1000;
 		samplingTimer = new Timer();
 		samplingTimer.Interval = (int) Module1.QCOM_CurrentSamplingInterval;
+		samplingTimer.Tick += new EventHandler(QCOM_SamplingTimerElapsed);
 
 		QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} concluded", functionName);
 	}
@@ -734,17 +736,21 @@ public unsafe partial class QCOM_GUIClass : Form
 			{
 				readoutStartStopSamplingButtonArray[unitNumber].Text = ((unit.flags & 0x10000000) != 0) ? "Stop Sampling" : "Start Sampling";
 				readoutStartStopLoggingButtonArray[unitNumber].Text = ((unit.dataLogFlags & 0x00000002) != 0) ? "Stop Logging" : "Start Logging";
+				QCOM_ReadoutReflectUnitFlags(unit);
 			}
 		}
 		if ((objectFlags & 0x00000001) != 0)
 		{
 			homeSamplingStatusButton.BackgroundImage = sampling ? yellowLEDOnImage : yellowLEDOffImage;
 			homeSamplingStatusLabel.Text = sampling ? "Sampling" : "Idle";
+			readoutStartStopAllSamplingButton.Text = sampling ? "Stop All Sampling" : "Start All Sampling";
+			QCOM_ReadoutReflectSamplingInterval();
 		}
 		if ((objectFlags & 0x00000002) != 0)
 		{
 			homeLoggingStatusButton.BackgroundImage = logging ? yellowLEDOnImage : yellowLEDOffImage;
 			homeLoggingStatusLabel.Text = logging ? "Logging" : "Not Logging";
+			readoutStartStopAllLoggingButton.Text = logging ? "Stop All Logging" : "Start All Logging";
 		}
 		if ((objectFlags & 0x00000004) != 0)
 		{
@@ -780,6 +786,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		miscDontSaveConfigCheck.Checked = ((QCOM_GeneralInfo.flags & 0x04000000) != 0);
 		QCOM_UpdateMessageChecks();
 		QCOM_UpdateDeleteLogFilesDropDown();
+		QCOM_ReadoutReflectGeneralFlags();
 		QCOM_UpdateGlobalObjects(0x007F007F);
 	}
 }

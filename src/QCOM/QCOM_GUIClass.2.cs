@@ -14,6 +14,8 @@ public partial class QCOM_GUIClass : Form
 			object[] noParams = new object[0];
 			QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Resume button clicked", noParams);
 			QCOM_ResumeElapsedTime();
+			QCOM_GeneralInfo.flags &= ~0x10000000u;
+			QCOM_StopPausedBlinker();
 			readoutPauseResumeButton.Text = "Pause\nOperations";
 			logAllPauseResumeButton.Text = "Pause All";
 			testingPauseResumeButton.Text = "Pause All";
@@ -35,6 +37,8 @@ public partial class QCOM_GUIClass : Form
 		object[] pauseParams = new object[0];
 		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Pause button clicked", pauseParams);
 		QCOM_PauseElapsedTime();
+		QCOM_GeneralInfo.flags |= 0x10000000u;
+		QCOM_StartPausedBlinker();
 		readoutPauseResumeButton.Text = "Resume\nOperations";
 		logAllPauseResumeButton.Text = "Resume All";
 		testingPauseResumeButton.Text = "Resume All";

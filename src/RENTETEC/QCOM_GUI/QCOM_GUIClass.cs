@@ -259,6 +259,7 @@ public partial class QCOM_GUIClass : Form
         {
             QCOM_Unit = _unit.unitNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", kFunctionName, QCOM_Unit);
+            QCOM_ReadoutReflectUnitFlags(_unit);
 
             // Update the Logging GUI to match the status of this unit
 
