@@ -346,7 +346,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 	{
 		foreach( UnitInfo unit in QCOM_UnitInfoArray )
 		{  // Check each transducer on each unit
-			if( unit.unitNumber<20 )
+			if( unit!=null && unit.unitNumber<20 )
 			{  // The unit structure is valid--check it
 				QCOM_CheckForTransducerCoefficientData(unit);
 			}

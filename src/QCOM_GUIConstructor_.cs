@@ -61,6 +61,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
 			QCOM_ScanForDevices();
 
+			QCOM_CheckAllTransducerCoefficientData();
+
 			QCOM_DisplayModalMessage (
 				Module1.QCOM_DetailedMessagesEnabled,
 				1,

@@ -229,7 +229,7 @@ public class UnitInfo
 	public TestingStatsInfo testingStats;
 };
 
-//	the transducer's coefficient data record, as the module and transducer hold it
+//	the transducer's coefficient data record (256 bytes), as the module and transducer hold it
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
 public unsafe struct _CoefficientDataFormat
 {
@@ -259,7 +259,7 @@ public unsafe struct _CoefficientDataFormat
 	public byte   prescale_type2;
 	public byte   n1_coeff2;
 	public byte   n2_coeff2;
-	public fixed byte conversion_stuff2[100];
+	public fixed byte conversion_stuff2[96];
 	public byte   eof_sum_hi;
 	public byte   eof_sum_lo;
 	public byte   eof_sum_lolo;
