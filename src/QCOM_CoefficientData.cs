@@ -16,10 +16,6 @@ using System.Windows.Forms;
 //	(.crf pressure, .crt temperature) and the non-reference pair (.cff, .cft), a parameter a line.
 public unsafe partial class QCOM_GUIClass : Form
 {
-	//	the maker's web site, which serves a transducer's coefficient files as QCOM/Coefficients/<serial number>.<type>;
-	//	the config file's CoefficientFilesWebAddress line changes it
-	private string QCOM_CoefficientFilesWebAddress = "https://updates.example/public/";
-
 	private static readonly string[] QCOM_CoefficientFileTypes = { ".hex", ".crf", ".crt", ".cff", ".cft" };
 
 	private unsafe string QCOM_BuildCoefficientDataLine(sbyte *conversionStrings, uint lineNumber)
@@ -583,7 +579,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				WebClient content = new WebClient();
 				foreach (string fileType in QCOM_CoefficientFileTypes)
 				{
-					string fileAddress = QCOM_CoefficientFilesWebAddress + "QCOM/Coefficients/" + serialNumberString + fileType;
+					string fileAddress = QCOM_WebAddress("https://updates.example/public/QCOM/Coefficients/") + serialNumberString + fileType;
 					try
 					{
 						content.DownloadFile(fileAddress, folder + "/" + serialNumberString + fileType);
@@ -599,7 +595,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				if (filesDownloaded > 0)
 					QCOM_PromptYesNoModal("Coefficient Files Downloaded", null, null, "{0:D} coefficient file{1} for transducer {2} downloaded into\n\n    {3}", filesDownloaded, (filesDownloaded == 1) ? "" : "s", serialNumberString, folder);
 				else
-					QCOM_ErrorAlert(functionName, null, 0, 0x110, "No coefficient files for transducer {0} were found at\n{1}", serialNumberString, QCOM_CoefficientFilesWebAddress);
+					QCOM_ErrorAlert(functionName, null, 0, 0x110, "No coefficient files for transducer {0} were found at\n{1}", serialNumberString, QCOM_WebAddress("https://updates.example/public/QCOM/Coefficients/"));
 			}
 		}
 		else

@@ -463,7 +463,6 @@ public unsafe partial class QCOM_GUIClass : Form
 					case "EmailMessageCCAddress":   QCOM_GeneralInfo.emailMessageCCAddress = value;         break;
 					case "TextMessageToNumber":     QCOM_GeneralInfo.textMessageToNumber = value;           break;
 					case "TextMessageCCNumber":     QCOM_GeneralInfo.textMessageCCNumber = value;           break;
-					case "CoefficientFilesWebAddress": QCOM_CoefficientFilesWebAddress = value;             break;
 					case "Module":
 						unit = null;
 						for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
@@ -561,7 +560,6 @@ public unsafe partial class QCOM_GUIClass : Form
 			config.AppendLine("EmailMessageCCAddress = " + QCOM_GeneralInfo.emailMessageCCAddress);
 			config.AppendLine("TextMessageToNumber = " + QCOM_GeneralInfo.textMessageToNumber);
 			config.AppendLine("TextMessageCCNumber = " + QCOM_GeneralInfo.textMessageCCNumber);
-			config.AppendLine("CoefficientFilesWebAddress = " + QCOM_CoefficientFilesWebAddress);
 			for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 			{
 				UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
