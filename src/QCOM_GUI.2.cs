@@ -361,6 +361,11 @@ public partial class QCOM_GUIClass : Form
         for (i = 0; i < 20; i++)
         {
             QCOM_MiscConstructUnitControlTab(QCOM_UnitInfoArray[i]);
+            if (miscTabPageArray[i] != null)
+            {
+                miscTabPageArray[i].Text = QCOM_UnitInfoArray[i].moduleSerialNumber;
+                this.miscTabControl.TabPages.Add(miscTabPageArray[i]);
+            }
         }
 
         // Add the Close button in the miscControlWindow

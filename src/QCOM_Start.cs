@@ -109,6 +109,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				QCOM_ConstructUnitUtilitiesGroupBox(unit);
 				utilitiesUnitTabPageArray[unitNumber].Text = unit.moduleSerialNumber;
 				utilitiesTabControl.TabPages.Add(utilitiesUnitTabPageArray[unitNumber]);
+				QCOM_ConstructUnitExpertGroupBox(unit);
 			}
 		}
 

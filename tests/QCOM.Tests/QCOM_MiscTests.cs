@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+public class QCOM_MiscTests : IDisposable
+{
+	readonly string configHome = Path.Combine(Path.GetTempPath(), "QCOM-Tests-" + Guid.NewGuid().ToString("N"));
+
+	//	sends an I2C command to unit 0 through the Send button and gives back the response box
+	static string SendI2CCommand(QCOM_GUIClass gui, string command)
+	{
+		QCOM_Access.Field<ComboBox[]>(gui, "miscI2CCommandComboArray")[0].Text = command;
+		QCOM_Access.Call(gui, "QCOM_MiscSendI2CCommandButtonClicked", QCOM_Access.Field<Button[]>(gui, "miscI2CSendButtonArray")[0], EventArgs.Empty);
+		return QCOM_Access.Field<TextBox[]>(gui, "miscI2CResponseBoxArray")[0].Text;
+	}
+
+	[Fact]
+	public void PressureReadThroughTheI2CSendButtonAnswersFourBytesAndAVerifiedChecksum()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+
+		Assert.Matches("^00C3[0-9A-F]{6}$", SendI2CCommand(gui, "S9DFFFFFFFFFFP [ Read Pres w/chk ]"));
+		Assert.Equal("Checksum verified", QCOM_Access.Field<Label[]>(gui, "miscI2CReplyInterpLabelArray")[0].Text);
+		gui.Close();
+	}
+
+	[Fact]
+	public void PersistentHexCountsFlagIsKeptInTheConfigFileAndSetsTheUnitsAtTheNextStart()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		QCOM_Access.Call(gui, "QCOM_MiscPFUnitDisplayHexCountsChecked", null, EventArgs.Empty);
+		gui.Close();
+
+		gui = QCOM_Access.Started("QM1001", configHome);
+		Assert.Equal(0x00020000u, QCOM_Access.Field<GeneralInfo>(gui, "QCOM_GeneralInfo").persistentUnitFlags);
+		Assert.True(QCOM_Access.Field<CheckBox>(gui, "miscPFUnitHexCountsCheck").Checked);
+		Assert.Equal(0x00020000u, QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0].flags & 0x00020000);
+		gui.Close();
+	}
+
+	[Fact]
+	public void FirmwareUpdateFromAHexFileGivesTheModuleTheFirmwareIDOfTheImage()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		UnitInfo unit = QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0];
+		string hexFilePath = Path.Combine(configHome, "QCOM-Firmware.hex");
+		File.WriteAllLines(hexFilePath, new[] { ":020000040800F2", ":0600000051430109DEADD1", ":00000001FF" });
+
+		Assert.Equal(0u, QCOM_Access.Call(gui, "QCOM_UpdateModuleFirmwareFromHexFile", unit, hexFilePath));
+		Assert.Equal("QC 1.09", unit.firmwareString);
+		Assert.Equal("51 43 01 09", QCOM_Access.Field<TextBox[]>(gui, "miscGetFirmwareIDBoxArray")[0].Text);
+		Assert.Equal(0u, unit.flags & 0x00200000);
+		gui.Close();
+	}
+
+	[Fact]
+	public void ResettingTheTransducerLocksTheMemoryThatAnI2CCommandUnlocked()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		SendI2CCommand(gui, "S9C1FP [ Unlock XD mem ]");
+		Assert.Equal("01C8", SendI2CCommand(gui, "S9CR9FFFFFP [ Read XD status ]"));
+
+		QCOM_Access.Call(gui, "QCOM_ResetTransducer", QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0]);
+
+		Assert.Equal("00C8", SendI2CCommand(gui, "S9CR9FFFFFP [ Read XD status ]"));
+		gui.Close();
+	}
+
+	[Fact]
+	public void HexFileReadingNamesTheFirstWrongLineAndCorrectsWrongChecksums()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Unstarted();
+		Directory.CreateDirectory(configHome);
+		string hexFilePath = Path.Combine(configHome, "QCOM-Test.hex");
+		SortedDictionary<uint, byte> image = new SortedDictionary<uint, byte>();
+		StringBuilder corrected = new StringBuilder();
+		object ReadHexFile(params string[] lines)
+		{
+			File.WriteAllLines(hexFilePath, lines);
+			object[] arguments = { hexFilePath, image, corrected, 0u };
+			return new[] { QCOM_Access.Call(gui, "QCOM_ReadHexFile", arguments), arguments[3] };
+		}
+
+		Assert.Equal(new object[] { 0u, 0u }, ReadHexFile(":020000040800F2", ":0400100001020304E2", ":00000001FF"));
+		Assert.Equal(new uint[] { 0x08000010, 0x08000011, 0x08000012, 0x08000013 }, image.Keys);
+		Assert.Equal(new object[] { 0u, 1u }, ReadHexFile(":0400100001020304FF", ":00000001FF"));
+		Assert.StartsWith(":0400100001020304E2", corrected.ToString());
+		Assert.Equal(new object[] { 2u, 0u }, ReadHexFile(":00000001FF", ":00000001FF"));
+		Assert.Equal(new object[] { 1u, 0u }, ReadHexFile(":04001000010203G4E2", ":00000001FF"));
+		Assert.Equal(new object[] { 1u, 0u }, ReadHexFile(":0500100001020304E2", ":00000001FF"));
+		Assert.Equal(new object[] { 1u, 0u }, ReadHexFile("0400100001020304E2", ":00000001FF"));
+		Assert.Equal(new object[] { 2u, 0u }, ReadHexFile(":0400100001020304E2"));
+	}
+
+	[Theory]
+	[InlineData("S9DFFFFFFFFFFP", true)]
+	[InlineData("S9CR9DFFFFFFFFFFP", true)]
+	[InlineData("SAC0000XXP", false)]
+	[InlineData("9DFFP", false)]
+	[InlineData("S9DFF", false)]
+	[InlineData("S9DFFFP", false)]
+	[InlineData("S9CRP", false)]
+	[InlineData("SP", false)]
+	public void I2CCommandIsAStartThenWholeHexBytesInTransfersThenAStop(string command, bool valid)
+	{
+		Assert.Equal(valid, QCOM_Access.Call(QCOM_Access.Unstarted(), "QCOM_MiscI2CCommandIsValid", command));
+	}
+
+	public void Dispose()
+	{
+		if (Directory.Exists(configHome))
+			Directory.Delete(configHome, true);
+	}
+}
