@@ -195,13 +195,12 @@ public unsafe partial class QCOM_GUIClass : Form
 			{
 				results.AppendFormat("{0,-28} 0x{1:X8}  {2}\r\n", libraryFunction, status, (status == 0) ? answer : "");
 			}
-			uint version = Module1.QD_GetDLLVersion();
 			results.AppendFormat("{0,-28} {1,-10}  {2}\r\n", "Function", "Status", "Answer");
-			Result("QD_GetDLLVersion", 0, String.Format("{0:D}.{1:D2}", version >> 8, version & 0xFF));
+			Result("QD_GetDLLVersion", 0, QCOM_MiscDLLVersionString());
 			Result("QD_GetNumberOfModules", 0, String.Format("{0:D}", Module1.QD_GetNumberOfModules()));
 			Result("QD_GetTimeouts", Module1.QD_GetTimeouts(out readTimeout, out writeTimeout), String.Format("read {0:D} ms, write {1:D} ms", readTimeout, writeTimeout));
 			Result("QD_GetModuleSerialNumber", Module1.QD_GetModuleSerialNumber(unit.unitHandle, out serialNumber), serialNumber);
-			Result("QD_GetFirmwareID", Module1.QD_GetFirmwareID(unit.unitHandle, firmwareID), String.Join(" ", firmwareID.Select(value => value.ToString("X2"))));
+			Result("QD_GetFirmwareID", Module1.QD_GetFirmwareID(unit.unitHandle, firmwareID), QCOM_MiscHexByteString(firmwareID));
 			Result("QD_GetI2CDataRate", Module1.QD_GetI2CDataRate(unit.unitHandle, out dataRate), String.Format("{0:F1} kHz", dataRate));
 			Result("QD_GetStatusRegister", Module1.QD_GetStatusRegister(unit.unitHandle, out statusRegister), String.Format("0x{0:X2}", statusRegister));
 			Result("QD_GetControlRegister", Module1.QD_GetControlRegister(unit.unitHandle, out controlRegister), String.Format("0x{0:X2}", controlRegister));
@@ -211,7 +210,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			Result("QD_GetTransducerPowerState", Module1.QD_GetTransducerPowerState(unit.unitHandle, out powerState), (powerState != 0) ? "on" : "off");
 			Result("QD_GetTransducerIdentity", Module1.QD_GetTransducerIdentity(unit.unitHandle, out transducerSerialNumber, out transducerPartNumber, out transducerType),
 				String.Format("{0} {1} type {2:D}", transducerSerialNumber, transducerPartNumber, transducerType));
-			Result("QD_GetTransducerChipID", Module1.QD_GetTransducerChipID(unit.unitHandle, chipID), String.Join(" ", chipID.Select(value => value.ToString("X2"))));
+			Result("QD_GetTransducerChipID", Module1.QD_GetTransducerChipID(unit.unitHandle, chipID), QCOM_MiscHexByteString(chipID));
 
 			Form window = new Form();
 			window.Text = "DLL Functions for Module " + unit.moduleSerialNumber;
@@ -302,12 +301,24 @@ public unsafe partial class QCOM_GUIClass : Form
 				String.Format("0x{0:X2}", memoryType), "QCOM_MiscGetMemoryTypeButtonClicked", "QD_GetMemoryType");
 	}
 
-	private void QCOM_MiscGetQCOMDLLVersionButtonClicked(object sender, EventArgs evt)
+	//	the device library's version, major.minor
+	private string QCOM_MiscDLLVersionString()
 	{
 		uint version = Module1.QD_GetDLLVersion();
 
+		return String.Format("{0:D}.{1:D2}", version >> 8, version & 0xFF);
+	}
+
+	private void QCOM_MiscGetQCOMDLLVersionButtonClicked(object sender, EventArgs evt)
+	{
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Misc Get DLL Version button clicked");
-		miscGetQCOMDLLVersionBox.Text = String.Format("{0:D}.{1:D2}", version >> 8, version & 0xFF);
+		miscGetQCOMDLLVersionBox.Text = QCOM_MiscDLLVersionString();
+	}
+
+	//	an ID's bytes as pairs of hex digits
+	private string QCOM_MiscHexByteString(int[] bytes)
+	{
+		return String.Join(" ", bytes.Select(value => value.ToString("X2")));
 	}
 
 	private void QCOM_MiscGetStatusRegisterButtonClicked(object sender, EventArgs evt)
@@ -336,7 +347,7 @@ public unsafe partial class QCOM_GUIClass : Form
 
 		if ((unit != null) && QCOM_QueryEnableTransducerPower(unit))
 			QCOM_MiscPostAnswer(unit, Module1.QD_GetTransducerChipID(unit.unitHandle, unit.transducerChipID), miscGetTransducerChipIDBoxArray[unit.unitNumber],
-				String.Join(" ", unit.transducerChipID.Select(value => value.ToString("X2"))), "QCOM_MiscGetTransducerChipIDButtonClicked", "QD_GetTransducerChipID");
+				QCOM_MiscHexByteString(unit.transducerChipID), "QCOM_MiscGetTransducerChipIDButtonClicked", "QD_GetTransducerChipID");
 	}
 
 	private void QCOM_MiscGetTransducerTypeButtonClicked(object sender, EventArgs evt)
@@ -470,7 +481,12 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		if (status == 0)
 			box.Text = answer;
-		else
+		QCOM_MiscAlertOnFailure(unit, status, functionName, libraryFunction);
+	}
+
+	private void QCOM_MiscAlertOnFailure(UnitInfo unit, uint status, string functionName, string libraryFunction)
+	{
+		if (status != 0)
 			QCOM_ErrorAlert(functionName, unit, status, 0x103, "{0} failed", libraryFunction);
 	}
 
@@ -527,7 +543,7 @@ public unsafe partial class QCOM_GUIClass : Form
 
 		if (status == 0)
 			unit.firmwareString = String.Format("{0}{1} {2:D}.{3:D2}", (char) unit.firmwareID[0], (char) unit.firmwareID[1], unit.firmwareID[2], unit.firmwareID[3]);
-		QCOM_MiscPostAnswer(unit, status, miscGetFirmwareIDBoxArray[unit.unitNumber], String.Join(" ", unit.firmwareID.Select(value => value.ToString("X2"))),
+		QCOM_MiscPostAnswer(unit, status, miscGetFirmwareIDBoxArray[unit.unitNumber], QCOM_MiscHexByteString(unit.firmwareID),
 			"QCOM_MiscReadFirmwareID", "QD_GetFirmwareID");
 	}
 
@@ -629,8 +645,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		if (unit != null)
 		{
 			if (QCOM_ParseAndConvertStringToUnsigned(miscGetCadenceTimerBoxArray[unit.unitNumber].Text, &milliseconds) && (milliseconds >= 250) && (milliseconds <= 2000))
-				QCOM_MiscPostAnswer(unit, Module1.QD_SetCadenceTimer(unit.unitHandle, milliseconds), miscGetCadenceTimerBoxArray[unit.unitNumber],
-					String.Format("{0:D}", milliseconds), functionName, "QD_SetCadenceTimer");
+				QCOM_MiscAlertOnFailure(unit, Module1.QD_SetCadenceTimer(unit.unitHandle, milliseconds), functionName, "QD_SetCadenceTimer");
 			else
 				QCOM_ErrorAlert(functionName, null, 0, 0x110, "Valid values are {0:D} through {1:D}, inclusive", 250, 2000);
 			QCOM_MiscReadCadenceTimerButtonClicked(sender, evt);
@@ -647,8 +662,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		{
 			string text = miscGetControlRegisterBoxArray[unit.unitNumber].Text.Trim();
 			if (QCOM_ParseHexBytes(text.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? text.Substring(2) : text, control) && (control.Count == 1))
-				QCOM_MiscPostAnswer(unit, Module1.QD_SetControlRegister(unit.unitHandle, control[0]), miscGetControlRegisterBoxArray[unit.unitNumber],
-					text, functionName, "QD_SetControlRegister");
+				QCOM_MiscAlertOnFailure(unit, Module1.QD_SetControlRegister(unit.unitHandle, control[0]), functionName, "QD_SetControlRegister");
 			else
 				QCOM_ErrorAlert(functionName, null, 0, 0x110, "The control register value must be one byte in hex digits, 00 through FF");
 			QCOM_MiscGetControlRegisterButtonClicked(sender, evt);
@@ -1013,9 +1027,10 @@ public unsafe partial class QCOM_GUIClass : Form
 		}
 		else
 		{
-			byte[] firmware = Enumerable.Repeat((byte) 0xFF, (int) (image.Keys.Last() - image.Keys.First() + 1)).ToArray();
+			uint firstAddress = image.Keys.First();
+			byte[] firmware = Enumerable.Repeat((byte) 0xFF, (int) (image.Keys.Last() - firstAddress + 1)).ToArray();
 			foreach (KeyValuePair<uint, byte> entry in image)
-				firmware[entry.Key - image.Keys.First()] = entry.Value;
+				firmware[entry.Key - firstAddress] = entry.Value;
 			QCOM_HomeUpdateStatusLine(String.Format("Updating the firmware of module {0}", unit.moduleSerialNumber));
 			QCOM_SwitchToBootLoaderMode(unit);
 			status = Module1.QD_WriteFirmwareImage(unit.unitHandle, firmware);

@@ -142,18 +142,15 @@ public static unsafe partial class Module1
 	//	a 256-byte page of the transducer's memory or of the module's
 	public static uint QD_ReadMemoryPage(void *handle, bool transducer, uint page, byte[] data)
 	{
-		QD_StubModule module = QD_ModuleFromHandle(handle);
-		if (module == null)
-			return QD_ERROR_INVALID_HANDLE;
-		if (transducer && !module.TransducerHasMemory())
-			return QD_ERROR_TRANSDUCER_UNAVAILABLE;
-		if ((page + 1) * 256 > module.moduleMemory.Length)
-			return QD_ERROR_INVALID_PARAMETER;
-		Array.Copy(transducer ? module.transducerMemory : module.moduleMemory, page * 256, data, 0, 256);
-		return QD_SUCCESS;
+		return QD_StubMemoryPage(handle, transducer, page, data, false);
 	}
 
 	public static uint QD_WriteMemoryPage(void *handle, bool transducer, uint page, byte[] data)
+	{
+		return QD_StubMemoryPage(handle, transducer, page, data, true);
+	}
+
+	static uint QD_StubMemoryPage(void *handle, bool transducer, uint page, byte[] data, bool write)
 	{
 		QD_StubModule module = QD_ModuleFromHandle(handle);
 		if (module == null)
@@ -162,7 +159,11 @@ public static unsafe partial class Module1
 			return QD_ERROR_TRANSDUCER_UNAVAILABLE;
 		if ((page + 1) * 256 > module.moduleMemory.Length)
 			return QD_ERROR_INVALID_PARAMETER;
-		Array.Copy(data, 0, transducer ? module.transducerMemory : module.moduleMemory, page * 256, 256);
+		byte[] memory = transducer ? module.transducerMemory : module.moduleMemory;
+		if (write)
+			Array.Copy(data, 0, memory, page * 256, 256);
+		else
+			Array.Copy(memory, page * 256, data, 0, 256);
 		return QD_SUCCESS;
 	}
 
@@ -207,10 +208,9 @@ public static unsafe partial class Module1
 		if (module == null)
 			return QD_ERROR_INVALID_HANDLE;
 		string answer = "";
-		string[] transfers = command.Trim('S', 'P').Split('R');
-		if (!command.StartsWith("S") || !command.EndsWith("P"))
+		if ((command.Length < 2) || !command.StartsWith("S") || !command.EndsWith("P"))
 			return QD_ERROR_INVALID_PARAMETER;
-		foreach (string transfer in transfers)
+		foreach (string transfer in command.Substring(1, command.Length - 2).Split('R'))
 		{
 			if ((transfer.Length < 2) || (transfer.Length % 2 != 0))
 				return QD_ERROR_INVALID_PARAMETER;
