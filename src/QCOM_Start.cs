@@ -112,6 +112,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				utilitiesUnitTabPageArray[unitNumber].Text = unit.moduleSerialNumber;
 				utilitiesTabControl.TabPages.Add(utilitiesUnitTabPageArray[unitNumber]);
 				QCOM_ConstructUnitTestingGroupBox(unit);
+				QCOM_ConstructUnitExpertGroupBox(unit);
 			}
 		}
 
