@@ -388,6 +388,8 @@ public unsafe partial class QCOM_GUIClass : Form
 		fileDialog.FileName = Path.GetFileName(defaultFilePath);
 		switch (fileType)
 		{
+			case 1:  fileDialog.Filter = "Data log files (*.log)|*.log|All files (*.*)|*.*"; break;
+			case 2:  fileDialog.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";      break;
 			case 16: fileDialog.Filter = "PNG files (*.png)|*.png";       break;
 			case 32: fileDialog.Filter = "PDF files (*.pdf)|*.pdf";       break;
 			default: fileDialog.Filter = "All files (*.*)|*.*";           break;
