@@ -447,7 +447,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 					Module1.QCOM_EventLogTestEnabled,"{0}({1:D}) called",QCOM_MethodName,unit.unitNumber);
 			if( (QCOM_GeneralInfo.flags&0x80000000)==0 )
 			{  // Display a warning or message box if appropriate--ask for permission to clear the logs
-				if( (unit.dataLogFlags&0x00000002)!=0 && !QCOM_QueryStopLogging(unit,
+				if( (unit.dataLogFlags&0x00000002)!=0 && QCOM_QueryStopLogging(unit,
 						"Data for transducer {0} is being logged",unit.transducerSerialNumber) )
 				{  // Unit data log has started but not finished and the user has declined to stop logging
 					clearLog=false;  // Destructively continuing would be unwise
@@ -490,7 +490,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			i=unit.unitNumber;
 			if( (QCOM_GeneralInfo.flags&0x80000000)==0 )
 			{  // Display a warning or message box if appropriate--ask for permission to clear the test results and stop testing
-				if( (unit.testFlags&0x00000002)!=0 && !QCOM_QueryStopTesting("Module {0} is currently running tests",
+				if( (unit.testFlags&0x00000002)!=0 && QCOM_QueryStopTesting("Module {0} is currently running tests",
 						unit.moduleSerialNumber) )
 				{  // Unit is in test state and the user has declined to stop testing
 					return;  // Destructively continuing would be unwise

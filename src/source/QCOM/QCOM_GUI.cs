@@ -406,6 +406,7 @@ public partial class QCOM_GUIClass : Form
             {
                 bool isLogging;
                 string lString;
+                returnSt = true;
                 if ((formatString != null) && (formatString.Length > 0))
                 {
                     String formatedString = String.Format(formatString, parameters);
@@ -421,7 +422,7 @@ public partial class QCOM_GUIClass : Form
                     QCOM_StartStopDataLoggingUnit(unit);
                     isLogging = (((((UnitInfo)unit).dataLogFlags >> 1) & 0x00000001) != 0);
 
-                    returnSt = !isLogging;
+                    returnSt = isLogging;
                 }
             }
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
