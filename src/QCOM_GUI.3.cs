@@ -738,7 +738,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                                                 graphingWindowXHRLabel.Width + graphingPressureUnitsLabelArray[unitNumber].Width + 2,
                                                 66
                                                 );
-                graphingPressureValueLabelArray[unitNumber].Font = new Font(FontFamily.GenericSansSerif, 54f, FontStyle.Bold);
+                graphingPressureValueLabelArray[unitNumber].Font = new Font(FontFamily.GenericSansSerif, 40f, FontStyle.Bold);
                 graphingPressureValueLabelArray[unitNumber].BackColor = Color.Transparent;
                 graphingPressureValueLabelArray[unitNumber].TextAlign = ContentAlignment.MiddleCenter;
                 graphingWindowArray[unitNumber].Controls.Add( graphingPressureValueLabelArray[unitNumber] );

@@ -265,12 +265,14 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		{
 			ui = QCOM_UnitInfoArray [ UnitIndex ] ;
 
+			QCOM_GraphingSetDefaultBoundaryValues(ui);
 			QCOM_SetUpUnitGraphingWindow (
 				ui);
 
 			QCOM_GraphingReflectBoundaryValues(
 				 ui
 				);
+			QCOM_GraphingClearGraph(ui);
 		}
 
 		QCOM_RecordEvent(

@@ -738,6 +738,8 @@ public unsafe partial class QCOM_GUIClass : Form
 			{
 				readoutStartStopSamplingButtonArray[unitNumber].Text = ((unit.flags & 0x10000000) != 0) ? "Stop Sampling" : "Start Sampling";
 				readoutStartStopLoggingButtonArray[unitNumber].Text = ((unit.dataLogFlags & 0x00000002) != 0) ? "Stop Logging" : "Start Logging";
+				graphingStartStopSamplingButtonArray[unitNumber].Text = readoutStartStopSamplingButtonArray[unitNumber].Text;
+				graphingStartStopLoggingButtonArray[unitNumber].Text = readoutStartStopLoggingButtonArray[unitNumber].Text;
 				testingStartStopButtonArray[unitNumber].Text = ((unit.testFlags & 0x00000002) != 0) ? "Stop Tests" : "Start Tests";
 				QCOM_ReadoutReflectUnitFlags(unit);
 			}

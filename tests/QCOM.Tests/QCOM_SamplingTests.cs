@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,16 +7,10 @@ public class QCOM_SamplingTests : IDisposable
 {
 	readonly string configHome = Path.Combine(Path.GetTempPath(), "QCOM-Tests-" + Guid.NewGuid().ToString("N"));
 
-	//	one sampling interval; QCOM_GraphingUpdateDisplayWindow (graphing) is still a placeholder, which throws after the readout is written
+	//	one sampling interval
 	static void Sample(QCOM_GUIClass gui)
 	{
-		try
-		{
-			typeof(QCOM_GUIClass).GetMethod("QCOM_SamplingTimerElapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gui, new object[] { null, EventArgs.Empty });
-		}
-		catch (TargetInvocationException exception) when ((exception.InnerException is NotImplementedException) && (exception.InnerException.TargetSite.Name == "QCOM_GraphingUpdateDisplayWindow"))
-		{
-		}
+		QCOM_Access.Call(gui, "QCOM_SamplingTimerElapsed", null, EventArgs.Empty);
 	}
 
 	[Fact]
@@ -79,7 +72,7 @@ public class QCOM_SamplingTests : IDisposable
 		Timer samplingTimer = QCOM_Access.Field<Timer>(gui, "samplingTimer");
 		Assert.Equal("1000", intervalBox.Text);
 
-		//	as the Hours radio button does, before it clears the graphs (a graphing placeholder still)
+		//	as the Hours radio button does, before it clears the graphs
 		Module1.QCOM_CurrentIntervalUnitsOffset = 3;
 		QCOM_Access.Call(gui, "QCOM_UpdateGlobalObjects", 0x007F007Fu);
 		Assert.Equal("24", intervalBox.Text);
