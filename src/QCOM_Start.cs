@@ -289,6 +289,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		QCOM_OneSecondTimerElapsed(this, EventArgs.Empty);
 		oneSecondTimer.Start();
 		oneMinuteTimer.Start();
+		QCOM_AffirmStartupConditions();
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
 	}
 
