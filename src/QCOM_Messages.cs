@@ -459,4 +459,64 @@ public unsafe partial class QCOM_GUIClass : Form
 			return address;
 		return webServer.TrimEnd('/') + new Uri(address).PathAndQuery;
 	}
+
+	//	starts or stops sending a unit's transducer readings every so many minutes, as its expert check says
+	private void QCOM_StartStopSendingReadingsUnit(UnitInfo unit)
+	{
+		uint unitNumber = unit.unitNumber;
+		uint minutes;
+
+		if (sendEveryTimerArray[unitNumber] == null)
+		{
+			sendEveryTimerArray[unitNumber] = new Timer();
+			sendEveryTimerArray[unitNumber].Interval = 60000;
+			sendEveryTimerArray[unitNumber].Tag = unitNumber;
+			sendEveryTimerArray[unitNumber].Tick += new EventHandler(QCOM_SendEveryTimerElapsed);
+		}
+		sendEveryTimerArray[unitNumber].Stop();
+		expertSendEveryMinutesRemainingLabelArray[unitNumber].Text = String.Empty;
+		if ((unit.flags & 0x20000000) != 0)
+		{
+			if (!QCOM_ParseAndConvertStringToUnsigned(expertSendEveryBoxArray[unitNumber].Text, &minutes) || (minutes == 0))
+			{
+				minutes = 60;
+				expertSendEveryBoxArray[unitNumber].Text = String.Format("{0:D}", minutes);
+			}
+			expertSendEveryMinutesRemainingLabelArray[unitNumber].Tag = minutes;
+			expertSendEveryMinutesRemainingLabelArray[unitNumber].Text = String.Format("({0:D} minutes remaining)", minutes);
+			sendEveryTimerArray[unitNumber].Start();
+		}
+	}
+
+	private void QCOM_SendEveryTimerElapsed(object sender, EventArgs evt)
+	{
+		uint unitNumber = (uint) ((Timer) sender).Tag;
+		uint minutes = (uint) expertSendEveryMinutesRemainingLabelArray[unitNumber].Tag - 1;
+
+		if (minutes == 0)
+		{
+			QCOM_SendTransducerReadings(QCOM_UnitInfoArray[unitNumber]);
+			QCOM_ParseAndConvertStringToUnsigned(expertSendEveryBoxArray[unitNumber].Text, &minutes);
+			minutes = Math.Max(minutes, 1);
+		}
+		expertSendEveryMinutesRemainingLabelArray[unitNumber].Tag = minutes;
+		expertSendEveryMinutesRemainingLabelArray[unitNumber].Text = String.Format("({0:D} minutes remaining)", minutes);
+	}
+
+	//	sends the unit's present pressure and temperature by e-mail and text message
+	private void QCOM_SendTransducerReadings(UnitInfo unit)
+	{
+		string functionName = "QCOM_SendTransducerReadings";
+
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
+		if (QCOM_RetrieveTransducerReadings(unit) == 0)
+		{
+			string readings = String.Format("Transducer {0} on module {1} at {2} : {3} {4}, {5} {6}", unit.transducerSerialNumber, unit.moduleSerialNumber, DateTime.Now,
+				String.Format(QCOM_PrecisionFormatString, QCOM_GetPressureValue(unit, Module1.QCOM_DefaultPressureUnits)), QCOM_PressureUnitsStringArray[Module1.QCOM_DefaultPressureUnits],
+				String.Format(QCOM_PrecisionFormatString, QCOM_GetTemperatureValue(unit, Module1.QCOM_DefaultTemperatureUnits)), QCOM_TemperatureUnitsStringArray[Module1.QCOM_DefaultTemperatureUnits]);
+			QCOM_SendEmailMessage("QCOM Transducer Readings", readings);
+			QCOM_SendTextMessage("QCOM Transducer Readings", readings);
+		}
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
+	}
 }

@@ -83,6 +83,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			{
 				unit.flags = sending ? (unit.flags & ~0x20000000u) : (unit.flags | 0x20000000);
 				expertSendTransducerReadingsCheckArray[unitNumber].Checked = !sending;
+				QCOM_StartStopSendingReadingsUnit(unit);
 			}
 		}
 		QCOM_UpdateGlobalObjects(0x007F007F);
@@ -97,6 +98,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			unit.flags ^= 0x20000000;
+			QCOM_StartStopSendingReadingsUnit(unit);
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 				"Send Transducer Readings {0} for module {1}", ((unit.flags & 0x20000000) != 0) ? "checked" : "un-checked", unit.moduleSerialNumber);
 			QCOM_UpdateGlobalObjects(0x007F007F);

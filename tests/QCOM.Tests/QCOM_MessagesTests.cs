@@ -83,6 +83,36 @@ public class QCOM_MessagesTests : IDisposable
 	}
 
 	[Fact]
+	public void AUnitSendingItsReadingsEveryMinuteSendsThemWhenTheMinuteIsUp()
+	{
+		TcpListener mailServer = new TcpListener(IPAddress.Loopback, 0);
+		mailServer.Start();
+		StringBuilder received = new StringBuilder();
+		Thread receiving = new Thread(() => { try { ReceiveOneMessage(mailServer, received); } catch (SocketException) { } });
+		receiving.Start();
+		Environment.SetEnvironmentVariable("QCOM_MAIL_SERVER", "127.0.0.1:" + ((IPEndPoint) mailServer.LocalEndpoint).Port);
+		gui = QCOM_Access.Started("QM1001", configHome);
+		QCOM_Access.Field<GeneralInfo>(gui, "QCOM_GeneralInfo").emailMessageToAddress = "operator@lorvarix.example";
+		QCOM_Access.Field<TextBox[]>(gui, "expertSendEveryBoxArray")[0].Text = "1";
+		QCOM_Access.Call(gui, "QCOM_ExpertSendUnitTransducerReadingsChecked", QCOM_Access.Field<CheckBox[]>(gui, "expertSendTransducerReadingsCheckArray")[0], EventArgs.Empty);
+		try
+		{
+			QCOM_Access.Call(gui, "QCOM_SendEveryTimerElapsed", QCOM_Access.Field<System.Windows.Forms.Timer[]>(gui, "sendEveryTimerArray")[0], EventArgs.Empty);
+		}
+		finally
+		{
+			mailServer.Stop();
+		}
+
+		Assert.True(receiving.Join(10000));
+		string message = received.ToString();
+		string body = Encoding.UTF8.GetString(Convert.FromBase64String(message.Substring(message.IndexOf("base64") + 6).Replace("\n", "")));
+		Assert.Contains("Subject: QCOM Transducer Readings", message);
+		Assert.Contains("Transducer XQM1001 on module QM1001", body);
+		Assert.Contains(" psi, ", body);
+	}
+
+	[Fact]
 	public void TheUpdateCheckReadsTheCurrentVersionFromTheWebSite()
 	{
 		string site = Path.Combine(configHome, "site");
