@@ -1086,4 +1086,17 @@ public unsafe partial class QCOM_GUIClass : Form
 			evt.Cancel = true;
 		}
 	}
+
+	//	the program poller: detects a change in the modules attached, at the program interval
+	private void QCOM_ProgramTimerElapsed(object sender, EventArgs evt)
+	{
+		uint numberOfModules = Math.Min(Module1.QD_GetNumberOfModules(), QCOM_MAX_UNIT_NUM);
+
+		if (numberOfModules != Module1.QCOM_CurrentNumberOfUnits)
+		{
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+				"Program poller : {0:D} module{1} attached, {2:D} known", numberOfModules, (numberOfModules == 1) ? "" : "s", Module1.QCOM_CurrentNumberOfUnits);
+			QCOM_UpdateStatusLine(String.Format("The number of QCOM modules attached changed to {0:D}; rescan the QCOM devices", numberOfModules));
+		}
+	}
 }

@@ -224,6 +224,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		oneMinuteTimer.Interval = 60000;
 		programTimer = new Timer();
 		programTimer.Interval = 1000;
+		programTimer.Tick += new EventHandler(QCOM_ProgramTimerElapsed);
 		samplingTimer = new Timer();
 		samplingTimer.Interval = (int) Module1.QCOM_CurrentSamplingInterval;
 		samplingTimer.Tick += new EventHandler(QCOM_SamplingTimerElapsed);
@@ -729,6 +730,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		bool testing = ((QCOM_GeneralInfo.testFlags & 0x00000100) != 0);
 		bool sending = false;
 
+		programTimer.Enabled = Module1.QCOM_ProgramIntervalEnabled;
 		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];

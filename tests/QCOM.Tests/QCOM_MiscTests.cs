@@ -109,6 +109,18 @@ public class QCOM_MiscTests : IDisposable
 		Assert.Equal(valid, QCOM_Access.Call(QCOM_Access.Unstarted(), "QCOM_MiscI2CCommandIsValid", command));
 	}
 
+	[Fact]
+	public void TheProgramPollerNoticesAModuleAttachedAfterTheStart()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		Module1.QD_AttachedModules().Add(new Module1.QD_StubModule { serialNumber = "QM1002", transducerSerialNumber = "XQM1002" });
+
+		QCOM_Access.Call(gui, "QCOM_ProgramTimerElapsed", null, EventArgs.Empty);
+
+		Assert.Contains("Program poller : 2 modules attached, 1 known", File.ReadAllText(QCOM_Access.Field<GeneralInfo>(gui, "QCOM_GeneralInfo").eventLogPath));
+		gui.Close();
+	}
+
 	public void Dispose()
 	{
 		if (Directory.Exists(configHome))
