@@ -452,7 +452,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	private void QCOM_LogUnitSetDataLogFilePath(UnitInfo unit, string pathString)
 	{
 		unit.dataLogFilePath = pathString;
-		logUnitFileLabelArray[unit.unitNumber].Text = String.IsNullOrEmpty(pathString) ? "" : "Data log file : " + pathString;
+		logUnitFileLabelArray[unit.unitNumber].Text = String.IsNullOrEmpty(pathString) ? "" : "Data log file : " + QCOM_LimitFilePathStringWidth(pathString, (uint) logUnitFileLabelArray[unit.unitNumber].Width);
 		logAllFileLabelArray[unit.unitNumber].Text = logUnitFileLabelArray[unit.unitNumber].Text;
 	}
 

@@ -676,6 +676,14 @@ public unsafe partial class QCOM_GUIClass : Form
 		return (uint) TextRenderer.MeasureText(text, Font).Width;
 	}
 
+	//	Functions > Refresh : brings the displays up to date with the hardware
+	private void QCOM_ToolStripRefreshDropDownClicked(object sender, EventArgs evt)
+	{
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Refresh function drop-down button clicked");
+		QCOM_UpdateGlobalObjectsPerFlags();
+		QCOM_UpdateAllReadouts();
+	}
+
 	private void QCOM_ToggleExpertMode()
 	{
 		string functionName = "QCOM_ToggleExpertMode";
@@ -791,9 +799,9 @@ public unsafe partial class QCOM_GUIClass : Form
 		{
 			TabPage expertTabPage = (TabPage) homeTabControl.Tag;
 			if (expertMode && !homeTabControl.TabPages.Contains(expertTabPage))
-				homeTabControl.TabPages.Add(expertTabPage);
+				QCOM_TabPageAddDelegate(homeTabControl, expertTabPage);
 			if (!expertMode && homeTabControl.TabPages.Contains(expertTabPage))
-				homeTabControl.TabPages.Remove(expertTabPage);
+				QCOM_TabPageRemoveDelegate(homeTabControl, expertTabPage);
 		}
 		miscDontSaveConfigCheck.Checked = ((QCOM_GeneralInfo.flags & 0x04000000) != 0);
 		QCOM_UpdateMessageChecks();

@@ -229,7 +229,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				if (!String.IsNullOrEmpty(unit.testResultsFilePath) && (filePathBuilder.ToString() != unit.testResultsFilePath))
 					QCOM_TestFileMove(unit.testResultsFilePath, filePathBuilder.ToString());
 				unit.testResultsFilePath = filePathBuilder.ToString();
-				testingResultsFileLabelArray[unit.unitNumber].Text = "Results file : " + unit.testResultsFilePath;
+				testingResultsFileLabelArray[unit.unitNumber].Text = "Results file : " + QCOM_LimitFilePathStringWidth(unit.testResultsFilePath, (uint) testingResultsFileLabelArray[unit.unitNumber].Width);
 				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 					"    Test results file for module {0} : {1}", unit.moduleSerialNumber, unit.testResultsFilePath);
 			}

@@ -334,6 +334,18 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		rescanFunctionTSButton.MouseLeave +=
 			QCOM_AnyObjectMouseExited;
 
+		refreshFunctionTSButton =
+			new System.Windows.Forms.ToolStripButton ( "Refresh" );
+
+		refreshFunctionTSButton.Click +=
+			QCOM_ToolStripRefreshDropDownClicked;
+
+		refreshFunctionTSButton.MouseEnter +=
+			QCOM_ToolStripRefreshDropDownMouseEntered;
+
+		refreshFunctionTSButton.MouseLeave +=
+			QCOM_AnyObjectMouseExited;
+
 		expertFunctionTSButton =
 			new System.Windows.Forms.ToolStripButton ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x80000000 ) != 0 ? "Disable Expert Mode" : "Enable Expert Mode" );
 
@@ -355,7 +367,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		functionsTSDropDown.MouseLeave +=
 			QCOM_ToolStripDropDownsMouseExited;
 
-		functionsTSDropDown.Items.AddRange ( new System.Windows.Forms.ToolStripItem [ ] { resetTSDDButton, rescanFunctionTSButton, expertFunctionTSButton } );
+		functionsTSDropDown.Items.AddRange ( new System.Windows.Forms.ToolStripItem [ ] { resetTSDDButton, rescanFunctionTSButton, refreshFunctionTSButton, expertFunctionTSButton } );
 
 		functionsTSDDButton =
 			new System.Windows.Forms.ToolStripDropDownButton ( "Functions" ) {

@@ -194,6 +194,7 @@ using System.Windows.Forms;
 				else
 					sourceFunction = functionName;
 				QCOM_DisplayModalMessage(Module1.QCOM_ErrorMessagesEnabled, 3u, sourceFunction, compiledString, new object[]{});
+				if ( Module1.QCOM_StackTracesEnabled ) QCOM_DisplayStackTrace(compiledString);
 			}
 		}
 
