@@ -13,6 +13,11 @@ public static unsafe partial class Module1
 
 	public static bool *__imp_QD_DLLMessagesEnabled = (bool *) Marshal.AllocHGlobal(sizeof(bool));
 
+	static Module1()
+	{
+		*__imp_QD_DLLMessagesEnabled = false;
+	}
+
 	public static int QD_DLLMessagesEnabled
 	{
 		get { return *__imp_QD_DLLMessagesEnabled ? 1 : 0; }
