@@ -711,19 +711,23 @@ public unsafe partial class QCOM_GUIClass : Form
 		}
 	}
 
+	//	whether every valid unit has the unit flag in the flag word that unitFlags picks
+	private bool QCOM_EveryUnitHasFlag(Func<UnitInfo, uint> unitFlags, uint unitFlag)
+	{
+		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
+		{
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
+			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001) && ((unitFlags(unit) & unitFlag) == 0))
+				return false;
+		}
+		return true;
+	}
+
 	//	the general flag is set when every unit has the unit flag
 	private void QCOM_ToggleUnitFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
-		bool allUnitsFlagged = true;
-
 		unit.flags ^= unitFlag;
-		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
-		{
-			UnitInfo otherUnit = QCOM_UnitInfoArray[unitNumber];
-			if ((otherUnit != null) && ((otherUnit.flags & 0x00000001) == 0x00000001) && ((otherUnit.flags & unitFlag) == 0))
-				allUnitsFlagged = false;
-		}
-		if (allUnitsFlagged)
+		if (QCOM_EveryUnitHasFlag(otherUnit => otherUnit.flags, unitFlag))
 			QCOM_GeneralInfo.flags |= generalFlag;
 		else
 			QCOM_GeneralInfo.flags &= ~generalFlag;

@@ -789,16 +789,8 @@ public unsafe partial class QCOM_GUIClass : Form
 	//	toggles a unit test flag; the general flag is set when every unit has the unit flag
 	private void QCOM_ToggleUnitTestFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
-		bool allUnitsFlagged = true;
-
 		unit.testFlags ^= unitFlag;
-		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
-		{
-			UnitInfo otherUnit = QCOM_UnitInfoArray[unitNumber];
-			if ((otherUnit != null) && ((otherUnit.flags & 0x00000001) == 0x00000001) && ((otherUnit.testFlags & unitFlag) == 0))
-				allUnitsFlagged = false;
-		}
-		if (allUnitsFlagged)
+		if (QCOM_EveryUnitHasFlag(otherUnit => otherUnit.testFlags, unitFlag))
 			QCOM_GeneralInfo.testFlags |= generalFlag;
 		else
 			QCOM_GeneralInfo.testFlags &= ~generalFlag;
