@@ -123,7 +123,6 @@ public unsafe partial class QCOM_GUIClass : Form
 				string[] p = parameters[0];
 				int numberOfCoefficients = (Convert.ToInt32(p[7], 16) + 1) * (Convert.ToInt32(p[3], 16) + 1);
 				DateTime calibrationDate = DateTime.Parse(p[numberOfCoefficients + 17]);
-				Func<int, byte> bcd = value => (byte) (((value / 10) << 4) | (value % 10));
 
 				//	the file type 13 without the little-endian flag, version 1.00, and big-endian numbers, as the device keeps them
 				cFData->test_id = 13;
@@ -131,10 +130,10 @@ public unsafe partial class QCOM_GUIClass : Form
 				cFData->transducer_number = QCOM_ReverseIntegerValue(Convert.ToUInt32(p[0]));
 				for (k = 0; (k < 8) && (k < p[numberOfCoefficients + 18].Length); k++)
 					cFData->transducer_part[k] = (byte) p[numberOfCoefficients + 18][k];
-				((byte *) &cFData->cal_year)[0] = bcd(calibrationDate.Year / 100);
-				((byte *) &cFData->cal_year)[1] = bcd(calibrationDate.Year % 100);
-				cFData->cal_month = bcd(calibrationDate.Month);
-				cFData->cal_day = bcd(calibrationDate.Day);
+				((byte *) &cFData->cal_year)[0] = QCOM_BCDByte(calibrationDate.Year / 100);
+				((byte *) &cFData->cal_year)[1] = QCOM_BCDByte(calibrationDate.Year % 100);
+				cFData->cal_month = QCOM_BCDByte(calibrationDate.Month);
+				cFData->cal_day = QCOM_BCDByte(calibrationDate.Day);
 				cFData->min_temperature = (byte) (Convert.ToDouble(p[numberOfCoefficients + 13]) / 5);
 				cFData->max_temperature = (byte) (Convert.ToDouble(p[numberOfCoefficients + 14]) / 5);
 				cFData->min_pressure = (byte) (Convert.ToDouble(p[numberOfCoefficients + 15]) / 1000);
@@ -720,6 +719,12 @@ public unsafe partial class QCOM_GUIClass : Form
 
 		Array.Reverse(bytes);
 		return BitConverter.ToSingle(bytes, 0);
+	}
+
+	//	a number from 0 to 99 as two binary-coded decimal digits
+	private static byte QCOM_BCDByte(int value)
+	{
+		return (byte) (((value / 10) << 4) | (value % 10));
 	}
 
 	private uint QCOM_ReverseIntegerValue(uint value)

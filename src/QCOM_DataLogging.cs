@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -422,7 +421,10 @@ public unsafe partial class QCOM_GUIClass : Form
 			bool append = ((unit.dataLogFlags & QCOM_DATA_LOG_APPEND_FILES) != 0);
 			string[] lines = unit.dataLog.ToString().Split(new string[] { "\r\n" }, StringSplitOptions.None);
 			int unsavedLines = (int) Math.Min(unit.loggingStats.numberOfUnsavedSamples, (uint) lines.Length - 1);
-			string logData = String.Concat(lines.Skip(append ? lines.Length - 1 - unsavedLines : 0).Take(append ? unsavedLines : lines.Length - 1).Select(logLine => logLine + "\r\n"));
+			StringBuilder logLines = new StringBuilder();
+			for (int lineIndex = append ? lines.Length - 1 - unsavedLines : 0; lineIndex < lines.Length - 1; lineIndex++)
+				logLines.Append(lines[lineIndex] + "\r\n");
+			string logData = logLines.ToString();
 			string csvData = QCOM_ConvertLogDataToCSV(logData);
 
 			if (append)
@@ -877,7 +879,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	private void QCOM_ToggleUnitLogFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
 		unit.dataLogFlags ^= unitFlag;
-		if (QCOM_EveryUnitHasFlag(otherUnit => otherUnit.dataLogFlags, unitFlag))
+		if (QCOM_EveryUnitHasFlag(1, unitFlag))
 			QCOM_GeneralInfo.logFlags |= generalFlag;
 		else
 			QCOM_GeneralInfo.logFlags &= ~generalFlag;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Text;
@@ -120,10 +119,17 @@ public unsafe partial class QCOM_GUIClass : Form
 		filesToZip.AddRange(Directory.GetFiles(QCOM_GeneralInfo.logDirectory, "QCOM-SnapshotLog-*"));
 		filesToZip.AddRange(Directory.GetFiles(QCOM_GeneralInfo.logDirectory, "QCOM-TestResults-*"));
 		supportLog.Append("\nFiles in the support log:\n");
-		foreach (string filePath in filesToZip.Where(File.Exists).Distinct())
-			supportLog.AppendFormat("    {0}\n", filePath);
+		List<string> filesInLog = new List<string>();
+		foreach (string filePath in filesToZip)
+		{
+			if (File.Exists(filePath) && !filesInLog.Contains(filePath))
+			{
+				filesInLog.Add(filePath);
+				supportLog.AppendFormat("    {0}\n", filePath);
+			}
+		}
 		File.WriteAllText(supportLogName + ".log", supportLog.ToString().Replace("\n", Environment.NewLine));
-		QCOM_ZipFiles(filesToZip.Where(File.Exists).Distinct().ToArray(), supportLogName + ".zip");
+		QCOM_ZipFiles(filesInLog.ToArray(), supportLogName + ".zip");
 		QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "    Support log {0}.zip created", supportLogName);
 
 		//	the window that sends the support log to Lorvarix Support
@@ -196,8 +202,11 @@ public unsafe partial class QCOM_GUIClass : Form
 		emailButton.Click += new EventHandler(QCOM_EmailSupportLogCloseWindow);
 		emailButton.MouseEnter += new EventHandler(QCOM_EmailMessageCloseButtonMouseEntered);
 		emailSupportLogWindow.Controls.Add(emailButton);
-		foreach (Button button in emailSupportLogWindow.Controls.OfType<Button>())
+		foreach (Control control in emailSupportLogWindow.Controls)
 		{
+			Button button = control as Button;
+			if (button == null)
+				continue;
 			button.Size = new Size(80, 25);
 			button.BackgroundImage = sandBackground;
 			button.BackColor = Color.Transparent;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -320,7 +319,10 @@ public unsafe partial class QCOM_GUIClass : Form
 	//	an ID's bytes as pairs of hex digits
 	private string QCOM_MiscHexByteString(int[] bytes)
 	{
-		return String.Join(" ", bytes.Select(value => value.ToString("X2")));
+		string[] hexBytes = new string[bytes.Length];
+		for (int byteIndex = 0; byteIndex < bytes.Length; byteIndex++)
+			hexBytes[byteIndex] = bytes[byteIndex].ToString("X2");
+		return String.Join(" ", hexBytes);
 	}
 
 	private void QCOM_MiscGetStatusRegisterButtonClicked(object sender, EventArgs evt)
@@ -815,8 +817,10 @@ public unsafe partial class QCOM_GUIClass : Form
 			}
 			else
 			{
+				uint[] addresses = new uint[image.Count];
+				image.Keys.CopyTo(addresses, 0);
 				QCOM_PromptYesNoModal("Hex File Verified", null, null, "Hex file {0}\nis valid: {1:D} data bytes from address 0x{2:X8} to 0x{3:X8}",
-					hexFilePath, image.Count, (image.Count != 0) ? image.Keys.First() : 0, (image.Count != 0) ? image.Keys.Last() : 0);
+					hexFilePath, image.Count, (image.Count != 0) ? addresses[0] : 0, (image.Count != 0) ? addresses[image.Count - 1] : 0);
 			}
 		}
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
@@ -1029,8 +1033,12 @@ public unsafe partial class QCOM_GUIClass : Form
 		}
 		else
 		{
-			uint firstAddress = image.Keys.First();
-			byte[] firmware = Enumerable.Repeat((byte) 0xFF, (int) (image.Keys.Last() - firstAddress + 1)).ToArray();
+			uint[] addresses = new uint[image.Count];
+			image.Keys.CopyTo(addresses, 0);
+			uint firstAddress = addresses[0];
+			byte[] firmware = new byte[addresses[image.Count - 1] - firstAddress + 1];
+			for (int firmwareIndex = 0; firmwareIndex < firmware.Length; firmwareIndex++)
+				firmware[firmwareIndex] = 0xFF;
 			foreach (KeyValuePair<uint, byte> entry in image)
 				firmware[entry.Key - firstAddress] = entry.Value;
 			QCOM_HomeUpdateStatusLine(String.Format("Updating the firmware of module {0}", unit.moduleSerialNumber));

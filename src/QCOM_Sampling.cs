@@ -175,14 +175,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		uint[] unitFlags = { 0x00000800, 0x00010000, 0x00020000, 0x00080000, 0x00100000 };
 		for (int flagNumber = 0; flagNumber < generalFlags.Length; flagNumber++)
 		{
-			bool allUnitsFlagged = (Module1.QCOM_CurrentNumberOfUnits != 0);
-			for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
-			{
-				UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-				if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001) && ((unit.flags & unitFlags[flagNumber]) == 0))
-					allUnitsFlagged = false;
-			}
-			if (allUnitsFlagged)
+			if ((Module1.QCOM_CurrentNumberOfUnits != 0) && QCOM_EveryUnitHasFlag(0, unitFlags[flagNumber]))
 				QCOM_GeneralInfo.flags |= generalFlags[flagNumber];
 			else
 				QCOM_GeneralInfo.flags &= ~generalFlags[flagNumber];

@@ -711,14 +711,18 @@ public unsafe partial class QCOM_GUIClass : Form
 		}
 	}
 
-	//	whether every valid unit has the unit flag in the flag word that unitFlags picks
-	private bool QCOM_EveryUnitHasFlag(Func<UnitInfo, uint> unitFlags, uint unitFlag)
+	//	whether every valid unit has the unit flag in its flags (flagWord 0), its data log flags (1) or its test flags (2)
+	private bool QCOM_EveryUnitHasFlag(uint flagWord, uint unitFlag)
 	{
 		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001) && ((unitFlags(unit) & unitFlag) == 0))
-				return false;
+			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			{
+				uint unitFlags = (flagWord == 2) ? unit.testFlags : (flagWord == 1) ? unit.dataLogFlags : unit.flags;
+				if ((unitFlags & unitFlag) == 0)
+					return false;
+			}
 		}
 		return true;
 	}
@@ -727,7 +731,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	private void QCOM_ToggleUnitFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
 		unit.flags ^= unitFlag;
-		if (QCOM_EveryUnitHasFlag(otherUnit => otherUnit.flags, unitFlag))
+		if (QCOM_EveryUnitHasFlag(0, unitFlag))
 			QCOM_GeneralInfo.flags |= generalFlag;
 		else
 			QCOM_GeneralInfo.flags &= ~generalFlag;

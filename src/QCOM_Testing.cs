@@ -790,7 +790,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	private void QCOM_ToggleUnitTestFlagThenSetGeneralFlag(UnitInfo unit, uint generalFlag, uint unitFlag)
 	{
 		unit.testFlags ^= unitFlag;
-		if (QCOM_EveryUnitHasFlag(otherUnit => otherUnit.testFlags, unitFlag))
+		if (QCOM_EveryUnitHasFlag(2, unitFlag))
 			QCOM_GeneralInfo.testFlags |= generalFlag;
 		else
 			QCOM_GeneralInfo.testFlags &= ~generalFlag;
