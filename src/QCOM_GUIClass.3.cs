@@ -22,7 +22,7 @@ private void QCOM_MiscValidateI2CDataRateBox(Object sender,
         unitPointer = QCOM_UnitInfoArray[unitNumber];
 	if((miscGetDataRateBoxArray[unitNumber].Text != null) &&
 	   (miscGetDataRateBoxArray[unitNumber].Text.Length != 0)){
-	    Double.TryParse(miscGetDataRateBoxArray[unitNumber].Text, out boxData);
+	    boxData = Convert.ToDouble(miscGetDataRateBoxArray[unitNumber].Text);
 	    if(boxData != ((UnitInfo)unitPointer).dataRate){
     	        if((boxData >= 33.3) && (boxData <= 100.0)){
         	    QCOM_MiscSetAndPostI2CDataRate(unitPointer);

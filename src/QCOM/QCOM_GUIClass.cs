@@ -27,22 +27,22 @@ public partial class QCOM_GUIClass : Form
 				{
 					do
 					{
-						if (filePath.Contains("\\"))
+						if (filePath.Contains("/"))
 						{
-							if (filePath[3] == '\\')
+							if (filePath[3] == '/')
 							{
-								if (filePath.Substring(4).Contains("\\"))
+								if (filePath.Substring(4).Contains("/"))
 								{
-									filePath = filePath.Remove(4, filePath.Substring(4).IndexOf('\\') + 1);
+									filePath = filePath.Remove(4, filePath.Substring(4).IndexOf('/') + 1);
 								}
 								else
 								{
 									filePath = filePath.Remove(3, 1);
 								}
 							}
-							else if (filePath.IndexOf('\\') > 3)
+							else if (filePath.IndexOf('/') > 3)
 							{
-								filePath = filePath.Remove(3, filePath.IndexOf('\\') - 3);
+								filePath = filePath.Remove(3, filePath.IndexOf('/') - 3);
 							}
 							else
 							{
