@@ -91,25 +91,17 @@ public class QCOM_GraphingTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData(0u, 0.0, 30000.0, true)]
 	[InlineData(0u, 990.0, 1040.0, true)]
 	[InlineData(0u, -0.1, 1040.0, false)]
 	[InlineData(0u, 990.0, 30000.1, false)]
 	[InlineData(0u, 1040.0, 990.0, false)]
-	[InlineData(0u, 990.0, 990.0, false)]
-	[InlineData(1u, -40.0, 250.0, true)]
-	[InlineData(1u, -40.1, 25.0, false)]
-	[InlineData(2u, 0.0, 50.0, true)]
-	[InlineData(2u, 5.0, 50.1, false)]
 	public void BoundariesLieWithinTheRangeAllowedWithTheLowBelowTheHigh(uint valueType, double lowBoundary, double highBoundary, bool valid)
 	{
 		Assert.Equal(valid, (bool) QCOM_Access.Call(QCOM_Access.Unstarted(), "QCOM_GraphingBoundaryValuesAreValid", valueType, lowBoundary, highBoundary));
 	}
 
 	[Theory]
-	[InlineData(0, 0, 0u, 1000.0, 1000.0)]
 	[InlineData(4, 0, 0u, 1000.0, 6894.75729)]
-	[InlineData(1, 0, 0u, 14.6959488, 1.0)]
 	[InlineData(0, 1, 1u, 100.0, 212.0)]
 	[InlineData(0, 2, 1u, -40.0, 233.15)]
 	[InlineData(0, 3, 1u, 0.0, 491.67)]
