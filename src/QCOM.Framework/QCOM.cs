@@ -15,7 +15,7 @@ public partial class QCOM_GUIClass : Form
         {
             UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
             
-            if ((((UnitInfo)unitInfo).flags & 1u) == 1u)    // coefficient data is loaded
+            if ((((UnitInfo)unitInfo).flags & 0x00008000u) == 0x00008000u)    // coefficient data is loaded
             {
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
                 

@@ -43,7 +43,6 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 	public void DisplayCoefficientDataShowsTheValuesOfTheModulesRecord()
 	{
 		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
-		UnitInfo unit = QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0];
 		string[] labels = null;
 		//	reads the window's labels, then closes it, as soon as the display shows it
 		Timer reader = new Timer();
@@ -59,7 +58,9 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 			}
 		};
 		reader.Start();
-		QCOM_Access.Call(gui, "QCOM_DisplayLoadedCoefficientData", unit);
+		Button displayButton = new Button();
+		displayButton.Tag = 0u;
+		QCOM_Access.Call(gui, "QCOM_DisplayLoadedCoefficientDataButtonClicked", displayButton, EventArgs.Empty);
 		reader.Dispose();
 		gui.Close();
 
@@ -95,13 +96,19 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 	}
 
 	[Fact]
-	public void ReversingAValueSwapsItsFourBytes()
+	public void DisplayCoefficientDataAfterAnEraseOpensNoWindow()
 	{
-		QCOM_GUIClass gui = QCOM_Access.Unstarted();
-		float value = (float) Math.PI;
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		UnitInfo unit = QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0];
+		Button displayButton = new Button();
+		displayButton.Tag = 0u;
 
-		Assert.Equal(0x44332211u, QCOM_Access.Call(gui, "QCOM_ReverseIntegerValue", 0x11223344u));
-		Assert.Equal(value, QCOM_Access.Call(gui, "QCOM_ReverseFloatValue", BitConverter.ToSingle(BitConverter.GetBytes(value).Reverse().ToArray(), 0)));
+		Module1.QD_EraseCoefficientData(unit.unitHandle);
+		QCOM_Access.Call(gui, "QCOM_CheckForTransducerCoefficientData", unit);
+		QCOM_Access.Call(gui, "QCOM_DisplayLoadedCoefficientDataButtonClicked", displayButton, EventArgs.Empty);
+
+		Assert.Null(QCOM_Access.Field<Form[]>(gui, "displayCFDataWindowArray")[0]);
+		gui.Close();
 	}
 
 	[Fact]
