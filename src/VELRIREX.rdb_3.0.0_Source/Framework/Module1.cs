@@ -334,6 +334,10 @@ using System.Windows.Forms;
 					{
 						this.Cursor = Cursors.WaitCursor;
 						QCOM_HomeUpdateStatusLine(string.Format("Resetting module {0}", ((UnitInfo)unit).moduleSerialNumber));
+						if ( (Module1.QD_ResetUnit(((UnitInfo)unit).unitHandle) | Module1.QD_SetFirmwareMode(((UnitInfo)unit).unitHandle, 0)) != (UInt32)0 )
+							QCOM_RecordAndModalErrorEvent("QCOM module {0} failed to reset", new object[]{((UnitInfo)unit).moduleSerialNumber});
+						((UnitInfo)unit).flags &= ~0x00200000u;
+						miscBootLoaderButtonArray[((UnitInfo)unit).unitNumber].Text = "Enter Boot Loader Mode";
 						for ( int i = 0; i < 100; i++ )
 						{
 							QCOM_HomeUpdateProgressBar((uint)i, 100);
