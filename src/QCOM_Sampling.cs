@@ -263,6 +263,7 @@ public unsafe partial class QCOM_GUIClass : Form
 					unit.flags &= ~0x00010000u;
 			}
 		}
+		QCOM_ReadoutReflectGeneralFlags();
 		QCOM_UpdateGlobalObjects(0x007F007F);
 		QCOM_UpdateAllReadouts();
 	}
