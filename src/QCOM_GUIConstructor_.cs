@@ -72,6 +72,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
 			QCOM_RetrieveConfigData();
 
+			QCOM_ProcessCommandLineParameters() ;
+
 			QCOM_DisplayModalMessage (
 				Module1.QCOM_DetailedMessagesEnabled,
 				1,

@@ -65,10 +65,9 @@ public class QCOM_StartTests : IDisposable
 		gui.Close();
 	}
 
-	[Fact]
-	public void CommandLineOnlyStartPerformsItsTasksAndExitsWithZero()
+	int RunCommandLine(string switches)
 	{
-		ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QCOM.exe") + "\" -c");
+		ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QCOM.exe") + "\" " + switches);
 		start.UseShellExecute = false;
 		start.RedirectStandardError = true;
 		start.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
@@ -76,9 +75,25 @@ public class QCOM_StartTests : IDisposable
 		Process qcom = Process.Start(start);
 		qcom.StandardError.ReadToEnd();
 		qcom.WaitForExit();
+		return qcom.ExitCode;
+	}
 
-		Assert.Equal(0, qcom.ExitCode);
+	[Fact]
+	public void CommandLineOnlyStartPerformsItsTasksAndExitsWithZero()
+	{
+		Assert.Equal(0, RunCommandLine("-c"));
 		Assert.Contains("QCOM_PerformCommandLineTasks concluded", EventLogText());
+	}
+
+	[Fact]
+	public void ACommandLineSwitchHoldsOverTheConfigFile()
+	{
+		string configFile = Path.Combine(configHome, "Lorvarix", "QCOM", "QCOM-Config.txt");
+		Directory.CreateDirectory(Path.GetDirectoryName(configFile));
+		File.WriteAllText(configFile, "Experiments = 0\n");
+
+		RunCommandLine("-c -x");
+		Assert.Contains("Experiments = 1", File.ReadAllLines(configFile));
 	}
 
 	public void Dispose()
