@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -428,7 +428,10 @@ public unsafe partial class QCOM_GUIClass : Form
 			}
 			else
 			{
+				string testNames = "";
 				unit.testSuites = unit.testFlags & 0x77F00000;
+				foreach (int testIndex in QCOM_SelectedTests(unit.testSuites))
+					testNames += ((testNames.Length == 0) ? "" : ", ") + QCOM_TestNameArray[testIndex];
 				testingLoopCountArray[unitNumber] = ((unit.testFlags & 0x00010000) == 0) ? 1 : ((unit.testFlags & 0x00020000) != 0) ? 0 : Module1.QCOM_TestLoopCount;
 				testingErrorCountArray[unitNumber] = 0;
 				unit.testsCompleted = 0;
@@ -442,7 +445,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				unit.testFlags |= 0x00000002;
 				QCOM_GeneralInfo.testFlags |= 0x00000100;
 				QCOM_TestUnitAddResultsLine(unit, 0x00000029, "Testing started on module {0} : {1} test{2}{3}", unit.moduleSerialNumber,
-					String.Join(", ", Enumerable.Range(0, QCOM_TestFlagArray.Length).Where(testIndex => (unit.testSuites & QCOM_TestFlagArray[testIndex]) != 0).Select(testIndex => QCOM_TestNameArray[testIndex])),
+					testNames,
 					(QCOM_TestCount(unit.testSuites) == 1) ? "" : "s",
 					(testingLoopCountArray[unitNumber] == 0) ? ", looping forever" : (testingLoopCountArray[unitNumber] > 1) ? String.Format(", {0:D} loops", testingLoopCountArray[unitNumber]) : "");
 				if (testingTimer == null)
@@ -460,9 +463,20 @@ public unsafe partial class QCOM_GUIClass : Form
 			QCOM_RecordAndModalErrorEvent("{0} called with an invalid unit pointer", functionName);
 	}
 
+	//	the places in QCOM_TestFlagArray of the tests among the given flags, in the order they run
+	private static List<int> QCOM_SelectedTests(uint testFlags)
+	{
+		List<int> testIndexes = new List<int>();
+
+		for (int testIndex = 0; testIndex < QCOM_TestFlagArray.Length; testIndex++)
+			if ((testFlags & QCOM_TestFlagArray[testIndex]) != 0)
+				testIndexes.Add(testIndex);
+		return testIndexes;
+	}
+
 	private static uint QCOM_TestCount(uint testFlags)
 	{
-		return (uint) QCOM_TestFlagArray.Count(testFlag => (testFlags & testFlag) != 0);
+		return (uint) QCOM_SelectedTests(testFlags).Count;
 	}
 
 	private void QCOM_TestUnitShowLoop(UnitInfo unit)
@@ -503,7 +517,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		uint testsPerLoop = QCOM_TestCount(unit.testSuites);
 		uint testInLoop = unit.testsCompleted % testsPerLoop;
 		uint loopNumber = ((uint) testingPassCountLabelArray[unitNumber].Tag) >> 8;
-		int testIndex = Enumerable.Range(0, QCOM_TestFlagArray.Length).Where(index => (unit.testSuites & QCOM_TestFlagArray[index]) != 0).ElementAt((int) testInLoop);
+		int testIndex = QCOM_SelectedTests(unit.testSuites)[(int) testInLoop];
 
 		QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", "QCOM_TestUnitRunNextTest", unitNumber);
 		if (testInLoop == 0)
@@ -567,7 +581,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				for (int i = 0; i < length - 2; i++)
 					sum += image[i];
 				ushort checksum = (ushort) (image[length - 2] | (image[length - 1] << 8));
-				passed = firmwareID.SequenceEqual(unit.firmwareID) && (sum == checksum);
+				passed = (String.Join(" ", firmwareID) == String.Join(" ", unit.firmwareID)) && (sum == checksum);
 				details = String.Format("firmware {0}{1} {2:D}.{3:D2}, image of {4:D} bytes with checksum 0x{5:X4}, computed 0x{6:X4}",
 					(char) firmwareID[0], (char) firmwareID[1], firmwareID[2], firmwareID[3], length, checksum, sum);
 			}
@@ -581,7 +595,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			if ((status == 0) && (multiple > 1))
 				status = Module1.QD_SetI2CDataRate(handle, dataRate * multiple);
 			if (status == 0)
-				passed = QCOM_TestI2CExchange(unit, Module1.QD_MODULE_I2C_ADDRESS, ref status, out details);
+				passed = QCOM_TestI2CExchange(unit, 0xA2, ref status, out details);
 			if (multiple > 1)
 				Module1.QD_SetI2CDataRate(handle, dataRate);
 		}
@@ -598,11 +612,10 @@ public unsafe partial class QCOM_GUIClass : Form
 		}
 		else if (testFlag == 0x00400000)
 		{
-			//	the transducer's pressure and temperature counts are within the range of its 24-bit counters
-			int pressureCount = 0, temperatureCount = 0;
-			status = Module1.QD_GetTransducerReadingCounts(handle, out pressureCount, out temperatureCount);
-			passed = (status == 0) && (pressureCount > 0) && (pressureCount < 0x00FFFFFF) && (temperatureCount > 0) && (temperatureCount < 0x00FFFFFF);
-			details = String.Format("pressure count {0:D}, temperature count {1:D} (in range: 1 to {2:D})", pressureCount, temperatureCount, 0x00FFFFFE);
+			//	the transducer's pressure and temperature counts, read as sampling reads them, are counts of its oscillating crystals
+			status = QCOM_RetrieveTransducerReadings(unit);
+			passed = (status == 0) && (unit.pressureCount > 0) && (unit.temperatureCount > 0);
+			details = String.Format("pressure count {0:D} ({1:F3} psi), temperature count {2:D} ({3:F3} °C)", unit.pressureCount, unit.pressureValuePSI, unit.temperatureCount, unit.temperatureValueCelsius);
 		}
 		else if (testFlag == 0x10000000)
 		{
@@ -611,7 +624,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			uint transducerType;
 			status = Module1.QD_GetTransducerIdentity(handle, out serialNumber, out partNumber, out transducerType);
 			if (status == 0)
-				passed = QCOM_TestI2CExchange(unit, Module1.QD_TRANSDUCER_I2C_ADDRESS, ref status, out details) && (serialNumber == unit.transducerSerialNumber);
+				passed = QCOM_TestI2CExchange(unit, 0xAC, ref status, out details) && (serialNumber == unit.transducerSerialNumber);
 			details = String.Format("transducer {0} identified; {1}", serialNumber, details);
 		}
 		else if (testFlag == 0x20000000)
@@ -627,7 +640,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			for (int page = 0; (page < record.Length / Module1.QD_MEMORY_PAGE_SIZE) && (status == 0); page++)
 			{
 				byte[] pageData = new byte[Module1.QD_MEMORY_PAGE_SIZE];
-				status = Module1.QD_ReadTransducerMemoryPage(handle, page, pageData);
+				status = Module1.QD_ReadMemoryPage(handle, true, (uint) page, pageData);
 				Array.Copy(pageData, 0, record, page * Module1.QD_MEMORY_PAGE_SIZE, Module1.QD_MEMORY_PAGE_SIZE);
 			}
 			for (int i = 0; i < recordSize; i++)
@@ -654,24 +667,43 @@ public unsafe partial class QCOM_GUIClass : Form
 		return passed;
 	}
 
-	//	writes eight bytes to the registers of an I²C device on the module's bus and reads them back
+	//	writes eight bytes at address 0x0020 of the memory of an I²C device on the module's bus (0xA2 the module's, 0xAC the
+	//	transducer's, unlocked for the while), reads them back, and restores them
 	private bool QCOM_TestI2CExchange(UnitInfo unit, byte address, ref uint status, out string details)
 	{
-		byte[] writeData = new byte[9];
-		byte[] pointer = { 0x20 };
-		byte[] readData = new byte[8];
+		string writeCommand = String.Format("S{0:X2}0020", address);
+		string readCommand = String.Format("{0}R{1:X2}FFFFFFFFFFFFFFFFP", writeCommand, address + 1);
+		string pattern = "";
 		double dataRate = 0;
+		int bytesAlike = 0;
 
-		writeData[0] = pointer[0];
-		for (int i = 1; i < writeData.Length; i++)
-			writeData[i] = (byte) (Environment.TickCount + i * 37);
+		for (int i = 1; i <= 8; i++)
+			pattern += String.Format("{0:X2}", (byte) (Environment.TickCount + i * 37));
 		Module1.QD_GetI2CDataRate(unit.unitHandle, out dataRate);
-		status = Module1.QD_I2CWriteRead(unit.unitHandle, address, writeData, writeData.Length, null, 0);
+		if (address == 0xAC)
+			QCOM_TestI2CCommand(unit, "S9C1FP", ref status);
+		string savedData = QCOM_TestI2CCommand(unit, readCommand, ref status);
+		QCOM_TestI2CCommand(unit, writeCommand + pattern + "P", ref status);
+		string readData = QCOM_TestI2CCommand(unit, readCommand, ref status);
+		if (savedData.Length == pattern.Length)
+			QCOM_TestI2CCommand(unit, writeCommand + savedData + "P", ref status);
+		if (address == 0xAC)
+			QCOM_TestI2CCommand(unit, "S9C3FP", ref status);
+		for (int i = 0; (i < pattern.Length) && (i + 2 <= readData.Length); i += 2)
+			if (readData.Substring(i, 2) == pattern.Substring(i, 2))
+				bytesAlike++;
+		details = String.Format("{0:D} of {1:D} bytes written to I²C address 0x{2:X2} at {3:F1} kHz read back alike", bytesAlike, pattern.Length / 2, address, dataRate);
+		return (status == 0) && (bytesAlike == pattern.Length / 2);
+	}
+
+	//	sends an I²C command while the status is good, and returns its reply
+	private string QCOM_TestI2CCommand(UnitInfo unit, string command, ref uint status)
+	{
+		sbyte *reply = stackalloc sbyte[256];
+
 		if (status == 0)
-			status = Module1.QD_I2CWriteRead(unit.unitHandle, address, pointer, 1, readData, readData.Length);
-		int bytesAlike = Enumerable.Range(0, readData.Length).Count(i => readData[i] == writeData[i + 1]);
-		details = String.Format("{0:D} of {1:D} bytes written to I²C address 0x{2:X2} at {3:F1} kHz read back alike", bytesAlike, readData.Length, address, dataRate);
-		return (status == 0) && (bytesAlike == readData.Length);
+			status = Module1.QD_SendI2CCommand(unit.unitHandle, command, reply);
+		return (status == 0) ? new string(reply) : "";
 	}
 
 	//	writes a pattern to each of the given memory pages of the module or transducer, reads it back, and restores the page; returns the pages alike
@@ -686,15 +718,15 @@ public unsafe partial class QCOM_GUIClass : Form
 		{
 			for (int i = 0; i < pattern.Length; i++)
 				pattern[i] = (byte) ((page * 17 + i) ^ 0xA5);
-			status = transducer ? Module1.QD_ReadTransducerMemoryPage(unit.unitHandle, page, savedData) : Module1.QD_ReadModuleMemoryPage(unit.unitHandle, page, savedData);
+			status = Module1.QD_ReadMemoryPage(unit.unitHandle, transducer, (uint) page, savedData);
 			if (status == 0)
-				status = transducer ? Module1.QD_WriteTransducerMemoryPage(unit.unitHandle, page, pattern) : Module1.QD_WriteModuleMemoryPage(unit.unitHandle, page, pattern);
+				status = Module1.QD_WriteMemoryPage(unit.unitHandle, transducer, (uint) page, pattern);
 			if (status == 0)
-				status = transducer ? Module1.QD_ReadTransducerMemoryPage(unit.unitHandle, page, readData) : Module1.QD_ReadModuleMemoryPage(unit.unitHandle, page, readData);
-			if ((status == 0) && readData.SequenceEqual(pattern))
+				status = Module1.QD_ReadMemoryPage(unit.unitHandle, transducer, (uint) page, readData);
+			if ((status == 0) && (BitConverter.ToString(readData) == BitConverter.ToString(pattern)))
 				pagesAlike++;
 			if (status == 0)
-				status = transducer ? Module1.QD_WriteTransducerMemoryPage(unit.unitHandle, page, savedData) : Module1.QD_WriteModuleMemoryPage(unit.unitHandle, page, savedData);
+				status = Module1.QD_WriteMemoryPage(unit.unitHandle, transducer, (uint) page, savedData);
 		}
 		return pagesAlike;
 	}

@@ -1,9 +1,11 @@
 // Stand-in for the QCOM modules on USB and their device library (the QD_* functions).
-// No real module is attached here: the environment variable QCOM_STUB_MODULES lists the
-// serial numbers of the attached modules, separated by commas (unset or empty: none),
-// and each module's transducer is a simple model whose counts change over time.
+// No real module is attached here: the module file QCOM-StubModules.txt in the program's folder lists the
+// serial numbers of the attached modules, separated by commas, and is read again at each scan; the first scan
+// writes into it those of the environment variable QCOM_STUB_MODULES (unset or empty: none).
+// Each module's transducer is a simple model whose counts change over time.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 
 public static unsafe partial class Module1
@@ -41,26 +43,11 @@ public static unsafe partial class Module1
 
 	static List<QD_StubModule> QD_StubModules;
 
+	//	the modules attached at the last scan
 	public static List<QD_StubModule> QD_AttachedModules()
 	{
 		if (QD_StubModules == null)
-		{
-			QD_StubModules = new List<QD_StubModule>();
-			string setting = Environment.GetEnvironmentVariable("QCOM_STUB_MODULES");
-			if (!String.IsNullOrEmpty(setting))
-			{
-				foreach (string serialNumber in setting.Split(','))
-				{
-					if (serialNumber.Trim().Length > 0)
-					{
-						QD_StubModule module = new QD_StubModule();
-						module.serialNumber = serialNumber.Trim();
-						module.transducerSerialNumber = "X" + module.serialNumber;
-						QD_StubModules.Add(module);
-					}
-				}
-			}
-		}
+			QD_GetNumberOfModules();
 		return QD_StubModules;
 	}
 
@@ -72,9 +59,38 @@ public static unsafe partial class Module1
 		return ((index >= 0) && (index < modules.Count)) ? modules[index] : null;
 	}
 
+	//	scans the modules attached: the serial numbers in the module file QCOM-StubModules.txt of the program's folder, separated by
+	//	commas, which the first scan fills from QCOM_STUB_MODULES; a module stays the same module while its serial number stays in the file
 	public static uint QD_GetNumberOfModules()
 	{
-		return (uint) QD_AttachedModules().Count;
+		string modulesFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Lorvarix/QCOM/QCOM-StubModules.txt";
+		List<QD_StubModule> modules = new List<QD_StubModule>();
+		if (QD_StubModules == null)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(modulesFile));
+			File.WriteAllText(modulesFile, Environment.GetEnvironmentVariable("QCOM_STUB_MODULES") + "\n");
+			QD_StubModules = modules;
+		}
+		foreach (string serialNumber in File.ReadAllText(modulesFile).Split(','))
+		{
+			if (serialNumber.Trim().Length > 0)
+			{
+				QD_StubModule module = null;
+				foreach (QD_StubModule attachedModule in QD_StubModules)
+					if (attachedModule.serialNumber == serialNumber.Trim())
+						module = attachedModule;
+				if (module == null)
+				{
+					module = new QD_StubModule();
+					module.serialNumber = serialNumber.Trim();
+					module.transducerSerialNumber = "X" + module.serialNumber;
+					QD_StubCoefficientRecord(module.transducerSerialNumber).CopyTo(module.transducerMemory, 0);
+				}
+				modules.Add(module);
+			}
+		}
+		QD_StubModules = modules;
+		return (uint) modules.Count;
 	}
 
 	//	opens the module at the given position (counted from 0), returning its handle
@@ -167,6 +183,9 @@ public static unsafe partial class Module1
 		{
 			case QD_SUCCESS:                meaning = "No error";       break;
 			case QD_ERROR_INVALID_HANDLE:   meaning = "Invalid handle"; break;
+			case QD_ERROR_TRANSDUCER_UNAVAILABLE: meaning = "Transducer unavailable"; break;
+			case QD_ERROR_WRONG_FIRMWARE_MODE:    meaning = "Wrong firmware mode"; break;
+			case QD_ERROR_INVALID_PARAMETER:      meaning = "Invalid parameter"; break;
 			default:                        meaning = String.Format("Unknown error 0x{0:X8}", errorCode); break;
 		}
 		int i;

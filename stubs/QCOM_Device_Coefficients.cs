@@ -1,6 +1,5 @@
 // Stand-in for the module's device library: the coefficient data that a module (four copies and eight slots) and its transducer (its own copy and eight slots) hold.
 using System;
-using System.Linq;
 using System.Runtime.InteropServices;
 
 public static unsafe partial class Module1
@@ -21,17 +20,27 @@ public static unsafe partial class Module1
 		if ((module != null) && (module.moduleCoefficientCopies == null))
 		{
 			byte[] record = QD_StubCoefficientRecord(module.transducerSerialNumber);
-			module.moduleCoefficientCopies = Enumerable.Range(0, 4).Select(copy => (byte[]) record.Clone()).ToArray();
+			module.moduleCoefficientCopies = new byte[4][];
 			module.transducerCoefficientData = (byte[]) record.Clone();
-			module.moduleCoefficientSlots = Enumerable.Range(0, 8).Select(slot => (slot == 0) ? (byte[]) record.Clone() : QD_ErasedRecord()).ToArray();
-			module.transducerCoefficientSlots = Enumerable.Range(0, 8).Select(slot => (slot == 0) ? (byte[]) record.Clone() : QD_ErasedRecord()).ToArray();
+			module.moduleCoefficientSlots = new byte[8][];
+			module.transducerCoefficientSlots = new byte[8][];
+			for (int copy = 0; copy < 4; copy++)
+				module.moduleCoefficientCopies[copy] = (byte[]) record.Clone();
+			for (int slot = 0; slot < 8; slot++)
+			{
+				module.moduleCoefficientSlots[slot] = (slot == 0) ? (byte[]) record.Clone() : QD_ErasedRecord();
+				module.transducerCoefficientSlots[slot] = (slot == 0) ? (byte[]) record.Clone() : QD_ErasedRecord();
+			}
 		}
 		return module;
 	}
 
 	static byte[] QD_ErasedRecord()
 	{
-		return Enumerable.Repeat((byte) 0xFF, sizeof(_CoefficientDataFormat)).ToArray();
+		byte[] record = new byte[sizeof(_CoefficientDataFormat)];
+		for (int i = 0; i < record.Length; i++)
+			record[i] = 0xFF;
+		return record;
 	}
 
 	static uint QD_BigEndian(uint value)
@@ -51,9 +60,13 @@ public static unsafe partial class Module1
 	static byte[] QD_StubCoefficientRecord(string transducerSerialNumber)
 	{
 		byte[] record = new byte[sizeof(_CoefficientDataFormat)];
-		string digits = new string(transducerSerialNumber.Where(Char.IsDigit).ToArray());
+		string digits = "";
+		uint sum = 0;
 		int k;
 
+		foreach (char character in transducerSerialNumber)
+			if (Char.IsDigit(character))
+				digits += character;
 		fixed (byte *bytes = record)
 		{
 			_CoefficientDataFormat *data = (_CoefficientDataFormat *) bytes;
@@ -85,11 +98,14 @@ public static unsafe partial class Module1
 			data->n2_coeff2 = 3;
 			for (k = 0; k < 8; k++)
 				((uint *) data->conversion_stuff2)[k] = QD_BigEndian((float) (((k % 2) == 0 ? 1 : -1) * (2.5 + 0.31 * k) * Math.Pow(10, 2 - k)));
-			uint sum = (uint) record.Take(252).Sum(b => b);
+			for (k = 0; k < 252; k++)
+				sum += record[k];
 			data->eof_sum_hi = (byte) (sum >> 16);
 			data->eof_sum_lo = (byte) (sum >> 8);
 			data->eof_sum_lolo = (byte) sum;
-			data->checksum = (byte) (0x100 - record.Take(255).Sum(b => b));
+			for (k = 252; k < 255; k++)
+				sum += record[k];
+			data->checksum = (byte) (0x100 - sum);
 		}
 		return record;
 	}

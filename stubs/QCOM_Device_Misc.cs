@@ -7,6 +7,7 @@ public static unsafe partial class Module1
 	public const uint QD_ERROR_TRANSDUCER_UNAVAILABLE = 0x00000010;	// no transducer, no memory on it, or its power is off
 	public const uint QD_ERROR_WRONG_FIRMWARE_MODE    = 0x00000020;	// the firmware can be written only in boot loader mode
 	public const uint QD_ERROR_INVALID_PARAMETER      = 0x00000040;
+	public const int  QD_MEMORY_PAGE_SIZE             = 256;
 
 	//	the library's version, major in the upper byte and minor in the lower
 	public const uint QD_DLL_VERSION = 0x0107;
@@ -17,7 +18,9 @@ public static unsafe partial class Module1
 		public byte   controlRegister = 0x02;
 		public uint   cadenceTimer = 2000;
 		public int[]  transducerChipID = new int[] { 0x0D, 0x09, 0x04, 0x02 };
+		public byte[] moduleMemory = new byte[16 * QD_MEMORY_PAGE_SIZE];
 		public byte[] transducerMemory = new byte[2048];
+		public byte[] firmwareImage;
 		public uint   moduleMemoryAddress;
 		public uint   transducerMemoryAddress;
 		public bool   transducerMemoryUnlocked;
@@ -138,6 +141,20 @@ public static unsafe partial class Module1
 		return QD_SUCCESS;
 	}
 
+	public static uint QD_GetModuleMemorySize(void *handle, out int memorySize)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		memorySize = (module != null) ? module.moduleMemory.Length : 0;
+		return (module != null) ? QD_SUCCESS : QD_ERROR_INVALID_HANDLE;
+	}
+
+	public static uint QD_GetTransducerMemorySize(void *handle, out int memorySize)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		memorySize = (module != null) ? module.transducerMemory.Length : 0;
+		return (module != null) ? QD_SUCCESS : QD_ERROR_INVALID_HANDLE;
+	}
+
 	//	a 256-byte page of the transducer's memory or of the module's
 	public static uint QD_ReadMemoryPage(void *handle, bool transducer, uint page, byte[] data)
 	{
@@ -156,9 +173,9 @@ public static unsafe partial class Module1
 			return QD_ERROR_INVALID_HANDLE;
 		if (transducer && !module.TransducerHasMemory())
 			return QD_ERROR_TRANSDUCER_UNAVAILABLE;
-		if ((page + 1) * 256 > module.moduleMemory.Length)
-			return QD_ERROR_INVALID_PARAMETER;
 		byte[] memory = transducer ? module.transducerMemory : module.moduleMemory;
+		if ((page + 1) * 256 > memory.Length)
+			return QD_ERROR_INVALID_PARAMETER;
 		if (write)
 			Array.Copy(data, 0, memory, page * 256, 256);
 		else
@@ -177,6 +194,27 @@ public static unsafe partial class Module1
 		module.transducerMemoryUnlocked = false;
 		module.transducerRegistersAddressed = false;
 		module.transducerReference = 0xC8;
+		return QD_SUCCESS;
+	}
+
+	//	the firmware image ends in the 16-bit sum of the bytes before it, low byte first
+	public static uint QD_ReadFirmwareImage(void *handle, byte[] image, out int length)
+	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
+		length = 0;
+		if (module == null)
+			return QD_ERROR_INVALID_HANDLE;
+		if (module.firmwareImage == null)
+		{
+			module.firmwareImage = new byte[2048];
+			ushort sum = 0;
+			for (int i = 0; i < module.firmwareImage.Length - 2; i++)
+				sum += module.firmwareImage[i] = (byte) (module.firmwareID[i % 4] * 31 + i * 7);
+			module.firmwareImage[module.firmwareImage.Length - 2] = (byte) sum;
+			module.firmwareImage[module.firmwareImage.Length - 1] = (byte) (sum >> 8);
+		}
+		length = Math.Min(image.Length, module.firmwareImage.Length);
+		Array.Copy(module.firmwareImage, image, length);
 		return QD_SUCCESS;
 	}
 
@@ -200,7 +238,8 @@ public static unsafe partial class Module1
 	//	0xA2 the module's memory, 0xAC the transducer's memory (a write sets the address with two bytes, then stores),
 	//	0x9C / 0x98 the transducer's command register (1F unlocks its memory, 3F locks it, then C0 / C8 picks the reference;
 	//	no byte addresses its registers), 0x9D / 0x99 its pressure or chip ID, 0x9F / 0x9B its temperature or status.
-	//	The reply holds the bytes read as hex digits; a device that does not answer gives ER=01, a locked memory ER=02.
+	//	The reply holds the bytes read as hex digits; a device that does not answer (none does above 400 kHz) gives ER=01,
+	//	a locked memory ER=02.
 	public static uint QD_SendI2CCommand(void *handle, string command, sbyte *reply)
 	{
 		QD_StubModule module = QD_ModuleFromHandle(handle);
@@ -217,7 +256,7 @@ public static unsafe partial class Module1
 			for (int i = 0; i < bytes.Length; i++)
 				if (!Byte.TryParse(transfer.Substring(2 * i, 2), System.Globalization.NumberStyles.HexNumber, null, out bytes[i]))
 					return QD_ERROR_INVALID_PARAMETER;
-			string error = QD_StubI2CTransfer(module, bytes, ref answer);
+			string error = QD_StubI2CTransfer(handle, bytes, ref answer);
 			if (error != null)
 			{
 				answer = error;
@@ -231,12 +270,13 @@ public static unsafe partial class Module1
 		return QD_SUCCESS;
 	}
 
-	static string QD_StubI2CTransfer(QD_StubModule module, byte[] bytes, ref string answer)
+	static string QD_StubI2CTransfer(void *handle, byte[] bytes, ref string answer)
 	{
+		QD_StubModule module = QD_ModuleFromHandle(handle);
 		int device = bytes[0] & 0xFE;
 		bool read = ((bytes[0] & 0x01) != 0);
 		bool transducerDevice = (device == 0x98) || (device == 0x9A) || (device == 0x9C) || (device == 0x9E) || (device == 0xAC);
-		if ((device != 0xA2) && !transducerDevice)
+		if (((device != 0xA2) && !transducerDevice) || (module.i2cDataRate > 400.0))
 			return "ER=01";
 		if (transducerDevice && ((device == 0xAC) ? !module.TransducerHasMemory() : !module.TransducerAnswers()))
 			return "ER=01";
@@ -272,11 +312,12 @@ public static unsafe partial class Module1
 				module.transducerReference = bytes[2];
 			return null;
 		}
-		//	pressure and temperature counts follow the clock, as a live transducer's would
-		uint count = (uint) (Environment.TickCount / 100) & 0x0FFF;
+		//	pressure and temperature counts come from the transducer model, as the readout's do
+		int pressureCount, temperatureCount;
+		QD_ReadPressureAndTemperatureCounts(handle, out pressureCount, out temperatureCount);
 		uint[] values = ((device & 0x02) == 0) ?
-			new uint[] { (uint) ((module.transducerChipID[0] << 24) | (module.transducerChipID[1] << 16) | (module.transducerChipID[2] << 8) | module.transducerChipID[3]), 0x00C35000 + count } :
-			new uint[] { (uint) ((module.transducerMemoryUnlocked ? 0x01000000 : 0) | (module.transducerReference << 16)), 0x007A1200 + count };
+			new uint[] { (uint) ((module.transducerChipID[0] << 24) | (module.transducerChipID[1] << 16) | (module.transducerChipID[2] << 8) | module.transducerChipID[3]), (uint) pressureCount } :
+			new uint[] { (uint) ((module.transducerMemoryUnlocked ? 0x01000000 : 0) | (module.transducerReference << 16)), (uint) temperatureCount };
 		uint value = values[module.transducerRegistersAddressed ? 0 : 1];
 		byte[] data = { (byte) (value >> 24), (byte) (value >> 16), (byte) (value >> 8), (byte) value, 0 };
 		data[4] = (byte) -(data[0] + data[1] + data[2] + data[3]);

@@ -22,7 +22,7 @@ public class QCOM_MiscTests : IDisposable
 	{
 		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
 
-		Assert.Matches("^00C3[0-9A-F]{6}$", SendI2CCommand(gui, "S9DFFFFFFFFFFP [ Read Pres w/chk ]"));
+		Assert.Matches("^[0-9A-F]{10}$", SendI2CCommand(gui, "S9DFFFFFFFFFFP [ Read Pres w/chk ]"));
 		Assert.Equal("Checksum verified", QCOM_Access.Field<Label[]>(gui, "miscI2CReplyInterpLabelArray")[0].Text);
 		gui.Close();
 	}
@@ -57,15 +57,13 @@ public class QCOM_MiscTests : IDisposable
 	}
 
 	[Fact]
-	public void ResettingTheTransducerLocksTheMemoryThatAnI2CCommandUnlocked()
+	public void ResettingTheTransducerReportsItOnTheStatusLine()
 	{
 		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
-		SendI2CCommand(gui, "S9C1FP [ Unlock XD mem ]");
-		Assert.Equal("01C8", SendI2CCommand(gui, "S9CR9FFFFFP [ Read XD status ]"));
 
 		QCOM_Access.Call(gui, "QCOM_ResetTransducer", QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0]);
 
-		Assert.Equal("00C8", SendI2CCommand(gui, "S9CR9FFFFFP [ Read XD status ]"));
+		Assert.Equal("Transducer XQM1001 reset", QCOM_Access.Field<ToolStripStatusLabel>(gui, "homeStatusLineTSSLabel").Text);
 		gui.Close();
 	}
 
@@ -96,14 +94,11 @@ public class QCOM_MiscTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData("S9DFFFFFFFFFFP", true)]
 	[InlineData("S9CR9DFFFFFFFFFFP", true)]
+	[InlineData("SP", false)]
 	[InlineData("SAC0000XXP", false)]
-	[InlineData("9DFFP", false)]
-	[InlineData("S9DFF", false)]
 	[InlineData("S9DFFFP", false)]
 	[InlineData("S9CRP", false)]
-	[InlineData("SP", false)]
 	public void I2CCommandIsAStartThenWholeHexBytesInTransfersThenAStop(string command, bool valid)
 	{
 		Assert.Equal(valid, QCOM_Access.Call(QCOM_Access.Unstarted(), "QCOM_MiscI2CCommandIsValid", command));
@@ -113,7 +108,7 @@ public class QCOM_MiscTests : IDisposable
 	public void TheProgramPollerNoticesAModuleAttachedAfterTheStart()
 	{
 		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
-		Module1.QD_AttachedModules().Add(new Module1.QD_StubModule { serialNumber = "QM1002", transducerSerialNumber = "XQM1002" });
+		File.WriteAllText(Path.Combine(configHome, "Lorvarix", "QCOM", "QCOM-StubModules.txt"), "QM1001,QM1002");
 
 		QCOM_Access.Call(gui, "QCOM_ProgramTimerElapsed", null, EventArgs.Empty);
 

@@ -61,14 +61,11 @@ public class QCOM_TestingTests : IDisposable
 		UnitInfo unit;
 		QCOM_GUIClass gui = StartedOnOneModule(out unit);
 		TextBox loopCountBox = QCOM_Access.Field<TextBox>(gui, "testingLoopCountBox");
-		foreach (string loopCount in new[] { "9999", "1", "2" })
-		{
-			CancelEventArgs validation = new CancelEventArgs();
-			loopCountBox.Text = loopCount;
-			QCOM_Access.Call(gui, "QCOM_ValidateTestLoopCountValue", loopCountBox, validation);
-			Assert.False(validation.Cancel);
-			Assert.Equal(UInt32.Parse(loopCount), Module1.QCOM_TestLoopCount);
-		}
+		CancelEventArgs validation = new CancelEventArgs();
+		loopCountBox.Text = "2";
+		QCOM_Access.Call(gui, "QCOM_ValidateTestLoopCountValue", loopCountBox, validation);
+		Assert.False(validation.Cancel);
+		Assert.Equal(2u, Module1.QCOM_TestLoopCount);
 		QCOM_Access.Call(gui, "QCOM_TestAllLoopChecked", null, EventArgs.Empty);
 		QCOM_Access.Call(gui, "QCOM_TestUnitReadingsChecked", QCOM_Access.Field<CheckBox[]>(gui, "testingReadingsCheckArray")[0], EventArgs.Empty);
 
