@@ -100,6 +100,12 @@ public class QCOM_LoggingTests : IDisposable
 		Assert.Equal(csvLines, File.ReadAllLines(convertedPath));
 		QCOM_Access.Call(gui, "QCOM_LogConvertFile", csvPath, backPath, false);
 		Assert.Equal(File.ReadAllLines(unit.dataLogFilePath).Where(line => Regex.IsMatch(line, @"^\d{6}  ")), File.ReadAllLines(backPath));
+
+		File.WriteAllText(unit.dataLogFilePath, "03 Mar 2025  04:36:39 -2.417 36.907\r\n");
+		QCOM_Access.Call(gui, "QCOM_LogConvertFile", unit.dataLogFilePath, convertedPath, true);
+		Assert.Equal(new[] { "03-Mar-2025, 04:36:39,-2.417,36.907" }, File.ReadAllLines(convertedPath));
+		QCOM_Access.Call(gui, "QCOM_LogConvertFile", convertedPath, backPath, false);
+		Assert.Equal(new[] { "000001  03 Mar 2025  04:36:39 -2.417 36.907" }, File.ReadAllLines(backPath));
 		gui.Close();
 	}
 

@@ -167,7 +167,7 @@ public partial class QCOM_GUIClass : Form
             for (int lineNumber = 0;  lineNumber < lines.Length;  ++lineNumber)
             {
                 string lifLineData        = lines[lineNumber];
-                lifLineData               = lifLineData.Replace(",", " ").Replace("-", " ").Trim();
+                lifLineData               = System.Text.RegularExpressions.Regex.Replace(lifLineData.Replace(",", " "), @"^(\d\d)-([A-Za-z]{3})-", "$1 $2 ").Trim();
                 lines[lineNumber]         = string.Format("{0:D6}  {1}", (lineNumber + 1), lifLineData);
             }
             preFormattedData              = string.Join("\r\n", lines);
@@ -202,7 +202,7 @@ public partial class QCOM_GUIClass : Form
                 string lifLineData        = linesInData[lineNumber];
                 if (!lifLineData.StartsWith("#") && !lifLineData.Contains("Logging") && !lifLineData.Contains("    "))
                 {
-                    lifLineData           = lifLineData.Replace("  ", " ").Substring(lifLineData.IndexOf(' ')).Trim();
+                    lifLineData           = lifLineData.Replace("  ", " ").Substring(System.Text.RegularExpressions.Regex.IsMatch(lifLineData, @"^\d+  ") ? lifLineData.IndexOf(' ') : 0).Trim();
                     foreach (string monthString in QCOM_MonthStringArray)
                     {
                         if (string.Compare(lifLineData.Substring(3, 3), monthString, true) == 0)
