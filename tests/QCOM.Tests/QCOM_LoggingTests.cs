@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -26,17 +25,10 @@ public class QCOM_LoggingTests : IDisposable
 		QCOM_Access.Call(gui, handler, QCOM_Access.Field<Control[]>(gui, controlArray)[unitNumber], EventArgs.Empty);
 	}
 
-	//	one sampling interval; graphing's QCOM_GraphingUpdateDisplayWindow, a placeholder still, throws after the readout, so the sample is then logged as the tick goes on to do
-	static void Sample(QCOM_GUIClass gui, UnitInfo unit)
+	//	one sampling interval
+	static void Sample(QCOM_GUIClass gui)
 	{
-		try
-		{
-			typeof(QCOM_GUIClass).GetMethod("QCOM_SamplingTimerElapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gui, new object[] { null, EventArgs.Empty });
-		}
-		catch (TargetInvocationException exception) when ((exception.InnerException is NotImplementedException) && (exception.InnerException.TargetSite.Name == "QCOM_GraphingUpdateDisplayWindow"))
-		{
-			QCOM_Access.Call(gui, "QCOM_LogUnitDataSample", unit);
-		}
+		QCOM_Access.Call(gui, "QCOM_SamplingTimerElapsed", null, EventArgs.Empty);
 	}
 
 	static void AddComment(QCOM_GUIClass gui, string comment)
@@ -57,7 +49,7 @@ public class QCOM_LoggingTests : IDisposable
 		Assert.Equal("Stop Logging", startStopButton.Text);
 		Assert.NotEqual(0u, unit.flags & 0x10000000);
 		for (int sample = 0; sample < 3; sample++)
-			Sample(gui, unit);
+			Sample(gui);
 		string lastValues = String.Format("{0:F3} {1:F3}", unit.pressureValuePSI, unit.temperatureValueCelsius);
 		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
 
@@ -85,9 +77,9 @@ public class QCOM_LoggingTests : IDisposable
 		Click(gui, "QCOM_LogUnitPrependEntryNumbersChecked", "logUnitPrependEntryNumbersCheckArray", 0);
 		Click(gui, "QCOM_LogUnitBothFileFormatsChecked", "logUnitBothFileFormatsCheckArray", 0);
 		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
-		Sample(gui, unit);
+		Sample(gui);
 		AddComment(gui, "valve opened");
-		Sample(gui, unit);
+		Sample(gui);
 		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
 		string csvPath = Path.ChangeExtension(unit.dataLogFilePath, ".csv");
 		string convertedPath = Path.Combine(configHome, "converted.csv");
