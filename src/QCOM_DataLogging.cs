@@ -52,6 +52,44 @@ public unsafe partial class QCOM_GUIClass : Form
 			timeOfDay ? String.Format("-{0:D2}{1:D2}{2:D2}", now.Hour, now.Minute, now.Second) : "");
 	}
 
+	//	a data-point check sets or clears its point in the unit's data points (All data points all of them, Default data points the default ones only), then the checks show them
+	private void QCOM_LogUnitDataPointChecked(object sender, EventArgs evt)
+	{
+		string functionName = "QCOM_LogUnitDataPointChecked";
+		CheckBox check = (CheckBox)sender;
+		uint unitNumber = (uint)check.Tag;
+		CheckBox[][] checkArrays = { logUnitPressureCountCheckArray, logUnitTemperatureCountCheckArray, logUnitPressureFrequencyCheckArray, logUnitTemperatureFrequencyCheckArray,
+			logUnitDefPressureCheckArray, logUnitAltPressureCheckArray, logUnitDefTemperatureCheckArray, logUnitAltTemperatureCheckArray, logUnitDateStampCheckArray,
+			logUnitTimeStampLogCheckArray, logUnitTransducerVoltageCheckArray, logUnitTransducerAmperageCheckArray, logUnitAllCheckArray, logUnitDefaultsCheckArray };
+		uint[] points = { QCOM_LOG_PRESSURE_COUNT, QCOM_LOG_TEMPERATURE_COUNT, QCOM_LOG_PRESSURE_TO_FREQUENCY, QCOM_LOG_TEMPERATURE_TO_FREQUENCY,
+			QCOM_LOG_PRESSURE_DEFAULT, QCOM_LOG_PRESSURE_ALTERNATE, QCOM_LOG_TEMPERATURE_DEFAULT, QCOM_LOG_TEMPERATURE_ALTERNATE, QCOM_LOG_DATE,
+			QCOM_LOG_TIME, QCOM_LOG_VOLTAGE, QCOM_LOG_AMPERAGE, QCOM_LOG_ALL_POINTS, QCOM_LOG_DEFAULT_POINTS };
+
+		if ((unitNumber <= QCOM_MAX_UNIT_NUM) && (QCOM_UnitInfoArray[unitNumber] != null))
+		{
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unitNumber);
+			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
+			for (int pointNumber = 0; pointNumber < points.Length; pointNumber++)
+			{
+				if (checkArrays[pointNumber][unitNumber] != check)
+					continue;
+				if (!check.Checked)
+					unit.dataLogPoints &= ~points[pointNumber];
+				else if (points[pointNumber] == QCOM_LOG_DEFAULT_POINTS)
+					unit.dataLogPoints = (unit.dataLogPoints & ~QCOM_LOG_ALL_POINTS) | QCOM_LOG_DEFAULT_POINTS;
+				else
+					unit.dataLogPoints |= points[pointNumber];
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
+					"    Log {0} {1} for module {2}", check.Text, check.Checked ? "checked" : "un-checked", unit.moduleSerialNumber);
+			}
+			QCOM_LogUnitUpdateChecks(unit);
+			QCOM_LogUnitUpdateCaptions(unit);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
+		}
+		else
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! {0} called with invalid unit number {1:D}", functionName, unitNumber);
+	}
+
 	//	shows, below the log, the lowest, highest and average value of each data point logged since the log was cleared
 	private void QCOM_LogUnitDisplaySummary(UnitInfo unit)
 	{
@@ -697,23 +735,23 @@ public unsafe partial class QCOM_GUIClass : Form
 			logUnitFileLabelArray[unitNumber] = NewLogLabel(window, "", 10, 42, 640);
 			QCOM_LogUnitSetDataLogFilePath(unit, unit.dataLogFilePath);
 
-			// the data points to log (the code has handlers only for the milliseconds)
+			// the data points to log
 			GroupBox pointsGB = NewLogGroupBox(window, "Data Points to Log", 10, 62, 640, 100);
-			logUnitPressureCountCheckArray[unitNumber] = NewLogCheck(pointsGB, "Pressure counts", 10, 18, 160, unitNumber, null, (points & QCOM_LOG_PRESSURE_COUNT) != 0);
-			logUnitTemperatureCountCheckArray[unitNumber] = NewLogCheck(pointsGB, "Temperature counts", 10, 38, 160, unitNumber, null, (points & QCOM_LOG_TEMPERATURE_COUNT) != 0);
-			logUnitPressureFrequencyCheckArray[unitNumber] = NewLogCheck(pointsGB, "Pressure frequency", 10, 58, 160, unitNumber, null, (points & QCOM_LOG_PRESSURE_TO_FREQUENCY) != 0);
-			logUnitTemperatureFrequencyCheckArray[unitNumber] = NewLogCheck(pointsGB, "Temperature frequency", 10, 78, 160, unitNumber, null, (points & QCOM_LOG_TEMPERATURE_TO_FREQUENCY) != 0);
-			logUnitDefPressureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Default pressure", 175, 18, 150, unitNumber, null, (points & QCOM_LOG_PRESSURE_DEFAULT) != 0);
-			logUnitAltPressureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Alternate pressure", 175, 38, 150, unitNumber, null, (points & QCOM_LOG_PRESSURE_ALTERNATE) != 0);
-			logUnitDefTemperatureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Default temperature", 175, 58, 150, unitNumber, null, (points & QCOM_LOG_TEMPERATURE_DEFAULT) != 0);
-			logUnitAltTemperatureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Alternate temperature", 175, 78, 150, unitNumber, null, (points & QCOM_LOG_TEMPERATURE_ALTERNATE) != 0);
-			logUnitDateStampCheckArray[unitNumber] = NewLogCheck(pointsGB, "Date stamp", 330, 18, 150, unitNumber, null, (points & QCOM_LOG_DATE) != 0);
-			logUnitTimeStampLogCheckArray[unitNumber] = NewLogCheck(pointsGB, "Time stamp", 330, 38, 150, unitNumber, null, (points & QCOM_LOG_TIME) != 0);
+			logUnitPressureCountCheckArray[unitNumber] = NewLogCheck(pointsGB, "Pressure counts", 10, 18, 160, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_PRESSURE_COUNT) != 0);
+			logUnitTemperatureCountCheckArray[unitNumber] = NewLogCheck(pointsGB, "Temperature counts", 10, 38, 160, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_TEMPERATURE_COUNT) != 0);
+			logUnitPressureFrequencyCheckArray[unitNumber] = NewLogCheck(pointsGB, "Pressure frequency", 10, 58, 160, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_PRESSURE_TO_FREQUENCY) != 0);
+			logUnitTemperatureFrequencyCheckArray[unitNumber] = NewLogCheck(pointsGB, "Temperature frequency", 10, 78, 160, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_TEMPERATURE_TO_FREQUENCY) != 0);
+			logUnitDefPressureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Default pressure", 175, 18, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_PRESSURE_DEFAULT) != 0);
+			logUnitAltPressureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Alternate pressure", 175, 38, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_PRESSURE_ALTERNATE) != 0);
+			logUnitDefTemperatureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Default temperature", 175, 58, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_TEMPERATURE_DEFAULT) != 0);
+			logUnitAltTemperatureCheckArray[unitNumber] = NewLogCheck(pointsGB, "Alternate temperature", 175, 78, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_TEMPERATURE_ALTERNATE) != 0);
+			logUnitDateStampCheckArray[unitNumber] = NewLogCheck(pointsGB, "Date stamp", 330, 18, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_DATE) != 0);
+			logUnitTimeStampLogCheckArray[unitNumber] = NewLogCheck(pointsGB, "Time stamp", 330, 38, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_TIME) != 0);
 			logUnitMillisecondsCheckArray[unitNumber] = NewLogCheck(pointsGB, "Milliseconds", 330, 58, 150, unitNumber, QCOM_DLMillisecondsChecked, (checks & QCOM_DATA_LOG_MILLISECONDS) != 0);
-			logUnitTransducerVoltageCheckArray[unitNumber] = NewLogCheck(pointsGB, "Transducer voltage", 330, 78, 150, unitNumber, null, (points & QCOM_LOG_VOLTAGE) != 0);
-			logUnitTransducerAmperageCheckArray[unitNumber] = NewLogCheck(pointsGB, "Transducer current", 485, 18, 150, unitNumber, null, (points & QCOM_LOG_AMPERAGE) != 0);
-			logUnitAllCheckArray[unitNumber] = NewLogCheck(pointsGB, "All data points", 485, 38, 150, unitNumber, null, allPoints);
-			logUnitDefaultsCheckArray[unitNumber] = NewLogCheck(pointsGB, "Default data points", 485, 58, 150, unitNumber, null, defaultPoints);
+			logUnitTransducerVoltageCheckArray[unitNumber] = NewLogCheck(pointsGB, "Transducer voltage", 330, 78, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_VOLTAGE) != 0);
+			logUnitTransducerAmperageCheckArray[unitNumber] = NewLogCheck(pointsGB, "Transducer current", 485, 18, 150, unitNumber, QCOM_LogUnitDataPointChecked, (points & QCOM_LOG_AMPERAGE) != 0);
+			logUnitAllCheckArray[unitNumber] = NewLogCheck(pointsGB, "All data points", 485, 38, 150, unitNumber, QCOM_LogUnitDataPointChecked, allPoints);
+			logUnitDefaultsCheckArray[unitNumber] = NewLogCheck(pointsGB, "Default data points", 485, 58, 150, unitNumber, QCOM_LogUnitDataPointChecked, defaultPoints);
 
 			// the data log, its caption and how full it is
 			Label captionLabel = NewLogLabel(window, "", 10, 170, 640);

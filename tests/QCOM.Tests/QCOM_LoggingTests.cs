@@ -102,6 +102,26 @@ public class QCOM_LoggingTests : IDisposable
 	}
 
 	[Fact]
+	public void AClearedDataPointCheckLeavesItsValueOutOfTheNextLoggedLine()
+	{
+		UnitInfo unit;
+		QCOM_GUIClass gui = Started("QM1001", out unit);
+		CheckBox temperatureCheck = QCOM_Access.Field<CheckBox[]>(gui, "logUnitDefTemperatureCheckArray")[0];
+		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
+		Sample(gui);
+
+		temperatureCheck.Checked = false;
+		Click(gui, "QCOM_LogUnitDataPointChecked", "logUnitDefTemperatureCheckArray", 0);
+		Sample(gui);
+		string[] lines = unit.dataLog.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Where(line => Regex.IsMatch(line, @":\d\d -?\d+\.")).ToArray();
+		Assert.Equal(2, lines.Length);
+		Assert.Matches(@"  \d\d:\d\d:\d\d -?\d+\.\d{3} -?\d+\.\d{3}$", lines[0]);
+		Assert.Matches(@"  \d\d:\d\d:\d\d -?\d+\.\d{3}$", lines[1]);
+		Assert.False(temperatureCheck.Checked || QCOM_Access.Field<CheckBox[]>(gui, "logUnitDefaultsCheckArray")[0].Checked);
+		gui.Close();
+	}
+
+	[Fact]
 	public void OverwriteSavesTheWholeLogAndAppendOnlyTheEntriesNotSavedYet()
 	{
 		UnitInfo unit;
