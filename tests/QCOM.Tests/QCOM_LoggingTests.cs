@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -26,17 +25,10 @@ public class QCOM_LoggingTests : IDisposable
 		QCOM_Access.Call(gui, handler, QCOM_Access.Field<Control[]>(gui, controlArray)[unitNumber], EventArgs.Empty);
 	}
 
-	//	one sampling interval; graphing's QCOM_GraphingUpdateDisplayWindow, a placeholder still, throws after the readout, so the sample is then logged as the tick goes on to do
-	static void Sample(QCOM_GUIClass gui, UnitInfo unit)
+	//	one sampling interval
+	static void Sample(QCOM_GUIClass gui)
 	{
-		try
-		{
-			typeof(QCOM_GUIClass).GetMethod("QCOM_SamplingTimerElapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gui, new object[] { null, EventArgs.Empty });
-		}
-		catch (TargetInvocationException exception) when ((exception.InnerException is NotImplementedException) && (exception.InnerException.TargetSite.Name == "QCOM_GraphingUpdateDisplayWindow"))
-		{
-			QCOM_Access.Call(gui, "QCOM_LogUnitDataSample", unit);
-		}
+		QCOM_Access.Call(gui, "QCOM_SamplingTimerElapsed", null, EventArgs.Empty);
 	}
 
 	static void AddComment(QCOM_GUIClass gui, string comment)
@@ -57,7 +49,7 @@ public class QCOM_LoggingTests : IDisposable
 		Assert.Equal("Stop Logging", startStopButton.Text);
 		Assert.NotEqual(0u, unit.flags & 0x10000000);
 		for (int sample = 0; sample < 3; sample++)
-			Sample(gui, unit);
+			Sample(gui);
 		string lastValues = String.Format("{0:F3} {1:F3}", unit.pressureValuePSI, unit.temperatureValueCelsius);
 		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
 
@@ -85,9 +77,9 @@ public class QCOM_LoggingTests : IDisposable
 		Click(gui, "QCOM_LogUnitPrependEntryNumbersChecked", "logUnitPrependEntryNumbersCheckArray", 0);
 		Click(gui, "QCOM_LogUnitBothFileFormatsChecked", "logUnitBothFileFormatsCheckArray", 0);
 		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
-		Sample(gui, unit);
+		Sample(gui);
 		AddComment(gui, "valve opened");
-		Sample(gui, unit);
+		Sample(gui);
 		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
 		string csvPath = Path.ChangeExtension(unit.dataLogFilePath, ".csv");
 		string convertedPath = Path.Combine(configHome, "converted.csv");
@@ -100,6 +92,32 @@ public class QCOM_LoggingTests : IDisposable
 		Assert.Equal(csvLines, File.ReadAllLines(convertedPath));
 		QCOM_Access.Call(gui, "QCOM_LogConvertFile", csvPath, backPath, false);
 		Assert.Equal(File.ReadAllLines(unit.dataLogFilePath).Where(line => Regex.IsMatch(line, @"^\d{6}  ")), File.ReadAllLines(backPath));
+
+		File.WriteAllText(unit.dataLogFilePath, "03 Mar 2025  04:36:39 -2.417 36.907\r\n");
+		QCOM_Access.Call(gui, "QCOM_LogConvertFile", unit.dataLogFilePath, convertedPath, true);
+		Assert.Equal(new[] { "03-Mar-2025, 04:36:39,-2.417,36.907" }, File.ReadAllLines(convertedPath));
+		QCOM_Access.Call(gui, "QCOM_LogConvertFile", convertedPath, backPath, false);
+		Assert.Equal(new[] { "000001  03 Mar 2025  04:36:39 -2.417 36.907" }, File.ReadAllLines(backPath));
+		gui.Close();
+	}
+
+	[Fact]
+	public void AClearedDataPointCheckLeavesItsValueOutOfTheNextLoggedLine()
+	{
+		UnitInfo unit;
+		QCOM_GUIClass gui = Started("QM1001", out unit);
+		CheckBox temperatureCheck = QCOM_Access.Field<CheckBox[]>(gui, "logUnitDefTemperatureCheckArray")[0];
+		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
+		Sample(gui);
+
+		temperatureCheck.Checked = false;
+		Click(gui, "QCOM_LogUnitDataPointChecked", "logUnitDefTemperatureCheckArray", 0);
+		Sample(gui);
+		string[] lines = unit.dataLog.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Where(line => Regex.IsMatch(line, @":\d\d -?\d+\.")).ToArray();
+		Assert.Equal(2, lines.Length);
+		Assert.Matches(@"  \d\d:\d\d:\d\d -?\d+\.\d{3} -?\d+\.\d{3}$", lines[0]);
+		Assert.Matches(@"  \d\d:\d\d:\d\d -?\d+\.\d{3}$", lines[1]);
+		Assert.False(temperatureCheck.Checked || QCOM_Access.Field<CheckBox[]>(gui, "logUnitDefaultsCheckArray")[0].Checked);
 		gui.Close();
 	}
 
