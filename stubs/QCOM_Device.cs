@@ -1,5 +1,5 @@
 // Stand-in for the QCOM modules on USB and their device library (the QD_* functions).
-// No real module is attached here: the module file QCOM-StubModules.txt in the program's folder lists the
+// No real module is attached here: the module file Lorvarix/QCOM/QCOM-StubModules.txt of the application data folder lists the
 // serial numbers of the attached modules, separated by commas, and is read again at each scan; the first scan
 // writes into it those of the environment variable QCOM_STUB_MODULES (unset or empty: none).
 // Each module's transducer is a simple model whose counts change over time.
@@ -59,7 +59,7 @@ public static unsafe partial class Module1
 		return ((index >= 0) && (index < modules.Count)) ? modules[index] : null;
 	}
 
-	//	scans the modules attached: the serial numbers in the module file QCOM-StubModules.txt of the program's folder, separated by
+	//	scans the modules attached: the serial numbers in the module file, separated by
 	//	commas, which the first scan fills from QCOM_STUB_MODULES; a module stays the same module while its serial number stays in the file
 	public static uint QD_GetNumberOfModules()
 	{
