@@ -463,7 +463,6 @@ public unsafe partial class QCOM_GUIClass : Form
 			for (int lineIndex = append ? lines.Length - 1 - unsavedLines : 0; lineIndex < lines.Length - 1; lineIndex++)
 				logLines.Append(lines[lineIndex] + "\r\n");
 			string logData = logLines.ToString();
-			string csvData = QCOM_ConvertLogDataToCSV(logData);
 
 			if (append)
 				File.AppendAllText(unit.dataLogFilePath, logData);
@@ -471,6 +470,7 @@ public unsafe partial class QCOM_GUIClass : Form
 				File.WriteAllText(unit.dataLogFilePath, logData);
 			if ((unit.dataLogFlags & QCOM_DATA_LOG_SAVE_BOTH_FORMATS) != 0)
 			{
+				string csvData = QCOM_ConvertLogDataToCSV(logData);
 				csvData = String.IsNullOrEmpty(csvData) ? "" : csvData + "\r\n";
 				if (append)
 					File.AppendAllText(Path.ChangeExtension(unit.dataLogFilePath, ".csv"), csvData);

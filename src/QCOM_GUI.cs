@@ -343,7 +343,7 @@ public partial class QCOM_GUIClass: Form
 				Label type1ChecksumLabel = new Label();
 				type1ChecksumLabel.Text = string.Format("{0:X1}{1:X1} {2:X1}{3:X1} {4:X1}{5:X1} {6:X1}{7:X1}", conversionStrings[192], conversionStrings[193], conversionStrings[194], conversionStrings[195], conversionStrings[196], conversionStrings[197], conversionStrings[198], conversionStrings[199]);
 				type1ChecksumLabel.Location = new Point(dataLabel.Left, type1CoefficientsCLabel.Bottom + 8);
-				type1ChecksumLabel.Size = new Size(100, 14);
+				type1ChecksumLabel.Size = new Size(100, 18);
 				type1ChecksumLabel.BackColor = Color.Transparent;
 				type1ChecksumLabel.Font = new Font(FontFamily.GenericMonospace, 10, FontStyle.Bold);
 

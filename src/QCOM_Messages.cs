@@ -119,6 +119,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		filesToZip.AddRange(Directory.GetFiles(QCOM_GeneralInfo.logDirectory, "QCOM-SnapshotLog-*"));
 		filesToZip.AddRange(Directory.GetFiles(QCOM_GeneralInfo.logDirectory, "QCOM-TestResults-*"));
 		supportLog.Append("\nFiles in the support log:\n");
+		File.WriteAllText(supportLogName + ".log", supportLog.ToString().Replace("\n", Environment.NewLine));
 		List<string> filesInLog = new List<string>();
 		foreach (string filePath in filesToZip)
 		{

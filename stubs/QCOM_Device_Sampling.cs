@@ -39,6 +39,8 @@ public static unsafe partial class Module1
 		temperatureCount = 0;
 		if (module == null)
 			return QD_ERROR_INVALID_HANDLE;
+		if (!module.TransducerAnswers())
+			return QD_ERROR_TRANSDUCER_UNAVAILABLE;
 		pressureCount = (int) Math.Round((module.pressureHertzAtZero + module.pressureHertzPerPSI * module.PressurePSI()) / QD_HertzPerCount);
 		temperatureCount = (int) Math.Round((module.temperatureHertzAtZero + module.temperatureHertzPerDegree * module.TemperatureCelsius()) / QD_HertzPerCount);
 		return QD_SUCCESS;

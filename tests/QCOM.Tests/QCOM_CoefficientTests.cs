@@ -43,7 +43,7 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 	public void DisplayCoefficientDataShowsTheValuesOfTheModulesRecord()
 	{
 		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
-		string[] labels = null;
+		Label[] shown = null;
 		//	reads the window's labels, then closes it, as soon as the display shows it
 		Timer reader = new Timer();
 		reader.Interval = 50;
@@ -53,7 +53,7 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 			if ((window != null) && window.Visible)
 			{
 				reader.Stop();
-				labels = window.Controls.OfType<Label>().Select(label => label.Text).ToArray();
+				shown = window.Controls.OfType<Label>().ToArray();
 				window.Close();
 			}
 		};
@@ -63,6 +63,7 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 		QCOM_Access.Call(gui, "QCOM_DisplayLoadedCoefficientDataButtonClicked", displayButton, EventArgs.Empty);
 		reader.Dispose();
 		gui.Close();
+		string[] labels = shown.Select(label => label.Text).ToArray();
 
 		Assert.Contains("Transducer Serial Number : XQM1001 < 00 00 03 E9 >", labels);
 		Assert.Contains("File Type : Lorvarix < 0D 00 >   File Version : 1.00 < 01 00 >", labels);
@@ -73,6 +74,8 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 		Assert.Contains("Alt Pressure Units Offset : 0.000 psi < 00 00 00 00 >   Alt Temperature Units Offset : 32.000 °C < 00 02 00 00 >", labels);
 		Assert.Contains("Pressure Coefficients < 01 > :", labels);
 		Assert.Contains(labels, label => label.StartsWith("46 1C 40 00  C6 31 A8 00  44 9F 40 00"));
+		//	the 25th pressure coefficient (4.288E-008) on its own line, tall enough for its font to be drawn
+		Assert.Contains(shown, label => (label.Text == "33 38 2B 0F") && (label.Height >= label.Font.Height));
 	}
 
 	[Fact]

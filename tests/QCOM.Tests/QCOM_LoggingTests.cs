@@ -93,11 +93,13 @@ public class QCOM_LoggingTests : IDisposable
 		QCOM_Access.Call(gui, "QCOM_LogConvertFile", csvPath, backPath, false);
 		Assert.Equal(File.ReadAllLines(unit.dataLogFilePath).Where(line => Regex.IsMatch(line, @"^\d{6}  ")), File.ReadAllLines(backPath));
 
-		File.WriteAllText(unit.dataLogFilePath, "03 Mar 2025  04:36:39 -2.417 36.907\r\n");
+		//	the date stamp switched off part-way: the later line gets today's date
+		File.WriteAllText(unit.dataLogFilePath, "03 Mar 2025  04:36:39 -2.417 36.907\r\n05:39:22 981.852 18774243 3.30\r\n");
+		string today = DateTime.Now.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
 		QCOM_Access.Call(gui, "QCOM_LogConvertFile", unit.dataLogFilePath, convertedPath, true);
-		Assert.Equal(new[] { "03-Mar-2025, 04:36:39,-2.417,36.907" }, File.ReadAllLines(convertedPath));
+		Assert.Equal(new[] { "03-Mar-2025, 04:36:39,-2.417,36.907", today + ", 05:39:22,981.852,18774243,3.30" }, File.ReadAllLines(convertedPath));
 		QCOM_Access.Call(gui, "QCOM_LogConvertFile", convertedPath, backPath, false);
-		Assert.Equal(new[] { "000001  03 Mar 2025  04:36:39 -2.417 36.907" }, File.ReadAllLines(backPath));
+		Assert.Equal(new[] { "000001  03 Mar 2025  04:36:39 -2.417 36.907", "000002  " + today.Replace('-', ' ') + "  05:39:22 981.852 18774243 3.30" }, File.ReadAllLines(backPath));
 		gui.Close();
 	}
 
@@ -139,6 +141,21 @@ public class QCOM_LoggingTests : IDisposable
 		QCOM_Access.Call(gui, "QCOM_QuerySaveDataLog", unit);
 		QCOM_Access.Call(gui, "QCOM_QuerySaveDataLog", unit);
 		Assert.Equal(new[] { "# first", "# second", "# third" }, File.ReadAllLines(unit.dataLogFilePath));
+		gui.Close();
+	}
+
+	[Fact]
+	public void ALogOfVoltagesAloneSavesWithoutACSVFileWhenCSVIsNotChosen()
+	{
+		UnitInfo unit;
+		QCOM_GUIClass gui = Started("QM1001", out unit);
+		unit.dataLogPoints = 0x00001000;
+		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
+		Sample(gui);
+		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
+
+		Assert.Contains(File.ReadAllLines(unit.dataLogFilePath), line => Regex.IsMatch(line, @"^\d\.\d\d$"));
+		Assert.False(File.Exists(Path.ChangeExtension(unit.dataLogFilePath, ".csv")));
 		gui.Close();
 	}
 

@@ -138,6 +138,21 @@ public class QCOM_MessagesTests : IDisposable
 	}
 
 	[Fact]
+	public void TheSupportLogZipHoldsTheSupportLogItselfAndTheEventLog()
+	{
+		gui = QCOM_Access.Started("QM1001", configHome);
+
+		QCOM_Access.Call(gui, "QCOM_ToolStripSupportLogDropDownClicked", null, EventArgs.Empty);
+
+		Form emailWindow = QCOM_Access.Field<Form>(gui, "emailSupportLogWindow");
+		string zipPath = (string) emailWindow.Tag;
+		emailWindow.Close();
+		string zipped = Encoding.ASCII.GetString(File.ReadAllBytes(zipPath));
+		Assert.Contains(Path.GetFileName(Path.ChangeExtension(zipPath, ".log")), zipped);
+		Assert.Contains(Path.GetFileName(QCOM_Access.Field<GeneralInfo>(gui, "QCOM_GeneralInfo").eventLogPath), zipped);
+	}
+
+	[Fact]
 	public void TextMessageNumbersAreCleanedUpAndKept()
 	{
 		gui = QCOM_Access.Started("QM1001", configHome);

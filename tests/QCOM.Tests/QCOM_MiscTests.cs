@@ -57,6 +57,22 @@ public class QCOM_MiscTests : IDisposable
 	}
 
 	[Fact]
+	public void TheTransducerPowerButtonTurnsThePowerOffSoTheReadingsFailThenOnAgain()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		UnitInfo unit = QCOM_Access.Field<UnitInfo[]>(gui, "QCOM_UnitInfoArray")[0];
+		Button powerButton = QCOM_Access.Field<Button[]>(gui, "expertTransducerPowerButtonArray")[0];
+
+		QCOM_Access.Call(gui, "QCOM_ExpertTransducerPowerButtonClicked", powerButton, EventArgs.Empty);
+		Assert.Equal("Enable Transducer Power", powerButton.Text);
+		Assert.Equal(Module1.QD_ERROR_TRANSDUCER_UNAVAILABLE, QCOM_Access.Call(gui, "QCOM_RetrieveTransducerReadings", unit));
+		QCOM_Access.Call(gui, "QCOM_ExpertTransducerPowerButtonClicked", powerButton, EventArgs.Empty);
+		Assert.Equal("Disable Transducer Power", powerButton.Text);
+		Assert.Equal(0u, QCOM_Access.Call(gui, "QCOM_RetrieveTransducerReadings", unit));
+		gui.Close();
+	}
+
+	[Fact]
 	public void ResettingTheTransducerReportsItOnTheStatusLine()
 	{
 		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);

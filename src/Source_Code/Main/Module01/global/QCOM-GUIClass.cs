@@ -196,9 +196,9 @@ public partial class QCOM_GUIClass : Form
         if ((preFormattedData != null) && (preFormattedData.Length > 0))
         {
             string[] linesInData          = preFormattedData.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            bool dayInFirstPosition       = false;
             for (int lineNumber = 0;  lineNumber < linesInData.Length;  ++lineNumber)
             {
+                bool dayInFirstPosition   = false;
                 string lifLineData        = linesInData[lineNumber];
                 if (!lifLineData.StartsWith("#") && !lifLineData.Contains("Logging") && !lifLineData.Contains("    "))
                 {
