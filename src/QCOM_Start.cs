@@ -202,6 +202,8 @@ public unsafe partial class QCOM_GUIClass : Form
 
 	private void QCOM_HomeClosingWindow(object sender, FormClosingEventArgs evt)
 	{
+		if (evt.Cancel)
+			return;
 		string functionName = "QCOM_HomeClosingWindow";
 
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} called", functionName);

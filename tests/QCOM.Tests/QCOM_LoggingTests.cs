@@ -145,7 +145,7 @@ public class QCOM_LoggingTests : IDisposable
 	}
 
 	[Fact]
-	public void ALogOfVoltagesAloneSavesWithoutACSVFileWhenCSVIsNotChosen()
+	public void ALogOfVoltagesAloneSavesACSVFileOnlyWhenCSVIsChosen()
 	{
 		UnitInfo unit;
 		QCOM_GUIClass gui = Started("QM1001", out unit);
@@ -156,6 +156,13 @@ public class QCOM_LoggingTests : IDisposable
 
 		Assert.Contains(File.ReadAllLines(unit.dataLogFilePath), line => Regex.IsMatch(line, @"^\d\.\d\d$"));
 		Assert.False(File.Exists(Path.ChangeExtension(unit.dataLogFilePath, ".csv")));
+
+		//	with both formats, each voltage line is too short to hold a date, so it is taken as undated
+		Click(gui, "QCOM_LogUnitBothFileFormatsChecked", "logUnitBothFileFormatsCheckArray", 0);
+		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
+		Sample(gui);
+		Click(gui, "QCOM_LogUnitStartStopButtonClicked", "logUnitStartStopButtonArray", 0);
+		Assert.Contains(File.ReadAllLines(Path.ChangeExtension(unit.dataLogFilePath, ".csv")), line => Regex.IsMatch(line, @"^\d\d-[A-Za-z]{3}-\d{4}, \d\.\d\d$"));
 		gui.Close();
 	}
 

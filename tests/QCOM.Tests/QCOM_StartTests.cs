@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -22,6 +23,16 @@ public class QCOM_StartTests : IDisposable
 
 		TabControl readoutTabs = QCOM_Access.Field<TabControl>(gui, "readoutTabControl");
 		Assert.Equal(new[] { "QM1001", "QM1002" }, readoutTabs.TabPages.Cast<TabPage>().Select(page => page.Text));
+
+		//	a close that a box's validation cancels leaves the program running
+		TextBox intervalBox = QCOM_Access.Field<TextBox>(gui, "readoutSamplingIntervalBox");
+		CancelEventHandler invalid = (sender, evt) => { evt.Cancel = true; };
+		intervalBox.Validating += invalid;
+		intervalBox.Focus();
+		gui.Close();
+		Assert.True(QCOM_Access.Field<Timer>(gui, "oneSecondTimer").Enabled);
+		Assert.DoesNotContain("QCOM_ShutDownSoftware", EventLogText());
+		intervalBox.Validating -= invalid;
 		gui.Close();
 		string log = EventLogText();
 		Assert.Contains("QCOM_ScanForDevices concluded, 2 units found", log);

@@ -205,7 +205,7 @@ public partial class QCOM_GUIClass : Form
                     lifLineData           = lifLineData.Replace("  ", " ").Substring(System.Text.RegularExpressions.Regex.IsMatch(lifLineData, @"^\d+  ") ? lifLineData.IndexOf(' ') : 0).Trim();
                     foreach (string monthString in QCOM_MonthStringArray)
                     {
-                        if (string.Compare(lifLineData.Substring(3, 3), monthString, true) == 0)
+                        if ((lifLineData.Length > 5) && (string.Compare(lifLineData.Substring(3, 3), monthString, true) == 0))
                         {
                             dayInFirstPosition    = true;
                             break;
