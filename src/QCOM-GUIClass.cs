@@ -107,7 +107,7 @@ void QCOM_TestFileMove(string sourcePathString, string destinationPathString) {
         Thread.Sleep(100);
       }
 
-      if (File.Exists(destinationPathString)) {
+      if (File.Exists(sourcePathString) && File.Exists(destinationPathString)) {
         File.Delete(destinationPathString);
 
         Thread.Sleep(100);
@@ -115,10 +115,10 @@ void QCOM_TestFileMove(string sourcePathString, string destinationPathString) {
 
       if (File.Exists(sourcePathString)) {
         File.Move(sourcePathString, destinationPathString);
-      }
 
-      object[] movedArgs = { sourcePathString, destinationPathString };
-      QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Moved {0} to {1}", movedArgs);
+        object[] movedArgs = { sourcePathString, destinationPathString };
+        QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Moved {0} to {1}", movedArgs);
+      }
     }
   }
 
@@ -174,7 +174,10 @@ void QCOM_TestReflectDataPresence(UnitInfo unit) {
       //(Re-) Added in the Test All Units Save Test Results button
       testingSaveAllResultsButton.Enabled = true;
     }
-    else testingClearAllResultsButton.Enabled = false;
+    else {
+      testingClearAllResultsButton.Enabled = false;
+      testingSaveAllResultsButton.Enabled = false;
+    }
 
     if ((unit.testFlags & QCOM_UNIT_TEST_FLAG_PRESENT) != 0) {
       testingClearResultsButtonArray[unitNumber].Enabled = true;
@@ -185,6 +188,7 @@ void QCOM_TestReflectDataPresence(UnitInfo unit) {
     }
     else {
       testingClearResultsButtonArray[unitNumber].Enabled = false;
+      testingSaveResultsButtonArray[unitNumber].Enabled = false;
       testingStateLabelArray[unitNumber].Text = "Untested";
       testingStateLabelArray[unitNumber].ForeColor = Color.Green;
     }
@@ -434,7 +438,7 @@ void QCOM_TestUnitPassCountLabelMouseEntered(object sender, EventArgs evt) {
   UnitInfo unit = null;
   string funcString = "this unit";
 
-  unitNumber = unitNumber & 0x000f;
+  unitNumber = unitNumber & 0x00ff;
 
   if (unitNumber < QCOM_MAX_NUMBER_OF_UNITS) {
     unit = this.QCOM_UnitInfoArray[unitNumber];

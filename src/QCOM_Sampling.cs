@@ -460,14 +460,14 @@ public unsafe partial class QCOM_GUIClass : Form
 	//	each second of sampling, unless operations are paused, shows the time sampled, and stops the sampling at its time limit
 	private void QCOM_ReadoutSamplingTimeElapsed(object sender, EventArgs evt)
 	{
-		uint limitMinutes;
+		uint limitMinutes = (uint) readoutLimitSamplingTimeBox.Tag;
 
 		if (((QCOM_GeneralInfo.flags & 0x00000040) != 0) && ((QCOM_GeneralInfo.flags & 0x10000000) == 0))
 		{
 			QCOM_ContinuousSamplingSeconds++;
 			readoutContinuousSamplingTimeLabel.Text = String.Format("Continuous sampling time: {0:D}:{1:D2}:{2:D2}",
 				QCOM_ContinuousSamplingSeconds / 3600, (QCOM_ContinuousSamplingSeconds / 60) % 60, QCOM_ContinuousSamplingSeconds % 60);
-			if (((QCOM_GeneralInfo.flags & 0x00000080) != 0) && QCOM_ParseAndConvertStringToUnsigned(readoutLimitSamplingTimeBox.Text, &limitMinutes))
+			if ((QCOM_GeneralInfo.flags & 0x00000080) != 0)
 			{
 				if (QCOM_ContinuousSamplingSeconds >= limitMinutes * 60)
 				{

@@ -685,10 +685,14 @@ public unsafe partial class QCOM_GUIClass : Form
 		string savedData = QCOM_TestI2CCommand(unit, readCommand, ref status);
 		QCOM_TestI2CCommand(unit, writeCommand + pattern + "P", ref status);
 		string readData = QCOM_TestI2CCommand(unit, readCommand, ref status);
+		//	the saved bytes are written back, and the memory locked again, even after a command failed
+		uint restoreStatus = 0, lockStatus = 0;
 		if (savedData.Length == pattern.Length)
-			QCOM_TestI2CCommand(unit, writeCommand + savedData + "P", ref status);
+			QCOM_TestI2CCommand(unit, writeCommand + savedData + "P", ref restoreStatus);
 		if (address == 0xAC)
-			QCOM_TestI2CCommand(unit, "S9C3FP", ref status);
+			QCOM_TestI2CCommand(unit, "S9C3FP", ref lockStatus);
+		if (status == 0)
+			status = (restoreStatus != 0) ? restoreStatus : lockStatus;
 		for (int i = 0; (i < pattern.Length) && (i + 2 <= readData.Length); i += 2)
 			if (readData.Substring(i, 2) == pattern.Substring(i, 2))
 				bytesAlike++;
@@ -719,14 +723,19 @@ public unsafe partial class QCOM_GUIClass : Form
 			for (int i = 0; i < pattern.Length; i++)
 				pattern[i] = (byte) ((page * 17 + i) ^ 0xA5);
 			status = Module1.QD_ReadMemoryPage(unit.unitHandle, transducer, (uint) page, savedData);
+			bool saved = (status == 0);
 			if (status == 0)
 				status = Module1.QD_WriteMemoryPage(unit.unitHandle, transducer, (uint) page, pattern);
 			if (status == 0)
 				status = Module1.QD_ReadMemoryPage(unit.unitHandle, transducer, (uint) page, readData);
 			if ((status == 0) && (BitConverter.ToString(readData) == BitConverter.ToString(pattern)))
 				pagesAlike++;
-			if (status == 0)
-				status = Module1.QD_WriteMemoryPage(unit.unitHandle, transducer, (uint) page, savedData);
+			if (saved)
+			{
+				uint restoreStatus = Module1.QD_WriteMemoryPage(unit.unitHandle, transducer, (uint) page, savedData);
+				if (status == 0)
+					status = restoreStatus;
+			}
 		}
 		return pagesAlike;
 	}

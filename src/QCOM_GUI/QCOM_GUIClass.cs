@@ -104,7 +104,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 						
 						string convertedData;
 						
-						if(sourcePathString.EndsWith(".log"))
+						if(sourcePathString.EndsWith(".log", StringComparison.OrdinalIgnoreCase))
 						{
 							convertedData =
 							   QCOM_ConvertLogDataToCSV(data);
@@ -141,15 +141,15 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			}
 
             // Now the .csv file
-            if (sourcePathString.EndsWith(".log")) {
-                sourcePathString = sourcePathString.Replace(Path.GetExtension(sourcePathString), ".csv");
+            if (sourcePathString.EndsWith(".log", StringComparison.OrdinalIgnoreCase)) {
+                sourcePathString = Path.ChangeExtension(sourcePathString, ".csv");
             } else {
-                sourcePathString = sourcePathString.Replace(Path.GetExtension(sourcePathString), ".log");
+                sourcePathString = Path.ChangeExtension(sourcePathString, ".log");
             }
-            if(destinationPathString.EndsWith(".log")) {
-                destinationPathString = destinationPathString.Replace(Path.GetExtension(destinationPathString), ".csv");
+            if(destinationPathString.EndsWith(".log", StringComparison.OrdinalIgnoreCase)) {
+                destinationPathString = Path.ChangeExtension(destinationPathString, ".csv");
             } else {
-                destinationPathString = destinationPathString.Replace(Path.GetExtension(destinationPathString), ".log");
+                destinationPathString = Path.ChangeExtension(destinationPathString, ".log");
             }
 
             
@@ -182,7 +182,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 						}
 
 						string convertedData;
-						if(sourcePathString.EndsWith(".log"))
+						if(sourcePathString.EndsWith(".log", StringComparison.OrdinalIgnoreCase))
 						{
 							convertedData =
 							   QCOM_ConvertLogDataToCSV(data);

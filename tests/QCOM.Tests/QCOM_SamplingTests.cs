@@ -86,6 +86,22 @@ public class QCOM_SamplingTests : IDisposable
 		gui.Close();
 	}
 
+	[Fact]
+	public void ATimeLimitTypedButNotYetTakenLeavesTheSamplingToTheLimitTaken()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		TextBox limitBox = QCOM_Access.Field<TextBox>(gui, "readoutLimitSamplingTimeBox");
+		QCOM_Access.Call(gui, "QCOM_ReadoutLimitSamplingTimeChecked", null, EventArgs.Empty);
+		QCOM_Access.Call(gui, "QCOM_StartStopSamplingAll");
+
+		limitBox.Text = "0";
+		QCOM_Access.Call(gui, "QCOM_ReadoutSamplingTimeElapsed", null, EventArgs.Empty);
+		Assert.Equal("(60 minutes remaining)", QCOM_Access.Field<Label>(gui, "readoutLimitSamplingTimeMinutesRemainingLabel").Text);
+		Assert.Equal("Stop Sampling", QCOM_Access.Field<Button[]>(gui, "readoutStartStopSamplingButtonArray")[0].Text);
+		limitBox.Text = "60";
+		gui.Close();
+	}
+
 	public void Dispose()
 	{
 		Module1.QCOM_CurrentIntervalUnitsOffset = 0;

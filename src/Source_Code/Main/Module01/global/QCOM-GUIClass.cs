@@ -217,7 +217,7 @@ public partial class QCOM_GUIClass : Form
                     }
                     else
                     {
-                        char firstCharacter = lifLineData[2];
+                        char firstCharacter = (lifLineData.Length > 2) ? lifLineData[2] : ' ';
                         lifLineData       = string.Format("{0:D2}-{1}-{2:D4},~{3}", now.Day, QCOM_MonthStringArray[now.Month], now.Year, lifLineData);
                     }
                     lifLineData           = lifLineData.Replace(' ', ',');
