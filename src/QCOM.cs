@@ -145,6 +145,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		aboutHelpWindow.Controls.Add(softwareLogoLabel);
 		// Display the window (returns when the window closes)
 		aboutHelpWindow.ShowDialog();
+		softwareLogo.Dispose();
+		aboutHelpWindow.Dispose();
 		recordingEvents=Module1.QCOM_EventLogBasicEnabled||Module1.QCOM_EventLogVerboseEnabled||
 				Module1.QCOM_EventLogDetailedEnabled||Module1.QCOM_EventLogTestEnabled;
 		QCOM_RecordEvent(recordingEvents,QCOM_MethodName+" concluded",QCOM_MethodName);

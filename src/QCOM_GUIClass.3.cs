@@ -21,8 +21,8 @@ private void QCOM_MiscValidateI2CDataRateBox(Object sender,
        ((((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1)){
         unitPointer = QCOM_UnitInfoArray[unitNumber];
 	if((miscGetDataRateBoxArray[unitNumber].Text != null) &&
-	   (miscGetDataRateBoxArray[unitNumber].Text.Length != 0)){
-	    boxData = Convert.ToDouble(miscGetDataRateBoxArray[unitNumber].Text);
+	   (miscGetDataRateBoxArray[unitNumber].Text.Length != 0) &&
+	   Double.TryParse(miscGetDataRateBoxArray[unitNumber].Text, out boxData)){
 	    if(boxData != ((UnitInfo)unitPointer).dataRate){
     	        if((boxData >= 33.3) && (boxData <= 100.0)){
         	    QCOM_MiscSetAndPostI2CDataRate(unitPointer);
@@ -523,9 +523,9 @@ private void QCOM_MultipleCoefficientTransducerVerifyButtonClicked(Object sender
 private unsafe bool QCOM_ParseAndConvertStringToUnsigned(System.String integerString,
 				                         uint* unsignedEquivalent){
        bool                integerCharactersParsable;
-       int                 temporaryStorage;
+       uint                temporaryStorage;
 
-    integerCharactersParsable = Int32.TryParse(integerString, out temporaryStorage);
+    integerCharactersParsable = UInt32.TryParse(integerString, out temporaryStorage);
     *unsignedEquivalent       = (uint)(integerCharactersParsable ? temporaryStorage
                                                                  : 0);
     return(integerCharactersParsable);

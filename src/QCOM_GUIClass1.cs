@@ -191,6 +191,7 @@ public partial class QCOM_GUIClass : Form
 					if (graphImageGraphics != null) {
 						graphImageGraphics.Dispose();
 					}
+					graphImage.Dispose();
 
 					QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "    Graph image file saved as {0}", message);
 				}

@@ -43,6 +43,7 @@ public partial class QCOM_GUIClass : Form
 				saveGraphics.DrawImage(graphingPictureBoxArray[unitIndex].Image, 0, 0);
 				saveImage.Save(logFileName);
 				if (null != saveGraphics) saveGraphics.Dispose();
+				saveImage.Dispose();
 
 				// Make a safe name for the log file
 				fileNumber = 1;
@@ -243,7 +244,7 @@ public partial class QCOM_GUIClass : Form
 						outputStream.WriteLine("% File trailer (7.5.5, p. 42-43)");
 						outputStream.WriteLine(sectionBoundaryString);
 						outputStream.WriteLine("trailer");
-						outputStream.WriteLine("    <<  /Size 14                % Number of xref entries");
+						outputStream.WriteLine("    <<  /Size 13                % Number of xref entries");
 						outputStream.WriteLine("        /Root 1 0 R             % Which object contains the catalog");
 						outputStream.WriteLine("        /Info 10 0 R            % Which object contains document info");
 						outputStream.WriteLine("    >>");

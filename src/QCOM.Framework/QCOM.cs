@@ -123,6 +123,8 @@ public partial class QCOM_GUIClass : Form
                 eventLogWindow.VerticalScroll.Visible = true; eventLogWindow.VerticalScroll.Enabled = true; eventLogWindow.VerticalScroll.Maximum = windowHeight;
 
                 ScrollToControl(closeButton); eventLogWindow.ShowDialog();
+
+                eventLogWindow.BackgroundImage.Dispose(); eventLogWindow.Font.Dispose(); eventLogWindow.Dispose();
             }
         }
 

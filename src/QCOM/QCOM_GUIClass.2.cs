@@ -276,7 +276,7 @@ public partial class QCOM_GUIClass : Form
 			string line = lines[i];
 			maxLineWidth = ((maxLineWidth > (int)QCOM_StringWidth(line) + line.Length / 2) ? maxLineWidth : ((int)QCOM_StringWidth(line) + line.Length / 2));
 			label = new Label();
-			label.Location = new Point(10, Array.IndexOf(lines, line) * 17 + 10);
+			label.Location = new Point(10, i * 17 + 10);
 			label.Size = new Size(maxLineWidth, 17);
 			label.TextAlign = ContentAlignment.MiddleLeft;
 			label.Text = line;
@@ -342,7 +342,8 @@ public partial class QCOM_GUIClass : Form
 				result = true;
 				if (QCOM_ParseAndConvertStringToUnsigned(textBox.Text, inputValue))
 				{
-					inputStringBuilder.Length = (int)maximumInputStringSize;
+					if (inputStringBuilder != null)
+						inputStringBuilder.Length = (int)maximumInputStringSize;
 					if (textBox.Text != null && textBox.Text.Length != 0 && inputStringBuilder != null)
 					{
 						inputStringBuilder.Clear();
@@ -371,6 +372,9 @@ public partial class QCOM_GUIClass : Form
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Prompt for Input with title '{0}' and text\n'{1}'\nresulted in '{2}'", cancelParams);
 			}
 		}
+		form.BackgroundImage.Dispose();
+		okButton.BackgroundImage.Dispose();
+		cancelButton.BackgroundImage.Dispose();
 		form?.Dispose();
 		Refresh();
 		eventParams = new object[2]
@@ -387,7 +391,7 @@ public partial class QCOM_GUIClass : Form
 		Module1.QCOM_ModalKeyStroke = 0u;
 		if (evt.KeyChar != 'b' && evt.KeyChar != 'B' && evt.KeyChar != 'd' && evt.KeyChar != 'D' && evt.KeyChar != 'k' && evt.KeyChar != 'K' && evt.KeyChar != 'n' && evt.KeyChar != 'N' && evt.KeyChar != 's' && evt.KeyChar != 'S' && evt.KeyChar != 'x' && evt.KeyChar != 'X' && evt.KeyChar != 'y' && evt.KeyChar != 'Y')
 		{
-			Module1.QCOM_ModalKeyStroke = Convert.ToByte(evt.KeyChar);
+			Module1.QCOM_ModalKeyStroke = evt.KeyChar;
 			switch (Module1.QCOM_ModalKeyStroke)
 			{
 			case 27u:
@@ -403,7 +407,7 @@ public partial class QCOM_GUIClass : Form
 			evt.Handled = true;
 			(sender as Button).PerformClick();
 		}
-		object[] eventParams = new object[3] { evt.KeyChar, Convert.ToByte(evt.KeyChar), Module1.QCOM_ModalKeyStroke };
+		object[] eventParams = new object[3] { evt.KeyChar, (uint) evt.KeyChar, Module1.QCOM_ModalKeyStroke };
 		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Prompt key '{0}' (0x{1:X2}) pressed, resulting in a key stroke value of {2:D}", eventParams);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -118,6 +119,33 @@ public class QCOM_MiscTests : IDisposable
 	public void I2CCommandIsAStartThenWholeHexBytesInTransfersThenAStop(string command, bool valid)
 	{
 		Assert.Equal(valid, QCOM_Access.Call(QCOM_Access.Unstarted(), "QCOM_MiscI2CCommandIsValid", command));
+	}
+
+	[Fact]
+	public void AnI2CDataRateThatIsNotANumberIsRefusedAndTheRateInForceShownAgain()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		TextBox dataRateBox = QCOM_Access.Field<TextBox[]>(gui, "miscGetDataRateBoxArray")[0];
+		string rateInForce = dataRateBox.Text;
+		CancelEventArgs validation = new CancelEventArgs();
+
+		dataRateBox.Text = "fast";
+		QCOM_Access.Call(gui, "QCOM_MiscValidateI2CDataRateBox", dataRateBox, validation);
+		Assert.True(validation.Cancel);
+		Assert.Equal(rateInForce, dataRateBox.Text);
+		gui.Close();
+	}
+
+	[Fact]
+	public void APromptKeyBeyondOneByteIsTakenAsAnOrdinaryKey()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		KeyPressEventArgs keyPress = new KeyPressEventArgs('\u20AC');
+
+		QCOM_Access.Call(gui, "QCOM_PromptKeyPressed", new Button(), keyPress);
+		Assert.Equal(0x20ACu, Module1.QCOM_ModalKeyStroke);
+		Assert.False(keyPress.Handled);
+		gui.Close();
 	}
 
 	[Fact]

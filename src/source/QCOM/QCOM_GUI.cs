@@ -74,7 +74,7 @@ public partial class QCOM_GUIClass : Form
                 // Create a new label
                 textLabel = new Label();
                 // Position labels one after the other, 17 pixels apart
-                textLabel.Location = new Point(10, (((Array.IndexOf(stringLabelArray, trimmedLabelString) * 17) + 10)));
+                textLabel.Location = new Point(10, (((lineIndex * 17) + 10)));
                 textLabel.Size = new Size(fullLabelStringWidth, 17);
                 // Text within these labels will be left aligned
                 textLabel.TextAlign = ContentAlignment.MiddleLeft;
@@ -236,6 +236,10 @@ public partial class QCOM_GUIClass : Form
                 titleString, presentedFormatString, buttonName);
             if (aForm != null)
             {
+                foreach (Control control in aForm.Controls)
+                    if (control.BackgroundImage != null)
+                        control.BackgroundImage.Dispose();
+                aForm.BackgroundImage.Dispose();
                 aForm.Dispose();
             }
             this.Refresh();
