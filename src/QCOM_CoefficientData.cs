@@ -702,11 +702,15 @@ public unsafe partial class QCOM_GUIClass : Form
 			}
 			Module1.free(cFData);
 		}
-		else
+		else if (File.Exists(coefficientFilePath))
 		{
 			string[] lines = File.ReadAllLines(coefficientFilePath);
 			for (int i = 0; (i < lines.Length) && (i < parameterArray.Length); i++)
 				parameterArray[i] = lines[i].Trim();
+		}
+		else
+		{
+			status = 1;
 		}
 		QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} concluded, returning {1:D}", functionName, status);
 		return status;

@@ -129,7 +129,7 @@ public partial class QCOM_GUIClass
 			QCOM_CF_ParameterArray [69] = "Temperature Coefficient 23";
 			textStreamReader = File.OpenText (filePathString);
 			if (textStreamReader != null) {
-				@string = textStreamReader.ReadLine ().Trim ();
+				@string = (textStreamReader.ReadLine () ?? "").Trim ().PadRight (17, '0');
 				if (Module1.isdigit ((byte)@string [11]) != 0) {
 					col1_mshb = (int)@string [11] - 48;
 				} else {
@@ -282,6 +282,7 @@ public partial class QCOM_GUIClass
 				displayHexCFParametersWindow.AcceptButton = closeParametersWindowButton;
 				displayHexCFParametersWindow.CancelButton = closeParametersWindowButton;
 				displayHexCFParametersWindow.ShowDialog ();
+				displayHexCFParametersWindow.Dispose ();
 			} else {
 				ErrorAlert_arguments_ = new object[0];
 				QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, QCOM_RetrieveCoefficientFileParameters_returnVal__, 257u, string.Format ("QCOM_RetrieveCoefficientFileParameters(hex) for\n" + "{0}", filePathString), ErrorAlert_arguments_);

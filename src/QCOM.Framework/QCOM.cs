@@ -160,7 +160,7 @@ public partial class QCOM_GUIClass : Form
             
             string nonrefFileString = Path.GetDirectoryName(filePathString) + "/" + fileNameArray[0];
             
-            StreamReader fileStream = File.OpenText(nonrefFileString); uint errorCode = 0u; int nLabels, nLines = 25; string lineString = null;
+            StreamReader fileStream = File.Exists(nonrefFileString) ? File.OpenText(nonrefFileString) : null; uint errorCode = 0u; int nLabels, nLines = 25; string lineString = null;
             
             if (fileStream != null)
             {
@@ -181,7 +181,7 @@ public partial class QCOM_GUIClass : Form
             
             string refFileString = Path.GetDirectoryName(filePathString) + "/" + fileNameArray[1];
             
-            fileStream = File.OpenText(refFileString);
+            fileStream = File.Exists(refFileString) ? File.OpenText(refFileString) : null;
             
             if (fileStream != null)
             {
@@ -200,9 +200,9 @@ public partial class QCOM_GUIClass : Form
 
             string[] nonrefParameters = new string[nonrefLineCount + 1];
 
-            QCOM_RetrieveCoefficientFileParameters(nonrefFileString, nonrefParameters); string[] fileParameters = new string[refLineCount + 1];
+            errorCode = QCOM_RetrieveCoefficientFileParameters(nonrefFileString, nonrefParameters); string[] fileParameters = new string[refLineCount + 1];
             
-            errorCode = QCOM_RetrieveCoefficientFileParameters(refFileString, fileParameters);
+            errorCode |= QCOM_RetrieveCoefficientFileParameters(refFileString, fileParameters);
             
             #endregion
 

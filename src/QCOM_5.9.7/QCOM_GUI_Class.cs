@@ -199,7 +199,7 @@ public partial class QCOM_GUIClass : Form
 								FileInfo fInfo = new FileInfo(fpToZip);
 								DateTime fDateTime = fileInfo.LastAccessTime;
 
-								if( fInfo.LastAccessTime > fDateTime )
+								if( fInfo.LastAccessTime > fDateTime || (j < i && fInfo.LastAccessTime == fDateTime) )
 								{
 									newerEntryExists = true;
 									break;

@@ -158,6 +158,19 @@ public unsafe class QCOM_CoefficientTests : IDisposable
 		gui.Close();
 	}
 
+	[Fact]
+	public void ANativeCoefficientFileWhoseCompanionIsMissingIsReportedAndNoWindowOpens()
+	{
+		QCOM_GUIClass gui = QCOM_Access.Started("QM1001", configHome);
+		string nonReferenceFile = Path.Combine(configHome, "1001.crf");
+		File.WriteAllLines(nonReferenceFile, new[] { "", "", "", "4", "", "", "", "4" });
+
+		QCOM_Access.Call(gui, "QCOM_DisplayNativeCFParameters", nonReferenceFile, true);
+		Assert.Contains("QCOM_RetrieveCoefficientFileParameters(native) for", File.ReadAllText(QCOM_Access.Field<GeneralInfo>(gui, "QCOM_GeneralInfo").errorLogPath));
+		Assert.Null(QCOM_Access.Field<Form>(gui, "displayNativeCFParametersWindow"));
+		gui.Close();
+	}
+
 	public void Dispose()
 	{
 		if (Directory.Exists(configHome))

@@ -272,7 +272,7 @@ using System.Threading;
             combobox.KeyDown += new KeyEventHandler(QCOM_MiscProcessI2CCommandBoxEnterKey);
             // Set the I2C combo box(es) so that they can accept 32-bit checksums only if the
             // ASIC will do so
-            if((unitInfo.transducerChipID[2] >= 4) && (unitInfo.transducerChipID[3] >= 2))
+            if((unitInfo.transducerChipID[2] > 4) || ((unitInfo.transducerChipID[2] == 4) && (unitInfo.transducerChipID[3] >= 2)))
                 { // The ASIC can do 32-bit checksums
                 String[] I2CArray = new String[]{
                     (freqXD) ? "S99FFFFFFFFFFP [ Read Pres w/chk ]" : "S9DFFFFFFFFFFP [ Read Pres w/chk ]",
