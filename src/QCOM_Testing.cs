@@ -158,7 +158,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		return checkArrays[testIndex];
 	}
 
-	//	the testing controls of a unit show its test flags, and its transducer tests show when chosen
+	//	the testing controls of a unit show its test flags, its transducer tests show when chosen, and its results box the results chosen
 	private void QCOM_TestUnitReflectFlags(UnitInfo unit)
 	{
 		uint unitNumber = unit.unitNumber;
@@ -173,6 +173,8 @@ public unsafe partial class QCOM_GUIClass : Form
 		}
 		testingDetailedCheckArray[unitNumber].Checked = ((unit.testFlags & 0x00001000) != 0);
 		testingTimeStampCheckArray[unitNumber].Checked = ((unit.testFlags & 0x00002000) != 0);
+		testingSummaryResultsBoxArray[unitNumber].Visible = ((unit.testFlags & 0x00001000) == 0);
+		testingDetailedResultsBoxArray[unitNumber].Visible = ((unit.testFlags & 0x00001000) != 0);
 		QCOM_TestUnitUpdateResultsLog(unit, 0x00004000);
 	}
 

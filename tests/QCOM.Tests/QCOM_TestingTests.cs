@@ -52,6 +52,12 @@ public class QCOM_TestingTests : IDisposable
 		Assert.Contains("16 of 16 pages of module memory read back as written", unit.testDetailedResultsLog.ToString());
 		Assert.Equal("Passed", QCOM_Access.Field<Label[]>(gui, "testingStateLabelArray")[0].Text);
 		Assert.Equal("Completed", QCOM_Access.Field<Label[]>(gui, "testingPercentCompleteLabelArray")[0].Text);
+
+		//	the results box shown follows the Detailed results check, whether or not the results are displayed
+		QCOM_Access.Field<TabControl>(gui, "homeTabControl").SelectedIndex = 2;
+		QCOM_Access.Call(gui, "QCOM_TestUnitDetailedResultsChecked", QCOM_Access.Field<CheckBox[]>(gui, "testingDetailedCheckArray")[0], EventArgs.Empty);
+		Assert.True(QCOM_Access.Field<RichTextBox[]>(gui, "testingDetailedResultsBoxArray")[0].Visible);
+		Assert.False(QCOM_Access.Field<RichTextBox[]>(gui, "testingSummaryResultsBoxArray")[0].Visible);
 		gui.Close();
 	}
 
