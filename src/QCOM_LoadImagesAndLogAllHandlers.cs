@@ -248,7 +248,7 @@ public partial class QCOM_GUIClass : Form
 		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(256u, 256u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Selection for Both CSV and Text file formats {0}",
-			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x100) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & 0x100) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllDisplayButtonClicked(object sender, EventArgs evt)
@@ -301,7 +301,7 @@ public partial class QCOM_GUIClass : Form
 		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(524288u, 0u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Comment Time Stamp {0}",
-			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x80000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & 0x80000) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllDisplayAllSummariesChecked(object sender, EventArgs evt)
@@ -309,23 +309,23 @@ public partial class QCOM_GUIClass : Form
 		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(32768u, 32768u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Display Summaries {0}",
-			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x8000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & 0x8000) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllInsertComment(UnitInfo unit)
 	{
 		string text = "QCOM_LogAllInsertComment";
-		if (unit != null && (((UnitInfo)unit).flags & 1u) == 1u)
+		if (unit != null && (unit.flags & 1u) == 1u)
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 				"{0} called", new object[1] { text });
-			if (!string.IsNullOrEmpty(logAllInsertCommentBox.Text) && ((UnitInfo)unit).dataLogLine != null)
+			if (!string.IsNullOrEmpty(logAllInsertCommentBox.Text) && unit.dataLogLine != null)
 			{
-				((UnitInfo)unit).dataLogLine.Clear();
-				((UnitInfo)unit).dataLogLine.Insert(0, logAllInsertCommentBox.Text);
+				unit.dataLogLine.Clear();
+				unit.dataLogLine.Insert(0, logAllInsertCommentBox.Text);
 			}
 			uint updateFlags = 2147483657u;
-			if ((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x80000) != 0)
+			if ((QCOM_GeneralInfo.logFlags & 0x80000) != 0)
 			{
 				updateFlags = 2147483689u;
 			}
@@ -354,7 +354,7 @@ public partial class QCOM_GUIClass : Form
 		{
 			do
 			{
-				if (num <= 20 && QCOM_UnitInfoArray[num] != null && (((UnitInfo)QCOM_UnitInfoArray[num]).flags & 1u) == 1u)
+				if (num <= 20 && QCOM_UnitInfoArray[num] != null && (QCOM_UnitInfoArray[num].flags & 1u) == 1u)
 				{
 					QCOM_LogAllInsertComment(QCOM_UnitInfoArray[num]);
 				}
@@ -379,13 +379,13 @@ public partial class QCOM_GUIClass : Form
 		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(4096u, 4096u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Prepend Entry Numbers {0}",
-			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x1000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & 0x1000) != 0 ? "checked" : "un-checked" });
 		uint num = 0u;
 		if (num < Module1.QCOM_CurrentNumberOfUnits)
 		{
 			do
 			{
-				if (num <= 20 && QCOM_UnitInfoArray[num] != null && (((UnitInfo)QCOM_UnitInfoArray[num]).flags & 1u) == 1u)
+				if (num <= 20 && QCOM_UnitInfoArray[num] != null && (QCOM_UnitInfoArray[num].flags & 1u) == 1u)
 				{
 					QCOM_LogUnitUpdateCaptions(QCOM_UnitInfoArray[num]);
 				}
@@ -405,7 +405,7 @@ public partial class QCOM_GUIClass : Form
 		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(1048576u, 1048576u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Selection for Save Logged Data Immediately {0}",
-			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x100000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & 0x100000) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllSnapshotDataButtonClicked(object sender, EventArgs evt)
@@ -422,7 +422,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"{0} Data Logging All button clicked",
-			new object[1] { (((GeneralInfo)QCOM_GeneralInfo).logFlags & 2) != 0 ? "Stop" : "Start" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & 2) != 0 ? "Stop" : "Start" });
 		QCOM_StartStopDataLoggingAll();
 	}
 }

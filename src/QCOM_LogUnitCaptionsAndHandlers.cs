@@ -47,7 +47,7 @@ public partial class QCOM_GUIClass : Form
 
             thisUnit = QCOM_UnitInfoArray[uNum];
             args = new object[1];
-            args[0] = ((UnitInfo)thisUnit).moduleSerialNumber;
+            args[0] = thisUnit.moduleSerialNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled ||
                              Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
                              "    Snapshot Data Log button clicked for module {0}", args);
@@ -95,11 +95,11 @@ public partial class QCOM_GUIClass : Form
 
             thisUnit = QCOM_UnitInfoArray[uNum];
             args = new object[2];
-            if ((((UnitInfo)thisUnit).dataLogFlags & checks) != 0)
+            if ((thisUnit.dataLogFlags & checks) != 0)
                 args[0] = "Stop";
             else
                 args[0] = "Start";
-            args[1] = ((UnitInfo)thisUnit).moduleSerialNumber;
+            args[1] = thisUnit.moduleSerialNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled ||
                              Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
                              "    {0} Data Logging button clicked for module {1}", args);
@@ -138,12 +138,12 @@ public partial class QCOM_GUIClass : Form
         bool            useHex;
 
         // only handle units that already exist    
-        if (unit != null && ((((UnitInfo)unit).flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
+        if (unit != null && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
-            thisUnit = (UnitInfo)unit;
-            uint            checks      = (uint)thisUnit.dataLogFlags;
-            uint            points      = (uint)thisUnit.dataLogPoints;
-            LoggingStatsInfo    stats   = (LoggingStatsInfo)thisUnit.loggingStats;
+            thisUnit = unit;
+            uint            checks      = thisUnit.dataLogFlags;
+            uint            points      = thisUnit.dataLogPoints;
+            LoggingStatsInfo    stats   = thisUnit.loggingStats;
             string          appendString;
             string          fileString;
             string          dateString;
@@ -157,7 +157,7 @@ public partial class QCOM_GUIClass : Form
                 useHex = false;
 
             // a file caption is only built when captions are embedded in the file
-            fileBuilt = checks & (uint)QCOM_DATA_LOG_EMBED_CAPTIONS;
+            fileBuilt = checks & QCOM_DATA_LOG_EMBED_CAPTIONS;
             if (fileBuilt != 0)
                 fileBuilder = new StringBuilder(1024);
             
@@ -226,7 +226,7 @@ public partial class QCOM_GUIClass : Form
                 timeString = "Time";
 
                 // prepare for milliseconds in display when checked
-                timeBit = checks & (uint)QCOM_DATA_LOG_MILLISECONDS;
+                timeBit = checks & QCOM_DATA_LOG_MILLISECONDS;
                 if (timeBit != 0)
                 {
                     builder.Append(' ', 9);
@@ -331,7 +331,7 @@ public partial class QCOM_GUIClass : Form
                 int         width = useHex ? 4 : 2;
 
                 newText = "P-Count";
-                QCOM_BuildIntegerDisplayCaptionString(newText, ((UnitInfo)thisUnit).pressureCount,
+                QCOM_BuildIntegerDisplayCaptionString(newText, thisUnit.pressureCount,
                                                       useHex, width, 2, builder);
 
                 // do this if we are or were creating a file
@@ -346,7 +346,7 @@ public partial class QCOM_GUIClass : Form
                 int         width = useHex ? 4 : 2;
 
                 newText = "T-Count";
-                QCOM_BuildIntegerDisplayCaptionString(newText, ((UnitInfo)thisUnit).temperatureCount,
+                QCOM_BuildIntegerDisplayCaptionString(newText, thisUnit.temperatureCount,
                                                       useHex, width, 2, builder);
 
                 // do this if we are or were creating a file
@@ -360,13 +360,13 @@ public partial class QCOM_GUIClass : Form
             {
                 newText = "P-Freq";
                 QCOM_BuildDoubleDisplayCaptionString(newText,
-                                                     ((UnitInfo)thisUnit).pressureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC,
+                                                     thisUnit.pressureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC,
                                                      3, 1, 1, builder);
                 
                 // do this if we are or were creating a file
                 if (fileBuilder != null)
                 {
-                    Module1.QCOM_FormatFileCaptionText(newText, (((UnitInfo)thisUnit).pressureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC),
+                    Module1.QCOM_FormatFileCaptionText(newText, (thisUnit.pressureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC),
                                                        3, fileBuilder);
                 }
             }
@@ -374,13 +374,13 @@ public partial class QCOM_GUIClass : Form
             {
                 newText = "T-Freq";
                 QCOM_BuildDoubleDisplayCaptionString(newText,
-                                                     ((UnitInfo)thisUnit).temperatureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC,
+                                                     thisUnit.temperatureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC,
                                                      3, 1, 1, builder);
                 
                 // do this if we are or were creating a file
                 if (fileBuilder != null)
                 {
-                    Module1.QCOM_FormatFileCaptionText(newText, (((UnitInfo)thisUnit).temperatureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC),
+                    Module1.QCOM_FormatFileCaptionText(newText, (thisUnit.temperatureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC),
                                                        3, fileBuilder);
                 }
             }
@@ -388,13 +388,13 @@ public partial class QCOM_GUIClass : Form
             {
                 newText = "Volts";
                 QCOM_BuildDoubleDisplayCaptionString(newText,
-                                                     ((UnitInfo)thisUnit).transducerVoltage,
+                                                     thisUnit.transducerVoltage,
                                                      2, 3, 1, builder);
                 
                 // do this if we are or were creating a file
                 if (fileBuilder != null)
                 {
-                    Module1.QCOM_FormatFileCaptionText(newText, ((UnitInfo)thisUnit).transducerVoltage,
+                    Module1.QCOM_FormatFileCaptionText(newText, thisUnit.transducerVoltage,
                                                        2, fileBuilder);
                 }
             }
@@ -402,13 +402,13 @@ public partial class QCOM_GUIClass : Form
             {
                 newText = QCOM_AmperageUnitsStringArray[0];
                 QCOM_BuildDoubleDisplayCaptionString(newText,
-                                                     ((UnitInfo)thisUnit).transducerAmperage,
+                                                     thisUnit.transducerAmperage,
                                                      2, 2, 2, builder);
                 
                 // do this if we are or were creating a file
                 if (fileBuilder != null)
                 {
-                    Module1.QCOM_FormatFileCaptionText(newText, ((UnitInfo)thisUnit).transducerAmperage,
+                    Module1.QCOM_FormatFileCaptionText(newText, thisUnit.transducerAmperage,
                                                        2, fileBuilder);
                 }
             }
@@ -422,7 +422,7 @@ public partial class QCOM_GUIClass : Form
             if ((checks & 0x00000002) != 0)
             {
                 // show the caption in the log boxes when requested
-                if ((checks & (uint)QCOM_DATA_LOG_DISPLAY_CAPTIONS) != 0)
+                if ((checks & QCOM_DATA_LOG_DISPLAY_CAPTIONS) != 0)
                 {
                     logUnitBoxArray[thisUnit.unitNumber].AppendText(appendString+Environment.NewLine);
                     logAllBoxArray[thisUnit.unitNumber].AppendText(appendString+Environment.NewLine);
@@ -455,9 +455,9 @@ public partial class QCOM_GUIClass : Form
         uint            index;
 
         // only handle units that already exist    
-        if (unit != null && ((((UnitInfo)unit).flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
+        if (unit != null && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
-            thisUnit = (UnitInfo)unit;
+            thisUnit = unit;
             index = thisUnit.unitNumber;
             // Data logging options for each unit
             if ((thisUnit.dataLogFlags & QCOM_DATA_LOG_PREPEND_NUMBERS) != 0)
@@ -465,12 +465,12 @@ public partial class QCOM_GUIClass : Form
             else
                 logUnitPrependEntryNumbersCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_DATE) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_DATE) != 0)
                 logUnitDateStampCheckArray[index].Checked = true;
             else
                 logUnitDateStampCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_TIME) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_TIME) != 0)
                 logUnitTimeStampLogCheckArray[index].Checked = true;
             else
                 logUnitTimeStampLogCheckArray[index].Checked = false;
@@ -480,52 +480,52 @@ public partial class QCOM_GUIClass : Form
             else
                 logUnitMillisecondsCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_PRESSURE_DEFAULT) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_PRESSURE_DEFAULT) != 0)
                 logUnitDefPressureCheckArray[index].Checked = true;
             else
                 logUnitDefPressureCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_PRESSURE_ALTERNATE) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_PRESSURE_ALTERNATE) != 0)
                 logUnitAltPressureCheckArray[index].Checked = true;
             else
                 logUnitAltPressureCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_TEMPERATURE_DEFAULT) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_TEMPERATURE_DEFAULT) != 0)
                 logUnitDefTemperatureCheckArray[index].Checked = true;
             else
                 logUnitDefTemperatureCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_TEMPERATURE_ALTERNATE) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_TEMPERATURE_ALTERNATE) != 0)
                 logUnitAltTemperatureCheckArray[index].Checked = true;
             else
                 logUnitAltTemperatureCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_PRESSURE_COUNT) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_PRESSURE_COUNT) != 0)
                 logUnitPressureCountCheckArray[index].Checked = true;
             else
                 logUnitPressureCountCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_TEMPERATURE_COUNT) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_TEMPERATURE_COUNT) != 0)
                 logUnitTemperatureCountCheckArray[index].Checked = true;
             else
                 logUnitTemperatureCountCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_PRESSURE_TO_FREQUENCY) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_PRESSURE_TO_FREQUENCY) != 0)
                 logUnitPressureFrequencyCheckArray[index].Checked = true;
             else
                 logUnitPressureFrequencyCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_TEMPERATURE_TO_FREQUENCY) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_TEMPERATURE_TO_FREQUENCY) != 0)
                 logUnitTemperatureFrequencyCheckArray[index].Checked = true;
             else
                 logUnitTemperatureFrequencyCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_VOLTAGE) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_VOLTAGE) != 0)
                 logUnitTransducerVoltageCheckArray[index].Checked = true;
             else
                 logUnitTransducerVoltageCheckArray[index].Checked = false;
             
-            if ((thisUnit.dataLogPoints & (uint)QCOM_LOG_AMPERAGE) != 0)
+            if ((thisUnit.dataLogPoints & QCOM_LOG_AMPERAGE) != 0)
                 logUnitTransducerAmperageCheckArray[index].Checked = true;
             else
                 logUnitTransducerAmperageCheckArray[index].Checked = false;
@@ -651,7 +651,7 @@ public partial class QCOM_GUIClass : Form
         }
 
         // Data logging options for the ALL unit
-        if ((((GeneralInfo)QCOM_GeneralInfo).logFlags & QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP) != 0)
+        if ((QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP) != 0)
             logAllInsertCommentTimeStampCheck.Checked = true;
         else
             logAllInsertCommentTimeStampCheck.Checked = false;
@@ -667,24 +667,24 @@ public partial class QCOM_GUIClass : Form
         uint            filled;
         string          context     = "QCOM_LogUnitUpdateFullProgressBars";
 
-        if (unit != null && ((((UnitInfo)unit).flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
+        if (unit != null && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
             // calcualte the percentage of the log that's filled (may be zero)
-            filled = ((UnitInfo)unit).dataLogSize - ((UnitInfo)unit).dataLogRemaining;
-            if (((UnitInfo)unit).dataLogSize != 0)
-                percent = Module1.QCOM_CalculatePercentage(filled, ((UnitInfo)unit).dataLogSize);
-            if (percent <= 100 && filled <= ((UnitInfo)unit).dataLogSize) {
-                logUnitPercentFullLabelArray[((UnitInfo)unit).unitNumber].Text = String.Format("{0:D}% Full", percent);
-                logUnitPercentFullProgressArray[((UnitInfo)unit).unitNumber].Value = percent;
-                logAllPercentFullLabelArray[((UnitInfo)unit).unitNumber].Text = String.Format("{0:D}% Full", percent);
-                logAllPercentFullProgressArray[((UnitInfo)unit).unitNumber].Value = percent;
+            filled = unit.dataLogSize - unit.dataLogRemaining;
+            if (unit.dataLogSize != 0)
+                percent = Module1.QCOM_CalculatePercentage(filled, unit.dataLogSize);
+            if (percent <= 100 && filled <= unit.dataLogSize) {
+                logUnitPercentFullLabelArray[unit.unitNumber].Text = String.Format("{0:D}% Full", percent);
+                logUnitPercentFullProgressArray[unit.unitNumber].Value = percent;
+                logAllPercentFullLabelArray[unit.unitNumber].Text = String.Format("{0:D}% Full", percent);
+                logAllPercentFullProgressArray[unit.unitNumber].Value = percent;
             }
             else
             {
                 args = new object[4];
                 args[0] = filled;
-                args[1] = ((UnitInfo)unit).dataLogSize;
-                args[2] = ((UnitInfo)unit).dataLogRemaining;
+                args[1] = unit.dataLogSize;
+                args[2] = unit.dataLogRemaining;
                 args[3] = percent;
                 QCOM_ErrorAlert(context, null, 0, 256,
                                 "Data log full progress percentage out of range:\nFilled = {0:D} / Size = {1:D} (Remain = {2:D} Percent = {3:D})",
@@ -726,11 +726,11 @@ public partial class QCOM_GUIClass : Form
             thisUnit = QCOM_UnitInfoArray[uNum];
             QCOM_ToggleUnitLogFlagThenSetGeneralFlag(thisUnit, QCOM_DATA_LOG_DISPLAY_WRAP, QCOM_DATA_LOG_DISPLAY_WRAP);
             args = new object[2];
-            if ((((UnitInfo)thisUnit).dataLogFlags & QCOM_DATA_LOG_DISPLAY_WRAP) != 0)
+            if ((thisUnit.dataLogFlags & QCOM_DATA_LOG_DISPLAY_WRAP) != 0)
                 args[0] = "checked";
             else
                 args[0] = "un-checked";
-            args[1] = ((UnitInfo)thisUnit).moduleSerialNumber;
+            args[1] = thisUnit.moduleSerialNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled ||
                              Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
                              "    Wrap Display {0} for module {1}", args);
@@ -776,10 +776,10 @@ public partial class QCOM_GUIClass : Form
                 thisUnit = QCOM_UnitInfoArray[uNum];
 
                 // make sure the unit exisits and is connected
-                if ((((UnitInfo)thisUnit).flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
+                if ((thisUnit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     args = new object[1];
-                    args[0] = ((UnitInfo)thisUnit).moduleSerialNumber;
+                    args[0] = thisUnit.moduleSerialNumber;
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled ||
                                      Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
                                      "Misc BootLoader button clicked for module {0}", args);
@@ -815,15 +815,15 @@ public partial class QCOM_GUIClass : Form
                 thisUnit = QCOM_UnitInfoArray[uNum];
 
                 // make sure the unit exisits and is connected
-                if ((((UnitInfo)thisUnit).flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
+                if ((thisUnit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     args = new object[1];
-                    args[0] = ((UnitInfo)thisUnit).moduleSerialNumber;
+                    args[0] = thisUnit.moduleSerialNumber;
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled ||
                                      Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
                                      "Misc Clear Error Code button clicked for module {0}", args);
 
-                    Module1.QD_ClearInternalError(((UnitInfo)thisUnit).unitHandle);
+                    Module1.QD_ClearInternalError(thisUnit.unitHandle);
                     
                     miscGetErrorCodeBoxArray[(int)uNum].Clear();
                     return;
@@ -852,7 +852,7 @@ public partial class QCOM_GUIClass : Form
         if (uNum <= QCOM_MAX_UNIT_NUM)
         {
             if (unitArray[uNum] != null
-                && (((UnitInfo)unitArray[uNum]).flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS) {
+                && (unitArray[uNum].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS) {
 
                 // Clear/Hide the Reply column
                 miscI2CReplyInterpLabelArray[uNum].Visible = false;

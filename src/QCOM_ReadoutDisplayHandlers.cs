@@ -55,7 +55,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
         QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Alternate Pressure Box item selected for {0}", readoutAlternatePressureUnitsCombo.Text);
         Module1.QCOM_AlternatePressureUnits      = readoutAlternatePressureUnitsCombo.FindString(readoutAlternatePressureUnitsCombo.Text);
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00080000) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00080000) != 0)
         {
             Module1.QCOM_FormerPressureUnits     = Module1.QCOM_CurrentPressureUnits;
             Module1.QCOM_CurrentPressureUnits    = Module1.QCOM_AlternatePressureUnits;
@@ -125,7 +125,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
         QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Alternate Temperature Box item selected for {0}", readoutAlternateTemperatureUnitsCombo.Text);
         Module1.QCOM_AlternateTemperatureUnits   = readoutAlternateTemperatureUnitsCombo.FindString(readoutAlternateTemperatureUnitsCombo.Text);
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00080000) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00080000) != 0)
         {
             Module1.QCOM_FormerTemperatureUnits  = Module1.QCOM_CurrentTemperatureUnits;
             Module1.QCOM_CurrentTemperatureUnits = Module1.QCOM_AlternateTemperatureUnits;
@@ -173,11 +173,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
-                        serialNumber = "transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber;
+                    if (unitInfoRef != null && (unitInfoRef.flags & 0x00000400) != 0)
+                        serialNumber = "transducer " + unitInfoRef.transducerSerialNumber;
                 }
             }
         }
@@ -275,7 +275,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         QCOM_ToggleGeneralFlagThenSetUnitFlags(0x00100000, 0x00080000);
         String isChecked;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00100000) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00100000) != 0)
              isChecked = "checked";
         else
              isChecked = "un-checked";
@@ -310,7 +310,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         QCOM_ToggleGeneralFlagThenSetUnitFlags(0x00200000, 0x00100000);
         String isChecked;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00200000) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00200000) != 0)
              isChecked = "checked";
         else
              isChecked = "un-checked";
@@ -349,9 +349,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
-                    QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Graph button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+                    QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Graph button clicked for module {0}", unitInfo.moduleSerialNumber);
                     if (graphingWindowArray[unitIndex].WindowState == FormWindowState.Minimized)
                         graphingWindowArray[unitIndex].WindowState = FormWindowState.Normal;
                     else
@@ -391,10 +391,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     UnitInfo unitInfoRef = unitInfo;
-                    QCOM_UpdateStatusLine("Displays the data graphing window for transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber + " on module " + ((UnitInfo)unitInfoRef).moduleSerialNumber);
+                    QCOM_UpdateStatusLine("Displays the data graphing window for transducer " + unitInfoRef.transducerSerialNumber + " on module " + unitInfoRef.moduleSerialNumber);
                 }
             }
         }
@@ -419,13 +419,13 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 QCOM_ToggleUnitFlagThenSetGeneralFlag(unitInfo, 0x00100000, 0x00080000);
                 object[] input       = new object[2];
-                if ((((UnitInfo)unitInfo).flags & 0x00080000) != 0)
+                if ((unitInfo.flags & 0x00080000) != 0)
                      input[0] = "checked";
                 else
                     input[0] = "un-checked";
-                input[1] = ((UnitInfo)unitInfo).moduleSerialNumber;
+                input[1] = unitInfo.moduleSerialNumber;
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Frequencies {0} on module {1}", input);
-                if (unitInfo == null || (((UnitInfo)unitInfo).flags & 0x80008009) != 0x80008009 || ((((UnitInfo)unitInfo).flags & 0x10000000) != 0) || QCOM_RetrieveTransducerReadings(unitInfo) == 0)
+                if (unitInfo == null || (unitInfo.flags & 0x80008009) != 0x80008009 || ((unitInfo.flags & 0x10000000) != 0) || QCOM_RetrieveTransducerReadings(unitInfo) == 0)
                 QCOM_UpdateReadout(unitInfo);
             }
         else
@@ -453,11 +453,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
-                        serialNumber = "transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber;
+                    if (unitInfoRef != null && (unitInfoRef.flags & 0x00000400) != 0)
+                        serialNumber = "transducer " + unitInfoRef.transducerSerialNumber;
                 }
             }
         }
@@ -484,13 +484,13 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 QCOM_ToggleUnitFlagThenSetGeneralFlag(unitInfo, 0x00200000, 0x00100000);
                 object[] input       = new object[2];
-                if ((((UnitInfo)unitInfo).flags & 0x00100000) != 0)
+                if ((unitInfo.flags & 0x00100000) != 0)
                      input[0] = "checked";
                 else
                     input[0] = "un-checked";
-                input[1] = ((UnitInfo)unitInfo).moduleSerialNumber;
+                input[1] = unitInfo.moduleSerialNumber;
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display VI Values {0} on module {1}", input);
-                if (unitInfo == null || (((UnitInfo)unitInfo).flags & 0x80008009) != 0x80008009 || ((((UnitInfo)unitInfo).flags & 0x10000000) != 0) || QCOM_RetrieveTransducerReadings(unitInfo) == 0)
+                if (unitInfo == null || (unitInfo.flags & 0x80008009) != 0x80008009 || ((unitInfo.flags & 0x10000000) != 0) || QCOM_RetrieveTransducerReadings(unitInfo) == 0)
                 QCOM_UpdateReadout(unitInfo);
             }
         else
@@ -518,11 +518,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
-                        serialNumber = "transducer " + ((UnitInfo)unitInfoRef).transducerSerialNumber;
+                    if (unitInfoRef != null && (unitInfoRef.flags & 0x00000400) != 0)
+                        serialNumber = "transducer " + unitInfoRef.transducerSerialNumber;
                 }
             }
         }
@@ -548,10 +548,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     UnitInfo unitInfoRef = unitInfo;
-                    serialNumber     = "module " + ((UnitInfo)unitInfoRef).moduleSerialNumber;
+                    serialNumber     = "module " + unitInfoRef.moduleSerialNumber;
                 }
             }
         }
@@ -585,7 +585,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         QCOM_ToggleGeneralFlagThenSetUnitFlags(0x00040000, 0x00020000);
         String isChecked;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00040000) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00040000) != 0)
              isChecked = "checked";
         else
              isChecked = "un-checked";
@@ -607,7 +607,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         QCOM_ToggleGeneralFlagThenSetUnitFlags(0x00002000, 0x00000800);
         String isChecked;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00002000) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00002000) != 0)
              isChecked = "checked";
         else
              isChecked = "un-checked";
@@ -648,11 +648,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 QCOM_ToggleUnitFlagThenSetGeneralFlag(unitInfo, 0x00002000, 0x00000800);
                 object[] input       = new object[2];
-                if ((((UnitInfo)unitInfo).flags & 0x00000800) != 0)
+                if ((unitInfo.flags & 0x00000800) != 0)
                      input[0] = "checked";
                 else
                     input[0] = "un-checked";
-                input[1] = ((UnitInfo)unitInfo).moduleSerialNumber;
+                input[1] = unitInfo.moduleSerialNumber;
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Include in Sampling {0} on module {1}", input);
                 QCOM_UpdateGlobalObjects(0x007F007F);
             }
@@ -681,14 +681,14 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (QCOM_UnitInfoArray[unitIndex] != null)
             {
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
-                if ((((UnitInfo)unitInfo).flags & 0x00000001) == 0x00000001)
+                if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     name         = "unit " + unitIndex;
                     UnitInfo unitInfoRef = unitInfo;
                     if (unitInfoRef != null)
                     {
-                        if ((((UnitInfo)unitInfoRef).flags & 0x00000004) != 0 || (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0)
-                            name = name + " (" + ((((UnitInfo)unitInfoRef).flags & 0x00000004) != 0 ? "module " : "") + ((((UnitInfo)unitInfoRef).flags & 0x00000004) != 0 ? ((UnitInfo)unitInfoRef).moduleSerialNumber : "") + ((((UnitInfo)unitInfoRef).flags & 0x00000004) != 0 && (((UnitInfo)unitInfoRef).flags & 0x00000400) != 0 ? " and " : "") + ((((UnitInfo)unitInfoRef).flags & 0x00000400) != 0 ? "S/N " : "") + ((((UnitInfo)unitInfoRef).flags & 0x00000400) != 0 ? ((UnitInfo)unitInfoRef).transducerSerialNumber : "") + ")";
+                        if ((unitInfoRef.flags & 0x00000004) != 0 || (unitInfoRef.flags & 0x00000400) != 0)
+                            name = name + " (" + ((unitInfoRef.flags & 0x00000004) != 0 ? "module " : "") + ((unitInfoRef.flags & 0x00000004) != 0 ? unitInfoRef.moduleSerialNumber : "") + ((unitInfoRef.flags & 0x00000004) != 0 && (unitInfoRef.flags & 0x00000400) != 0 ? " and " : "") + ((unitInfoRef.flags & 0x00000400) != 0 ? "S/N " : "") + ((unitInfoRef.flags & 0x00000400) != 0 ? unitInfoRef.transducerSerialNumber : "") + ")";
                     }
                 }
             }
@@ -724,7 +724,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ReadoutLimitSamplingTimeChecked(object sender, System.EventArgs evt)
     {
         QCOM_ToggleGeneralFlagThenSetUnitFlags(0x00000080, 0);
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00000080) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00000080) != 0)
         {
             readoutRunSamplingTimedCheck.Checked             = true;
             readoutLimitSamplingTimeLabel.Visible            = true;
@@ -737,7 +737,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             logAllLimitLoggingTimeMinutesLabel.Visible       = true;
             logAllLimitLoggingTimeMinutesRemainingLabel.Text = "";
             logAllLimitLoggingTimeMinutesRemainingLabel.Visible = true;
-            if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00000040) != 0)
+            if ((QCOM_GeneralInfo.flags & 0x00000040) != 0)
                 QCOM_StartStopSamplingAll();
         }
         else
@@ -755,7 +755,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         }
         String isChecked;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00000080) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00000080) != 0)
              isChecked = "checked";
         else
              isChecked = "un-checked";

@@ -18,20 +18,20 @@ using System.Windows.Forms;
 				if ( QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null )
 				{
 					UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
-					if ( (((UnitInfo)QCOM_UnitPointer).flags & 1u) == 1u )
+					if ( (QCOM_UnitPointer.flags & 1u) == 1u )
 					{
 						string startStopText, unitText, samplingText;
-						if ( (((UnitInfo)QCOM_UnitPointer).dataLogFlags & 2u) != 0 ) startStopText = "Stops";
+						if ( (QCOM_UnitPointer.dataLogFlags & 2u) != 0 ) startStopText = "Stops";
 						else startStopText = "Starts";
-						if ( (QCOM_UnitPointer != null) && ((((UnitInfo)QCOM_UnitPointer).flags & 1024u) != 0) )
+						if ( (QCOM_UnitPointer != null) && ((QCOM_UnitPointer.flags & 1024u) != 0) )
 						{
-							unitText = "transducer " + ((UnitInfo)QCOM_UnitPointer).transducerSerialNumber;
+							unitText = "transducer " + QCOM_UnitPointer.transducerSerialNumber;
 						}
 						else
 						{
-							unitText = "unit " + ((UnitInfo)QCOM_UnitPointer).moduleSerialNumber;
+							unitText = "unit " + QCOM_UnitPointer.moduleSerialNumber;
 						}
-						if ( (((UnitInfo)QCOM_UnitPointer).flags & 2048u) != 0 ) samplingText = string.Empty;
+						if ( (QCOM_UnitPointer.flags & 2048u) != 0 ) samplingText = string.Empty;
 						else samplingText = " if it was included in sampling";
 						QCOM_DisplayStatusLine("{0} data logging and sampling on {1}{2}", new object[]{startStopText, unitText, samplingText});
 					}
@@ -86,7 +86,7 @@ using System.Windows.Forms;
 		private void QCOM_ReadoutStartStopLoggingAllButtonMouseEntered( object sender, EventArgs evt )
 		{
 			string statusText;
-			if ( (((GeneralInfo)QCOM_GeneralInfo).logFlags & 2u) != 0 ) statusText = "Stops";
+			if ( (QCOM_GeneralInfo.logFlags & 2u) != 0 ) statusText = "Stops";
 			else statusText = "Starts";
 			statusText += " logging and sampling of all units included in sampling";
 			QCOM_UpdateStatusLine(statusText);
@@ -96,7 +96,7 @@ using System.Windows.Forms;
 		private void QCOM_ReadoutStartStopSamplingButtonMouseEntered( object sender, EventArgs evt )
 		{
 			string statusText;
-			if ( (((GeneralInfo)QCOM_GeneralInfo).flags & 64u) != 0 ) statusText = "Stops both sampling and logging";
+			if ( (QCOM_GeneralInfo.flags & 64u) != 0 ) statusText = "Stops both sampling and logging";
 			else statusText = "Starts only sampling";
 			statusText += " of all units included in sampling";
 			QCOM_UpdateStatusLine(statusText);
@@ -138,11 +138,11 @@ using System.Windows.Forms;
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0}({1:D}) called", QCOM_CurrentSourceFunction, QCOM_ArrayIndex);
 				UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
 				string startStopText;
-				if ( (((UnitInfo)QCOM_UnitPointer).flags & 268435456u) != 0 )
+				if ( (QCOM_UnitPointer.flags & 268435456u) != 0 )
 					startStopText = "Stop";
 				else
 					startStopText = "Start";
-				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "    {0} Sampling button clicked for module {1}", startStopText, ((UnitInfo)QCOM_UnitPointer).moduleSerialNumber);
+				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "    {0} Sampling button clicked for module {1}", startStopText, QCOM_UnitPointer.moduleSerialNumber);
 				QCOM_StartStopSamplingUnit(QCOM_UnitPointer);
 				QCOM_UpdateGlobalObjects(8323199u);
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0} concluded", QCOM_CurrentSourceFunction);
@@ -158,20 +158,20 @@ using System.Windows.Forms;
 				if ( QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null )
 				{
 					UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
-					if ( (((UnitInfo)QCOM_UnitPointer).flags & 1u) == 1u )
+					if ( (QCOM_UnitPointer.flags & 1u) == 1u )
 					{
 						string startStopText, unitText, samplingText;
-						if ( (((UnitInfo)QCOM_UnitPointer).flags & 268435456u) != 0 ) startStopText = "Stops both sampling and logging";
+						if ( (QCOM_UnitPointer.flags & 268435456u) != 0 ) startStopText = "Stops both sampling and logging";
 						else startStopText = "Starts only sampling";
-						if ( (QCOM_UnitPointer != null) && ((((UnitInfo)QCOM_UnitPointer).flags & 1024u) != 0) )
+						if ( (QCOM_UnitPointer != null) && ((QCOM_UnitPointer.flags & 1024u) != 0) )
 						{
-							unitText = "transducer " + ((UnitInfo)QCOM_UnitPointer).transducerSerialNumber;
+							unitText = "transducer " + QCOM_UnitPointer.transducerSerialNumber;
 						}
 						else
 						{
-							unitText = "unit " + ((UnitInfo)QCOM_UnitPointer).moduleSerialNumber;
+							unitText = "unit " + QCOM_UnitPointer.moduleSerialNumber;
 						}
-						if ( (((UnitInfo)QCOM_UnitPointer).flags & 2048u) != 0 ) samplingText = string.Empty;
+						if ( (QCOM_UnitPointer.flags & 2048u) != 0 ) samplingText = string.Empty;
 						else samplingText = " if it was included in sampling";
 						QCOM_DisplayStatusLine("{0} on {1}{2}", new object[]{startStopText, unitText, samplingText});
 					}
@@ -226,11 +226,11 @@ using System.Windows.Forms;
 		private void QCOM_ReDrawGraphingWindow( UnitInfo unit )
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ReDrawGraphingWindow";
-			if ( (unit != null) && ((((UnitInfo)unit).flags & 1u) == 1u) )
+			if ( (unit != null) && ((unit.flags & 1u) == 1u) )
 			{
-				UInt32 unitNumber = ((UnitInfo)unit).unitNumber;
+				UInt32 unitNumber = unit.unitNumber;
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0}({1:D}) called", QCOM_CurrentSourceFunction, unitNumber);
-				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "    Redrawing objects in the graphing window for module {0}", ((UnitInfo)unit).moduleSerialNumber);
+				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "    Redrawing objects in the graphing window for module {0}", unit.moduleSerialNumber);
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0} concluded", QCOM_CurrentSourceFunction);
 			}
 		}
@@ -279,7 +279,7 @@ using System.Windows.Forms;
 						if ( QCOM_UnitInfoArray[(int)i] != null )
 						{
 							UnitInfo unit = QCOM_UnitInfoArray[(int)i];
-							if ( (((UnitInfo)unit).flags & 1u) == 1u )
+							if ( (unit.flags & 1u) == 1u )
 								QCOM_ResetTransducer(unit);
 						}
 					}
@@ -305,7 +305,7 @@ using System.Windows.Forms;
 			{
 				if ( QCOM_UnitInfoArray[(int)i] != null )
 				{
-					UnitInfo lockedUnitInfo = (UnitInfo)QCOM_UnitInfoArray[(int)i];
+					UnitInfo lockedUnitInfo = QCOM_UnitInfoArray[(int)i];
 					if ( (lockedUnitInfo.flags & 1u) == 1u )
 					{
 						resetj = Module1.QD_ResetUnit(lockedUnitInfo.unitHandle);
@@ -325,26 +325,26 @@ using System.Windows.Forms;
 		private void QCOM_ResetUnit( UnitInfo unit )
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ResetUnit";
-			if ( (unit != null) && ((((UnitInfo)unit).flags & 1u) == 1u) )
+			if ( (unit != null) && ((unit.flags & 1u) == 1u) )
 			{
 				if (QCOM_QueryStopSampling("QCOM cannot be reset during transducer sampling."
 				                           ) == false)
 				{
-					if ( QCOM_PromptYesNoModal("Reset Module", string.Empty, string.Empty, string.Format("Reset QCOM module {0} ?", ((UnitInfo)unit).moduleSerialNumber), new object[]{}) )
+					if ( QCOM_PromptYesNoModal("Reset Module", string.Empty, string.Empty, string.Format("Reset QCOM module {0} ?", unit.moduleSerialNumber), new object[]{}) )
 					{
 						this.Cursor = Cursors.WaitCursor;
-						QCOM_HomeUpdateStatusLine(string.Format("Resetting module {0}", ((UnitInfo)unit).moduleSerialNumber));
-						if ( (Module1.QD_ResetUnit(((UnitInfo)unit).unitHandle) | Module1.QD_SetFirmwareMode(((UnitInfo)unit).unitHandle, 0)) != (UInt32)0 )
-							QCOM_RecordAndModalErrorEvent("QCOM module {0} failed to reset", new object[]{((UnitInfo)unit).moduleSerialNumber});
-						((UnitInfo)unit).flags &= ~0x00200000u;
-						miscBootLoaderButtonArray[((UnitInfo)unit).unitNumber].Text = "Enter Boot Loader Mode";
+						QCOM_HomeUpdateStatusLine(string.Format("Resetting module {0}", unit.moduleSerialNumber));
+						if ( (Module1.QD_ResetUnit(unit.unitHandle) | Module1.QD_SetFirmwareMode(unit.unitHandle, 0)) != (UInt32)0 )
+							QCOM_RecordAndModalErrorEvent("QCOM module {0} failed to reset", new object[]{unit.moduleSerialNumber});
+						unit.flags &= ~0x00200000u;
+						miscBootLoaderButtonArray[unit.unitNumber].Text = "Enter Boot Loader Mode";
 						for ( int i = 0; i < 100; i++ )
 						{
 							QCOM_HomeUpdateProgressBar((uint)i, 100);
 							System.Threading.Thread.Sleep(10);
 						}
 						QCOM_HomeUpdateProgressBar(0, 0);
-						QCOM_HomeUpdateStatusLine(string.Format("Module {0} reset", ((UnitInfo)unit).moduleSerialNumber));
+						QCOM_HomeUpdateStatusLine(string.Format("Module {0} reset", unit.moduleSerialNumber));
 						this.Cursor = Cursors.Default;
 					}
 				}
@@ -357,23 +357,23 @@ using System.Windows.Forms;
 		private void QCOM_ResetUnitSoftware( UnitInfo unit )
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ResetUnitSoftware";
-			if ( (unit != null) && ((((UnitInfo)unit).flags & 1u) == 1u) )
+			if ( (unit != null) && ((unit.flags & 1u) == 1u) )
 			{
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0} called", QCOM_CurrentSourceFunction);
 				if (QCOM_QueryStopSampling("The QCOM software cannot be reset during transducer sampling."
 				                           ) == false)
 				{
-					if ( QCOM_PromptYesNoModal("Reset Software", string.Empty, string.Empty, string.Format("Reset QCOM software for unit {0:D} ?", ((UnitInfo)unit).unitNumber), new object[]{}) )
+					if ( QCOM_PromptYesNoModal("Reset Software", string.Empty, string.Empty, string.Format("Reset QCOM software for unit {0:D} ?", unit.unitNumber), new object[]{}) )
 					{
 						this.Cursor = Cursors.WaitCursor;
-						QCOM_HomeUpdateStatusLine(string.Format("Resetting the software for unit {0:D}", ((UnitInfo)unit).unitNumber));
+						QCOM_HomeUpdateStatusLine(string.Format("Resetting the software for unit {0:D}", unit.unitNumber));
 						for ( int i = 0; i < 100; i += 10 )
 						{
 							QCOM_HomeUpdateProgressBar((uint)i, 100);
 							System.Threading.Thread.Sleep(10);
 						}
 						QCOM_HomeUpdateProgressBar(0, 0);
-						QCOM_HomeUpdateStatusLine(string.Format("Unit {0:D} software reset", ((UnitInfo)unit).unitNumber));
+						QCOM_HomeUpdateStatusLine(string.Format("Unit {0:D} software reset", unit.unitNumber));
 						this.Cursor = Cursors.Default;
 					}
 				}
@@ -386,11 +386,11 @@ using System.Windows.Forms;
 		{
 			UInt32 QCOM_ArrayIndex = (UInt32)((Button)sender).Tag;
 			string QCOM_CurrentSourceFunction = "QCOM_ResetUnitSoftwareButtonClicked";
-			if ( (QCOM_ArrayIndex <= 20u) && (QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null) && ((((UnitInfo)QCOM_UnitInfoArray[(int)QCOM_ArrayIndex]).flags & 1u) == 1u) )
+			if ( (QCOM_ArrayIndex <= 20u) && (QCOM_UnitInfoArray[(int)QCOM_ArrayIndex] != null) && ((QCOM_UnitInfoArray[(int)QCOM_ArrayIndex].flags & 1u) == 1u) )
 			{
 				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0}({1:D}) called", QCOM_CurrentSourceFunction, QCOM_ArrayIndex);
 				UnitInfo QCOM_UnitPointer = QCOM_UnitInfoArray[(int)QCOM_ArrayIndex];
-				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "Software Reset button clicked for module {0}", ((UnitInfo)QCOM_UnitPointer).moduleSerialNumber);
+				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "Software Reset button clicked for module {0}", QCOM_UnitPointer.moduleSerialNumber);
 				QCOM_ResetUnitSoftware(QCOM_UnitPointer);
 			}
 			else
@@ -472,7 +472,7 @@ using System.Windows.Forms;
 				{
 					binaryWriter.Write(binaryData); // write bytes
 					binaryWriter.Close(); // close the file
-					((IDisposable)binaryWriter).Dispose(); // dispose of the reference
+					binaryWriter.Dispose(); // dispose of the reference
 				}
 			}
 			QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0} concluded", QCOM_CurrentSourceFunction);

@@ -19,7 +19,7 @@ using static Module1;
 			uint	unitNumber;
 			if (unit != null)
 			{
-			unitNumber = ((UnitInfo)unit).unitNumber;
+			unitNumber = unit.unitNumber;
 			QCOM_RecordEvent((QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled), "{0}({1:D}) called", new object[] {"QCOM_ConstructUnitReadoutGroupBox", unitNumber});
 			
 			TabPage		currentUnitTabPage = new TabPage();

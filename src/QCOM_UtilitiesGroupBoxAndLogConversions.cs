@@ -10,7 +10,7 @@ public partial class QCOM_GUIClass : Form
         string procName                      = "QCOM_ConstructUnitUtilitiesGroupBox";
         if (unit != null)
         {
-            uint unitNumber                  = ((UnitInfo)unit).unitNumber;
+            uint unitNumber                  = unit.unitNumber;
 
             object[] args                   = new object[2];
             args[0]                         = procName;
@@ -268,8 +268,8 @@ public partial class QCOM_GUIClass : Form
 
         if (logFileSetMask != 0)
         {
-            string directoryPath      = ((GeneralInfo)QCOM_GeneralInfo).logDirectory + "/";
-            if (((logFileSetMask & 0x7Fu) == 0x7Fu) && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+            string directoryPath      = QCOM_GeneralInfo.logDirectory + "/";
+            if (((logFileSetMask & 0x7Fu) == 0x7Fu) && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
             {
                 object[] args2      = new object[1];
                 args2[0]            = "QLog";
@@ -282,7 +282,7 @@ public partial class QCOM_GUIClass : Form
             {
                 if ((logFileSetMask & 0x01u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -324,7 +324,7 @@ public partial class QCOM_GUIClass : Form
 
                 if ((logFileSetMask & 0x02u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -366,7 +366,7 @@ public partial class QCOM_GUIClass : Form
 
                 if ((logFileSetMask & 0x04u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -393,7 +393,7 @@ public partial class QCOM_GUIClass : Form
 
                 if ((logFileSetMask & 0x08u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -411,7 +411,7 @@ public partial class QCOM_GUIClass : Form
                                 for (int fileNumber = 0;  fileNumber < logEventFiles.Length;  ++fileNumber)
                                 {
                                     string filepath  = logEventFiles[fileNumber];
-                                    if (string.Compare(filepath, ((GeneralInfo)QCOM_GeneralInfo).eventLogPath, true) != 0)  File.Delete(filepath);
+                                    if (string.Compare(filepath, QCOM_GeneralInfo.eventLogPath, true) != 0)  File.Delete(filepath);
                                 }
                             }
                         }
@@ -422,7 +422,7 @@ public partial class QCOM_GUIClass : Form
 
                 if ((logFileSetMask & 0x10u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -440,7 +440,7 @@ public partial class QCOM_GUIClass : Form
                                 for (int fileNumber = 0;  fileNumber < logErrorFiles.Length;  ++fileNumber)
                                 {
                                     string filepath  = logErrorFiles[fileNumber];
-                                    if (string.Compare(filepath, ((GeneralInfo)QCOM_GeneralInfo).errorLogPath, true) != 0)  File.Delete(filepath);
+                                    if (string.Compare(filepath, QCOM_GeneralInfo.errorLogPath, true) != 0)  File.Delete(filepath);
                                 }
                             }
                         }
@@ -450,7 +450,7 @@ public partial class QCOM_GUIClass : Form
 
                 if ((logFileSetMask & 0x20u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -477,7 +477,7 @@ public partial class QCOM_GUIClass : Form
 
                 if ((logFileSetMask & 0x40u) != 0)
                 {
-                    if (first_action && ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000u) == 0))
+                    if (first_action && ((QCOM_GeneralInfo.flags & 0x80000000u) == 0))
                     {
                         object[] args2      = new object[1];
                         args2[0]            = "QLog";
@@ -527,8 +527,8 @@ public partial class QCOM_GUIClass : Form
             QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0, 0x2000);
 
             object[] args2                   = new object[2];
-            args2[0]                         = ((((UnitInfo)unit).dataLogFlags & 0x2000u) != 0) ? "checked" : "un-checked";
-            args2[1]                         = ((UnitInfo)unit).moduleSerialNumber;
+            args2[0]                         = ((unit.dataLogFlags & 0x2000u) != 0) ? "checked" : "un-checked";
+            args2[1]                         = unit.moduleSerialNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Display Caption in Log {0} for module {1}", args2);
 
             QCOM_LogUnitUpdateCaptions(unit);
