@@ -356,10 +356,9 @@ public partial class QCOM_GUIClass : Form
 					UnitInfo unit = QCOM_UnitInfoArray[(int)unitNumber];
 					if ((unit.flags & 1u) == 1u)
 					{
-						UnitInfo unit2 = unit;
-						if ((unit2 != null) && ((unit2.testFlags & 256u) != 0u))
+						if ((unit != null) && ((unit.testFlags & 256u) != 0u))
 						{
-							if ((unit2.testFlags & 4096u) != 0u)
+							if ((unit.testFlags & 4096u) != 0u)
 							{
 								testingSummaryResultsBoxArray[(int)unitNumber].Visible = false;
 								testingDetailedResultsBoxArray[(int)unitNumber].Visible = true;

@@ -15,9 +15,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 	{
 		const string funcName = "QCOM_LogAllUpdateCaptions";
 	        
-		byte tempCond;
-		if(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled)	tempCond = 1;	else	tempCond = 0;
-		QCOM_RecordEvent(tempCond != 0, "{0} called", funcName);
+		QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} called", funcName);
 		
 		for(uint unitNumber = 0;  unitNumber < Module1.QCOM_CurrentNumberOfUnits;  ++unitNumber)
 		{
@@ -35,8 +33,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			}
 		}
 
-		if(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled) tempCond = 1;  else tempCond = 0;;
-		QCOM_RecordEvent(tempCond != 0, "{0} concluded", funcName);
+		QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} concluded", funcName);
 	}
 	
 	/* QCOM_LogAllWrapDisplayChecked() is the Event Handler for logAllWrapDisplayCheckBox.CheckedChanged */
@@ -50,20 +47,14 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         else
                checkedOrUnCheckedString = "un-checked";
 
-		byte tempCond;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-            tempCond = 1;
-		else tempCond = 0;;
-		QCOM_RecordEvent(tempCond != 0, "Log All File Wrap Text {0}", checkedOrUnCheckedString);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Log All File Wrap Text {0}", checkedOrUnCheckedString);
 	}
 
 	void QCOM_LogFileMovePair(string sourcePathString, string destinationPathString)
 	{
 		const string funcName = "QCOM_LogFileMovePair";
 
-		byte tempCond;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond = 1;  else  tempCond = 0;;
-		QCOM_RecordEvent(tempCond != 0, "{0} called", funcName);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} called", funcName);
 
         if(	(sourcePathString      != null) && (sourcePathString.Length      != 0) &&
             (destinationPathString != null) && (destinationPathString.Length != 0))
@@ -135,9 +126,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 					File.Move(sourcePathString, destinationPathString);
 				}
 
-                byte tempCond2;
-				if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond2 = 1; else tempCond2 = 0;
-				QCOM_RecordEvent(tempCond2 != 0, "    Moved\n    {0}\n    to\n    {1}", sourcePathString, destinationPathString);
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Moved\n    {0}\n    to\n    {1}", sourcePathString, destinationPathString);
 			}
 
             // Now the .csv file
@@ -213,15 +202,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 					File.Move(sourcePathString, destinationPathString);
 				}
 
-                byte tempCond2;
-				if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond2 = 1; else tempCond2 = 0;
-				QCOM_RecordEvent(tempCond2 != 0, "    Moved\n    {0}\n    to\n    {1}", sourcePathString, destinationPathString);
+				QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Moved\n    {0}\n    to\n    {1}", sourcePathString, destinationPathString);
 			}
 		}
 
-		byte tempCond3;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-		QCOM_RecordEvent(tempCond3 != 0, "{0} concluded", funcName);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 	}
 	
 	/* QCOM_LogUnitBothFileFormatsChecked() is the Event Handler for logUnitBothFileFormatsCheckBox.CheckedChanged */
@@ -232,11 +217,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		uint unitNumber = (uint)(((CheckBox)sender).Tag);
 		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
 		{
-			byte tempCond2;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-                tempCond2 = 1;
-			else tempCond2 = 0;
-			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 	
 			QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0x00000100u, 0x00000100u);
@@ -247,19 +228,13 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             else
 	               selectedOrDeSelected = "de-selected";
 
-			byte tempCond3;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-			QCOM_RecordEvent(tempCond3 != 0, "    Both CSV and Text file formats {0} for module {1}", selectedOrDeSelected, unitInfo.moduleSerialNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Both CSV and Text file formats {0} for module {1}", selectedOrDeSelected, unitInfo.moduleSerialNumber);
 
-			byte tempCond4;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
-			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 		}
 		else
 		{
-			byte tempCond5;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
-			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
 		}		
 	}
 
@@ -271,28 +246,18 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		uint unitNumber = (uint)(((Button)sender).Tag);
 		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
 		{
-			byte tempCond2;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-                tempCond2 = 1;
-			else tempCond2 = 0;
-			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
 			logUnitInsertCommentBoxArray[unitNumber].Clear();
 		
-            byte tempCond3;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-			QCOM_RecordEvent(tempCond3 != 0, "    Log Clear Comment button clicked for module {0}", unitInfo.moduleSerialNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Clear Comment button clicked for module {0}", unitInfo.moduleSerialNumber);
 			
-			byte tempCond4;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
-			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 		}
 		else
 		{
-			byte tempCond5;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
-			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
 		}		
 	}
 	
@@ -304,28 +269,18 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		uint unitNumber = (uint)(((Button)sender).Tag);
 		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
 		{
-			byte tempCond2;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-                tempCond2 = 1;
-			else tempCond2 = 0;
-			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 		
-            byte tempCond3;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-			QCOM_RecordEvent(tempCond3 != 0, "    Clear Data Log button clicked for module {0}", unitInfo.moduleSerialNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Clear Data Log button clicked for module {0}", unitInfo.moduleSerialNumber);
 			
 			QCOM_ClearDataLog(unitInfo);
 		
-			byte tempCond4;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
-			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 		}
 		else
 		{
-			byte tempCond5;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
-			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
 		}		
 	}
 	
@@ -337,28 +292,18 @@ private void QCOM_LogUnitCloseWindow(object sender, EventArgs evt)
 	uint unitNumber = (uint)(((Button)sender).Tag);
 	if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
 	{
-		byte tempCond2;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-            tempCond2 = 1;
-		else tempCond2 = 0;
-		QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 		UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-        byte tempCond3;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-		QCOM_RecordEvent(tempCond3 != 0, "    Data Logging window closed for module {0}", unitInfo.moduleSerialNumber);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Data Logging window closed for module {0}", unitInfo.moduleSerialNumber);
 		
 		logUnitWindowArray[unitNumber].Hide();
 
-		byte tempCond4;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
-		QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 	}
 	else
 	{
-		byte tempCond5;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
-		QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
 	}
 }
 		
@@ -372,28 +317,18 @@ private void QCOM_LogUnitCloseWindow(object sender, EventArgs evt)
 
 		if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
 		{
-			byte tempCond2;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-                tempCond2 = 1;
-			else tempCond2 = 0;
-			QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-            byte tempCond3;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-			QCOM_RecordEvent(tempCond3 != 0, "    Data Logging window button closed for module {0}", unitInfo.moduleSerialNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Data Logging window button closed for module {0}", unitInfo.moduleSerialNumber);
 			
 			logUnitWindowArray[unitNumber].Hide();
 
-			byte tempCond4;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
-			QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 		}
 		else
 		{
-			byte tempCond5;
-			if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
-			QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
 		}
 	}
 	
@@ -405,11 +340,7 @@ private void QCOM_LogUnitCommentTimeStampChecked(object sender, EventArgs evt)
 	uint unitNumber = (uint)(((CheckBox)sender).Tag);
 	if(unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null)
 	{
-		byte tempCond2;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
-            tempCond2 = 1;
-		else tempCond2 = 0;
-		QCOM_RecordEvent(tempCond2 != 0, "{0}({1:D}) called", funcName, unitNumber);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 		UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
 		QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0, 0x00080000u);
@@ -420,19 +351,13 @@ private void QCOM_LogUnitCommentTimeStampChecked(object sender, EventArgs evt)
         else
                checkedOrUnCheckedString = "un-checked";
 		
-		byte tempCond3;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond3 = 1; else tempCond3 = 0;
-		QCOM_RecordEvent(tempCond3 != 0, "    Log Comment Time Stamp {0} for module {1}", checkedOrUnCheckedString, unitInfo.moduleSerialNumber);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Comment Time Stamp {0} for module {1}", checkedOrUnCheckedString, unitInfo.moduleSerialNumber);
 
-		byte tempCond4;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond4 = 1; else tempCond4 = 0;
-		QCOM_RecordEvent(tempCond4 != 0, "{0} concluded", funcName);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", funcName);
 	}
 	else
 	{
-		byte tempCond5;
-		if(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) tempCond5 = 1; else tempCond5 = 0;
-		QCOM_RecordEvent(tempCond5 != 0, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
+		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", funcName, unitNumber);
 	}
 }
 }

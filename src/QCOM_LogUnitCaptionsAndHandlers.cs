@@ -131,7 +131,6 @@ public partial class QCOM_GUIClass : Form
         UnitInfo        thisUnit;
         StringBuilder   builder     = new StringBuilder(1024);
         StringBuilder   fileBuilder = null;
-        uint            fileBuilt;
         string          newText;
         double          displayTemperature;
         double          displayPressure;
@@ -157,8 +156,7 @@ public partial class QCOM_GUIClass : Form
                 useHex = false;
 
             // a file caption is only built when captions are embedded in the file
-            fileBuilt = checks & QCOM_DATA_LOG_EMBED_CAPTIONS;
-            if (fileBuilt != 0)
+            if ((checks & QCOM_DATA_LOG_EMBED_CAPTIONS) != 0)
                 fileBuilder = new StringBuilder(1024);
             
             builder.Length = 0;

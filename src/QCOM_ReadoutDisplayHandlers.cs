@@ -175,9 +175,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
-                    UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null && (unitInfoRef.flags & 0x00000400) != 0)
-                        serialNumber = "transducer " + unitInfoRef.transducerSerialNumber;
+                    if (unitInfo != null && (unitInfo.flags & 0x00000400) != 0)
+                        serialNumber = "transducer " + unitInfo.transducerSerialNumber;
                 }
             }
         }
@@ -393,8 +392,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitIndex];
                 if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
-                    UnitInfo unitInfoRef = unitInfo;
-                    QCOM_UpdateStatusLine("Displays the data graphing window for transducer " + unitInfoRef.transducerSerialNumber + " on module " + unitInfoRef.moduleSerialNumber);
+                    QCOM_UpdateStatusLine("Displays the data graphing window for transducer " + unitInfo.transducerSerialNumber + " on module " + unitInfo.moduleSerialNumber);
                 }
             }
         }
@@ -455,9 +453,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
-                    UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null && (unitInfoRef.flags & 0x00000400) != 0)
-                        serialNumber = "transducer " + unitInfoRef.transducerSerialNumber;
+                    if (unitInfo != null && (unitInfo.flags & 0x00000400) != 0)
+                        serialNumber = "transducer " + unitInfo.transducerSerialNumber;
                 }
             }
         }
@@ -520,9 +517,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
-                    UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null && (unitInfoRef.flags & 0x00000400) != 0)
-                        serialNumber = "transducer " + unitInfoRef.transducerSerialNumber;
+                    if (unitInfo != null && (unitInfo.flags & 0x00000400) != 0)
+                        serialNumber = "transducer " + unitInfo.transducerSerialNumber;
                 }
             }
         }
@@ -550,8 +546,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 unitInfo         = QCOM_UnitInfoArray[unitIndex];
                 if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
-                    UnitInfo unitInfoRef = unitInfo;
-                    serialNumber     = "module " + unitInfoRef.moduleSerialNumber;
+                    serialNumber     = "module " + unitInfo.moduleSerialNumber;
                 }
             }
         }
@@ -684,11 +679,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 if ((unitInfo.flags & 0x00000001) == 0x00000001)
                 {
                     name         = "unit " + unitIndex;
-                    UnitInfo unitInfoRef = unitInfo;
-                    if (unitInfoRef != null)
+                    if (unitInfo != null)
                     {
-                        if ((unitInfoRef.flags & 0x00000004) != 0 || (unitInfoRef.flags & 0x00000400) != 0)
-                            name = name + " (" + ((unitInfoRef.flags & 0x00000004) != 0 ? "module " : "") + ((unitInfoRef.flags & 0x00000004) != 0 ? unitInfoRef.moduleSerialNumber : "") + ((unitInfoRef.flags & 0x00000004) != 0 && (unitInfoRef.flags & 0x00000400) != 0 ? " and " : "") + ((unitInfoRef.flags & 0x00000400) != 0 ? "S/N " : "") + ((unitInfoRef.flags & 0x00000400) != 0 ? unitInfoRef.transducerSerialNumber : "") + ")";
+                        if ((unitInfo.flags & 0x00000004) != 0 || (unitInfo.flags & 0x00000400) != 0)
+                            name = name + " (" + ((unitInfo.flags & 0x00000004) != 0 ? "module " : "") + ((unitInfo.flags & 0x00000004) != 0 ? unitInfo.moduleSerialNumber : "") + ((unitInfo.flags & 0x00000004) != 0 && (unitInfo.flags & 0x00000400) != 0 ? " and " : "") + ((unitInfo.flags & 0x00000400) != 0 ? "S/N " : "") + ((unitInfo.flags & 0x00000400) != 0 ? unitInfo.transducerSerialNumber : "") + ")";
                     }
                 }
             }
