@@ -10,12 +10,12 @@ public partial class QCOM_GUIClass : Form {
 
   //UnitInfo flags
   private const uint QCOM_UNIT_FLAG_INSTALLED = 0x00000001;
-  private const uint QCOM_UNIT_FLAG_SPEED_40MLPS = 0x00000400;
+  private const uint QCOM_UNIT_FLAG_TRANSDUCER_PRESENT = 0x00000400;
 
   //GeneralInfo test flags
   private const uint QCOM_TEST_FLAG_START_STOP = 0x00000100;
   private const uint QCOM_TEST_FLAG_PRESENT = 0x00000200;
-  private const uint QCOM_TEST_FLAG_DETAIL_RESULTS = 0x00001000;
+  private const uint QCOM_TEST_FLAG_DETAIL_RESULTS = 0x00010000;
   private const uint QCOM_TEST_FLAG_WRAP_RESULTS = 0x00002000;
   private const uint QCOM_TEST_FLAG_STOP_ON_ERROR = 0x00400000;
   private const uint QCOM_TEST_FLAG_COMMENT_TIMESTAMP = 0x00800000;
@@ -23,9 +23,9 @@ public partial class QCOM_GUIClass : Form {
   //UnitInfo test flags
   private const uint QCOM_UNIT_TEST_FLAG_START_STOP = 0x00000002;
   private const uint QCOM_UNIT_TEST_FLAG_PRESENT = 0x00000004;
-  private const uint QCOM_UNIT_FLAG_PRESENT = 0x00000100;
+  private const uint QCOM_UNIT_TEST_FLAG_DISPLAY_RESULTS = 0x00000100;
   private const uint QCOM_TEST_FLAG_UNIT_WRAP_RESULTS = 0x00000200;
-  private const uint QCOM_UNIT_TEST_FLAG_DETAIL_RESULTS = 0x00010000;
+  private const uint QCOM_UNIT_TEST_FLAG_DETAIL_RESULTS = 0x00001000;
   private const uint QCOM_TEST_FLAG_UNIT_STOP_ON_ERROR = 0x00040000;
 
   //Module test selections
@@ -270,7 +270,7 @@ void QCOM_TestUnitAllTransducerCheckMouseEntered(object sender, EventArgs evt) {
   if (unitNumberFromTag < QCOM_MAX_NUMBER_OF_UNITS) {
     unit = this.QCOM_UnitInfoArray[unitNumberFromTag];
     if (unit != null && (unit.flags & QCOM_UNIT_FLAG_INSTALLED) == QCOM_UNIT_FLAG_INSTALLED) {
-      if (unit != null && (unit.flags & QCOM_UNIT_FLAG_SPEED_40MLPS) != 0) { funcString = "transducer " + unit.transducerSerialNumber; }
+      if (unit != null && (unit.flags & QCOM_UNIT_FLAG_TRANSDUCER_PRESENT) != 0) { funcString = "transducer " + unit.transducerSerialNumber; }
     }
   }
 
@@ -322,15 +322,15 @@ void QCOM_TestUnitDetailedResultsChecked(object sender, EventArgs evt) {
   }
 
   if (unit != null && (unit.flags & QCOM_UNIT_FLAG_INSTALLED) == QCOM_UNIT_FLAG_INSTALLED) {
-    QCOM_ToggleUnitTestFlagThenSetGeneralFlag(unit, QCOM_UNIT_TEST_FLAG_DETAIL_RESULTS, QCOM_TEST_FLAG_DETAIL_RESULTS);
+    QCOM_ToggleUnitTestFlagThenSetGeneralFlag(unit, QCOM_TEST_FLAG_DETAIL_RESULTS, QCOM_UNIT_TEST_FLAG_DETAIL_RESULTS);
 
     string Str;
-    Str = ((unit != null) && ((unit.testFlags & QCOM_TEST_FLAG_DETAIL_RESULTS) != 0)) ? "checked" : "un-checked";
+    Str = ((unit != null) && ((unit.testFlags & QCOM_UNIT_TEST_FLAG_DETAIL_RESULTS) != 0)) ? "checked" : "un-checked";
     object[] eventArgs = { Str, unit.moduleSerialNumber };
     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Detail All Test Results {0} for module {1}", eventArgs);
 
-    if (unit != null && (unit.testFlags & QCOM_UNIT_FLAG_PRESENT) != 0) {
-      if ((unit.testFlags & QCOM_TEST_FLAG_DETAIL_RESULTS) != 0) {
+    if (unit != null && (unit.testFlags & QCOM_UNIT_TEST_FLAG_DISPLAY_RESULTS) != 0) {
+      if ((unit.testFlags & QCOM_UNIT_TEST_FLAG_DETAIL_RESULTS) != 0) {
         testingSummaryResultsBoxArray[unitNumberFromTag].Visible = false;
         testingDetailedResultsBoxArray[unitNumberFromTag].Visible = true;
       }
