@@ -532,30 +532,30 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
    // Add the buttons to the group box's collection of child (contained)
    //   controls.
 
-      System.Windows.Forms.Button[] quadButtonArray =
+      System.Windows.Forms.Button[] buttonArray =
          new System.Windows.Forms.Button[5];
-      quadButtonArray[0] = testingStartStopAllButton;
-      quadButtonArray[1] = testingSaveAllResultsButton;
-      quadButtonArray[2] = testingPauseResumeButton;
-      quadButtonArray[3] = testingResetAllTestsButton;
-      quadButtonArray[4] = testingClearAllResultsButton;
-      testingGeneralGroupBox.Controls.AddRange(quadButtonArray);
+      buttonArray[0] = testingStartStopAllButton;
+      buttonArray[1] = testingSaveAllResultsButton;
+      buttonArray[2] = testingPauseResumeButton;
+      buttonArray[3] = testingResetAllTestsButton;
+      buttonArray[4] = testingClearAllResultsButton;
+      testingGeneralGroupBox.Controls.AddRange(buttonArray);
 
    // Add the checkboxes to the group box's collection of child (contained)
    //   controls.
 
-      System.Windows.Forms.CheckBox[] quadCheckBoxArray =
+      System.Windows.Forms.CheckBox[] checkBoxArray =
          new System.Windows.Forms.CheckBox[9];
-      quadCheckBoxArray[0] = testingLoopCheck;
-      quadCheckBoxArray[1] = testingLoopForeverCheck;
-      quadCheckBoxArray[2] = testingStopOnErrorsCheck;
-      quadCheckBoxArray[3] = testingDetailAllCheck;
-      quadCheckBoxArray[4] = testingDisplayTransducerTestsCheck;
-      quadCheckBoxArray[5] = testingDisplayTestResultsCheck;
-      quadCheckBoxArray[6] = testingAppendCheck;
-      quadCheckBoxArray[7] = testingAutoSaveCheck;
-      quadCheckBoxArray[8] = testingWrapCheck;
-      testingGeneralGroupBox.Controls.AddRange(quadCheckBoxArray);
+      checkBoxArray[0] = testingLoopCheck;
+      checkBoxArray[1] = testingLoopForeverCheck;
+      checkBoxArray[2] = testingStopOnErrorsCheck;
+      checkBoxArray[3] = testingDetailAllCheck;
+      checkBoxArray[4] = testingDisplayTransducerTestsCheck;
+      checkBoxArray[5] = testingDisplayTestResultsCheck;
+      checkBoxArray[6] = testingAppendCheck;
+      checkBoxArray[7] = testingAutoSaveCheck;
+      checkBoxArray[8] = testingWrapCheck;
+      testingGeneralGroupBox.Controls.AddRange(checkBoxArray);
       
       QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled,
                        "    General Testing group box created");

@@ -12,14 +12,14 @@ public partial class QCOM_GUIClass : Form
 {
 	private string QCOM_LimitFilePathStringWidth(string filePath, uint maximumWidth)
 	{
-		uint num = 28u;
+		uint reservedWidth = 28u;
 		if (Environment.Is64BitOperatingSystem)
 		{
-			num = 38u;
+			reservedWidth = 38u;
 		}
-		if (!string.IsNullOrEmpty(filePath) && maximumWidth > num)
+		if (!string.IsNullOrEmpty(filePath) && maximumWidth > reservedWidth)
 		{
-			maximumWidth -= num;
+			maximumWidth -= reservedWidth;
 			if (QCOM_StringWidth(filePath) > maximumWidth)
 			{
 				filePath = filePath.PadLeft(filePath.Length + 3, '.');
@@ -68,7 +68,7 @@ public partial class QCOM_GUIClass : Form
 	private string QCOM_LimitStringWidth(string textString, uint maximumWidth, [MarshalAs(UnmanagedType.U1)] bool truncateString)
 	{
 		bool flag = true;
-		int num = 0;
+		int removeIndex = 0;
 		if (!string.IsNullOrEmpty(textString) && maximumWidth > 26)
 		{
 			maximumWidth -= 26u;
@@ -78,9 +78,9 @@ public partial class QCOM_GUIClass : Form
 				{
 					if (truncateString == flag)
 					{
-						num = textString.Length - 1;
+						removeIndex = textString.Length - 1;
 					}
-					textString = textString.Remove(num, 1);
+					textString = textString.Remove(removeIndex, 1);
 				}
 				while (QCOM_StringWidth(textString) > maximumWidth);
 			}
@@ -314,11 +314,11 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_LogAllInsertComment(UnitInfo unit)
 	{
-		string text = "QCOM_LogAllInsertComment";
+		string functionName = "QCOM_LogAllInsertComment";
 		if (unit != null && (unit.flags & 1u) == 1u)
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-				"{0} called", new object[1] { text });
+				"{0} called", new object[1] { functionName });
 			if (!string.IsNullOrEmpty(logAllInsertCommentBox.Text) && unit.dataLogLine != null)
 			{
 				unit.dataLogLine.Clear();
@@ -331,72 +331,72 @@ public partial class QCOM_GUIClass : Form
 			}
 			QCOM_LogUnitUpdateDataLog(unit, updateFlags);
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-				"{0} concluded by adding\n'{1}'", new object[2] { text, logAllInsertCommentBox.Text });
+				"{0} concluded by adding\n'{1}'", new object[2] { functionName, logAllInsertCommentBox.Text });
 		}
 		else
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-				"!!! " + "{0} called with an invalid unit pointer", new object[1] { text });
+				"!!! " + "{0} called with an invalid unit pointer", new object[1] { functionName });
 		}
 	}
 
 	private void QCOM_LogAllInsertCommentButtonClicked(object sender, EventArgs evt)
 	{
-		string text = "QCOM_GUIClass::QCOM_LogAllInsertCommentButtonClicked";
-		if (text.Contains("::"))
+		string functionName = "QCOM_GUIClass::QCOM_LogAllInsertCommentButtonClicked";
+		if (functionName.Contains("::"))
 		{
-			text = text.Substring(text.IndexOf("::") + 2);
+			functionName = functionName.Substring(functionName.IndexOf("::") + 2);
 		}
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Insert Comment button clicked", new object[0]);
-		uint num = 0u;
-		if (num < Module1.QCOM_CurrentNumberOfUnits)
+		uint unitNumber = 0u;
+		if (unitNumber < Module1.QCOM_CurrentNumberOfUnits)
 		{
 			do
 			{
-				if (num <= 20 && QCOM_UnitInfoArray[num] != null && (QCOM_UnitInfoArray[num].flags & 1u) == 1u)
+				if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 				{
-					QCOM_LogAllInsertComment(QCOM_UnitInfoArray[num]);
+					QCOM_LogAllInsertComment(QCOM_UnitInfoArray[unitNumber]);
 				}
 				else
 				{
 					QCOM_RecordAndModalErrorEvent("{0}\nUnit number {1:D} should be valid,\nbut is not (number of units = {2:D})",
-						new object[3] { text, num, Module1.QCOM_CurrentNumberOfUnits });
+						new object[3] { functionName, unitNumber, Module1.QCOM_CurrentNumberOfUnits });
 				}
-				num++;
+				unitNumber++;
 			}
-			while (num < Module1.QCOM_CurrentNumberOfUnits);
+			while (unitNumber < Module1.QCOM_CurrentNumberOfUnits);
 		}
 	}
 
 	private void QCOM_LogAllPrependEntryNumbersChecked(object sender, EventArgs evt)
 	{
-		string text = "QCOM_GUIClass::QCOM_LogAllPrependEntryNumbersChecked";
-		if (text.Contains("::"))
+		string functionName = "QCOM_GUIClass::QCOM_LogAllPrependEntryNumbersChecked";
+		if (functionName.Contains("::"))
 		{
-			text = text.Substring(text.IndexOf("::") + 2);
+			functionName = functionName.Substring(functionName.IndexOf("::") + 2);
 		}
 		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(4096u, 4096u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Prepend Entry Numbers {0}",
 			new object[1] { (QCOM_GeneralInfo.logFlags & 0x1000) != 0 ? "checked" : "un-checked" });
-		uint num = 0u;
-		if (num < Module1.QCOM_CurrentNumberOfUnits)
+		uint unitNumber = 0u;
+		if (unitNumber < Module1.QCOM_CurrentNumberOfUnits)
 		{
 			do
 			{
-				if (num <= 20 && QCOM_UnitInfoArray[num] != null && (QCOM_UnitInfoArray[num].flags & 1u) == 1u)
+				if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 				{
-					QCOM_LogUnitUpdateCaptions(QCOM_UnitInfoArray[num]);
+					QCOM_LogUnitUpdateCaptions(QCOM_UnitInfoArray[unitNumber]);
 				}
 				else
 				{
 					QCOM_RecordAndModalErrorEvent("{0}\nUnit number {1:D} should be valid,\nbut is not (number of units = {2:D})",
-						new object[3] { text, num, Module1.QCOM_CurrentNumberOfUnits });
+						new object[3] { functionName, unitNumber, Module1.QCOM_CurrentNumberOfUnits });
 				}
-				num++;
+				unitNumber++;
 			}
-			while (num < Module1.QCOM_CurrentNumberOfUnits);
+			while (unitNumber < Module1.QCOM_CurrentNumberOfUnits);
 		}
 	}
 

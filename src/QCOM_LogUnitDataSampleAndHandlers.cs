@@ -266,11 +266,11 @@ using System.Windows.Forms;
                     unit.dataLogLine.Clear();
                     unit.dataLogLine.Insert(0, logUnitInsertCommentBoxArray[unit.unitNumber].Text);
                 }
-                uint resFlags = 0x80000009;
+                uint updateFlags = 0x80000009;
                 if ((unit.dataLogFlags & 0x00080000) != 0) {
-                    resFlags = 0x80000029;
+                    updateFlags = 0x80000029;
                 }
-                QCOM_LogUnitUpdateDataLog(unit, resFlags);
+                QCOM_LogUnitUpdateDataLog(unit, updateFlags);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
                     || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled
                     || Module1.QCOM_EventLogTestEnabled,

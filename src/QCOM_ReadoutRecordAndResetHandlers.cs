@@ -300,17 +300,17 @@ using System.Windows.Forms;
 		{
 			string QCOM_CurrentSourceFunction = "QCOM_ResetSystem";
 			QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled), "{0} called", QCOM_CurrentSourceFunction);
-			UInt32 resetj;
+			UInt32 resetStatus;
 			for ( UInt32 i = 0; i < 20u; i++ )
 			{
 				if ( QCOM_UnitInfoArray[(int)i] != null )
 				{
-					UnitInfo lockedUnitInfo = QCOM_UnitInfoArray[(int)i];
-					if ( (lockedUnitInfo.flags & 1u) == 1u )
+					UnitInfo unit = QCOM_UnitInfoArray[(int)i];
+					if ( (unit.flags & 1u) == 1u )
 					{
-						resetj = Module1.QD_ResetUnit(lockedUnitInfo.unitHandle);
-						resetj |= Module1.QD_SetFirmwareMode(lockedUnitInfo.unitHandle, 0);
-						if ( resetj == (UInt32)0 )
+						resetStatus = Module1.QD_ResetUnit(unit.unitHandle);
+						resetStatus |= Module1.QD_SetFirmwareMode(unit.unitHandle, 0);
+						if ( resetStatus == (UInt32)0 )
 							QCOM_RecordAndModalEventByFlags(Module1.QCOM_EventLogVerboseEnabled, Module1.QCOM_DetailedMessagesEnabled, QCOM_CurrentSourceFunction,  "QCOM unit {0:D} was reset successfully", new object[]{i});
 						else
 							QCOM_RecordAndModalErrorEvent("QCOM unit {0:D} failed to reset", new object[]{i});

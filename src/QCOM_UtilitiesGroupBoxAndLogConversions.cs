@@ -166,9 +166,9 @@ public partial class QCOM_GUIClass : Form
             string[] lines                = preFormattedData.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             for (int lineNumber = 0;  lineNumber < lines.Length;  ++lineNumber)
             {
-                string lifLineData        = lines[lineNumber];
-                lifLineData               = System.Text.RegularExpressions.Regex.Replace(lifLineData.Replace(",", " "), @"^(\d\d)-([A-Za-z]{3})-", "$1 $2 ").Trim();
-                lines[lineNumber]         = string.Format("{0:D6}  {1}", (lineNumber + 1), lifLineData);
+                string lineData        = lines[lineNumber];
+                lineData               = System.Text.RegularExpressions.Regex.Replace(lineData.Replace(",", " "), @"^(\d\d)-([A-Za-z]{3})-", "$1 $2 ").Trim();
+                lines[lineNumber]         = string.Format("{0:D6}  {1}", (lineNumber + 1), lineData);
             }
             preFormattedData              = string.Join("\r\n", lines);
 
@@ -199,13 +199,13 @@ public partial class QCOM_GUIClass : Form
             for (int lineNumber = 0;  lineNumber < linesInData.Length;  ++lineNumber)
             {
                 bool dayInFirstPosition   = false;
-                string lifLineData        = linesInData[lineNumber];
-                if (!lifLineData.StartsWith("#") && !lifLineData.Contains("Logging") && !lifLineData.Contains("    "))
+                string lineData        = linesInData[lineNumber];
+                if (!lineData.StartsWith("#") && !lineData.Contains("Logging") && !lineData.Contains("    "))
                 {
-                    lifLineData           = lifLineData.Replace("  ", " ").Substring(System.Text.RegularExpressions.Regex.IsMatch(lifLineData, @"^\d+  ") ? lifLineData.IndexOf(' ') : 0).Trim();
+                    lineData           = lineData.Replace("  ", " ").Substring(System.Text.RegularExpressions.Regex.IsMatch(lineData, @"^\d+  ") ? lineData.IndexOf(' ') : 0).Trim();
                     foreach (string monthString in QCOM_MonthStringArray)
                     {
-                        if ((lifLineData.Length > 5) && (string.Compare(lifLineData.Substring(3, 3), monthString, true) == 0))
+                        if ((lineData.Length > 5) && (string.Compare(lineData.Substring(3, 3), monthString, true) == 0))
                         {
                             dayInFirstPosition    = true;
                             break;
@@ -213,21 +213,21 @@ public partial class QCOM_GUIClass : Form
                     }
                     if (dayInFirstPosition)
                     {
-                        lifLineData       = lifLineData.Substring(0, 2) + "-" + lifLineData.Substring(3, 3) + "-" + lifLineData.Substring(7, 4) + ",~" + lifLineData.Substring(12);
+                        lineData       = lineData.Substring(0, 2) + "-" + lineData.Substring(3, 3) + "-" + lineData.Substring(7, 4) + ",~" + lineData.Substring(12);
                     }
                     else
                     {
-                        char firstCharacter = (lifLineData.Length > 2) ? lifLineData[2] : ' ';
-                        lifLineData       = string.Format("{0:D2}-{1}-{2:D4},~{3}", now.Day, QCOM_MonthStringArray[now.Month], now.Year, lifLineData);
+                        char firstCharacter = (lineData.Length > 2) ? lineData[2] : ' ';
+                        lineData       = string.Format("{0:D2}-{1}-{2:D4},~{3}", now.Day, QCOM_MonthStringArray[now.Month], now.Year, lineData);
                     }
-                    lifLineData           = lifLineData.Replace(' ', ',');
-                    lifLineData           = lifLineData.Replace('~', ' ');
+                    lineData           = lineData.Replace(' ', ',');
+                    lineData           = lineData.Replace('~', ' ');
                 }
                 else
                 {
-                    lifLineData           = lifLineData.Remove(0);
+                    lineData           = lineData.Remove(0);
                 }
-                linesInData[lineNumber]    = lifLineData;
+                linesInData[lineNumber]    = lineData;
             }
             preFormattedData              = string.Join("\r\n", linesInData);
 
