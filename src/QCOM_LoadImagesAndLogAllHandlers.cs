@@ -245,10 +245,10 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_LogAllBothFileFormatsChecked(object sender, EventArgs evt)
 	{
-		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(256u, 256u);
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(QCOM_DATA_LOG_SAVE_BOTH_FORMATS, QCOM_DATA_LOG_SAVE_BOTH_FORMATS);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Selection for Both CSV and Text file formats {0}",
-			new object[1] { (QCOM_GeneralInfo.logFlags & 0x100) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_SAVE_BOTH_FORMATS) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllDisplayButtonClicked(object sender, EventArgs evt)
@@ -298,18 +298,18 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_LogAllCommentTimeStampChecked(object sender, EventArgs evt)
 	{
-		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(524288u, 0u);
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP, 0u);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Comment Time Stamp {0}",
-			new object[1] { (QCOM_GeneralInfo.logFlags & 0x80000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllDisplayAllSummariesChecked(object sender, EventArgs evt)
 	{
-		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(32768u, 32768u);
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(QCOM_DATA_LOG_DISPLAY_SUMMARY, QCOM_DATA_LOG_DISPLAY_SUMMARY);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Display Summaries {0}",
-			new object[1] { (QCOM_GeneralInfo.logFlags & 0x8000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_DISPLAY_SUMMARY) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllInsertComment(UnitInfo unit)
@@ -325,7 +325,7 @@ public partial class QCOM_GUIClass : Form
 				unit.dataLogLine.Insert(0, logAllInsertCommentBox.Text);
 			}
 			uint updateFlags = 2147483657u;
-			if ((QCOM_GeneralInfo.logFlags & 0x80000) != 0)
+			if ((QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP) != 0)
 			{
 				updateFlags = 2147483689u;
 			}
@@ -376,10 +376,10 @@ public partial class QCOM_GUIClass : Form
 		{
 			functionName = functionName.Substring(functionName.IndexOf("::") + 2);
 		}
-		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(4096u, 4096u);
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(QCOM_DATA_LOG_PREPEND_NUMBERS, QCOM_DATA_LOG_PREPEND_NUMBERS);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Prepend Entry Numbers {0}",
-			new object[1] { (QCOM_GeneralInfo.logFlags & 0x1000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_PREPEND_NUMBERS) != 0 ? "checked" : "un-checked" });
 		uint unitNumber = 0u;
 		if (unitNumber < Module1.QCOM_CurrentNumberOfUnits)
 		{
@@ -402,10 +402,10 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_LogAllSaveLoggedDataImmediatelyChecked(object sender, EventArgs evt)
 	{
-		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(1048576u, 1048576u);
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(QCOM_DATA_LOG_SAVE_IMMEDIATELY, QCOM_DATA_LOG_SAVE_IMMEDIATELY);
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 			"Log All Selection for Save Logged Data Immediately {0}",
-			new object[1] { (QCOM_GeneralInfo.logFlags & 0x100000) != 0 ? "checked" : "un-checked" });
+			new object[1] { (QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_SAVE_IMMEDIATELY) != 0 ? "checked" : "un-checked" });
 	}
 
 	private void QCOM_LogAllSnapshotDataButtonClicked(object sender, EventArgs evt)

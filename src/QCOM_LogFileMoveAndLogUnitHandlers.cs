@@ -39,10 +39,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 	/* QCOM_LogAllWrapDisplayChecked() is the Event Handler for logAllWrapDisplayCheckBox.CheckedChanged */
 	private void QCOM_LogAllWrapDisplayChecked(object sender, EventArgs evt)
 	{
-		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(0x00004000u, 0x00004000u);
+		QCOM_ToggleGeneralLogFlagThenSetUnitFlags(QCOM_DATA_LOG_DISPLAY_WRAP, QCOM_DATA_LOG_DISPLAY_WRAP);
 
 		String checkedOrUnCheckedString;
-		if((QCOM_GeneralInfo.logFlags & 0x00004000u) != 0)
+		if((QCOM_GeneralInfo.logFlags & QCOM_DATA_LOG_DISPLAY_WRAP) != 0)
                checkedOrUnCheckedString = "checked";
         else
                checkedOrUnCheckedString = "un-checked";
@@ -220,10 +220,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 	
-			QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0x00000100u, 0x00000100u);
+			QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, QCOM_DATA_LOG_SAVE_BOTH_FORMATS, QCOM_DATA_LOG_SAVE_BOTH_FORMATS);
 		
             String selectedOrDeSelected;
-			if((unitInfo.dataLogFlags & 0x00000100u) != 0)
+			if((unitInfo.dataLogFlags & QCOM_DATA_LOG_SAVE_BOTH_FORMATS) != 0)
 	               selectedOrDeSelected = "selected";
             else
 	               selectedOrDeSelected = "de-selected";
@@ -343,10 +343,10 @@ private void QCOM_LogUnitCommentTimeStampChecked(object sender, EventArgs evt)
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", funcName, unitNumber);
 		UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-		QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0, 0x00080000u);
+		QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0, QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP);
 
         String checkedOrUnCheckedString;
-		if((unitInfo.dataLogFlags & 0x00080000u) != 0)
+		if((unitInfo.dataLogFlags & QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP) != 0)
                checkedOrUnCheckedString = "checked";
         else
                checkedOrUnCheckedString = "un-checked";

@@ -27,7 +27,7 @@ using System.Windows.Forms;
                     unit.dataLogLine.Clear();
                     unit.dataLogDisplay.Clear();
 
-                    if ((dataLogFlags & 0x00001000) != 0) {
+                    if ((dataLogFlags & QCOM_DATA_LOG_PREPEND_NUMBERS) != 0) {
                         if (loggingStats != null && loggingStats.numberOfSamples != 0) {
                             string samples = String.Format("{0:D6}", loggingStats.numberOfSamples);
                             unit.dataLogLine.Append(samples);
@@ -41,7 +41,7 @@ using System.Windows.Forms;
                             QCOM_LogUnitUpdateCaptions(unit);
                         }
                     }
-                    if ((dataLogPoints & 0x00000100) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_DATE) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append("  ");
                             unit.dataLogDisplay.Append(' ');
@@ -52,7 +52,7 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(date).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000200) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_TIME) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append("  ");
                             unit.dataLogDisplay.Append(' ');
@@ -61,7 +61,7 @@ using System.Windows.Forms;
                             now.Hour, now.Minute, now.Second);
                         unit.dataLogLine.Append(time);
                         unit.dataLogDisplay.Append(time);
-                        if ((dataLogFlags & 0x00040000) != 0) {
+                        if ((dataLogFlags & QCOM_DATA_LOG_MILLISECONDS) != 0) {
                             milliseconds = String.Format("{0:D3}", now.Millisecond);
                             unit.dataLogLine.Append(".").Append(milliseconds);
                             unit.dataLogDisplay.Append(".").Append(milliseconds);
@@ -69,7 +69,7 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000002) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_PRESSURE_DEFAULT) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
@@ -77,7 +77,7 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(pressureWithDefaultUnit).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000004) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_PRESSURE_ALTERNATE) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
@@ -87,7 +87,7 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(pressureWithAlternateUnit).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000020) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_TEMPERATURE_DEFAULT) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
@@ -95,7 +95,7 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(temperatureWithDefaultUnit).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000040) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_TEMPERATURE_ALTERNATE) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
@@ -105,12 +105,12 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(temperatureWithAlternateUnit).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000001) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_PRESSURE_COUNT) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
                         string rawPressureCount;
-                        if ((unit.dataLogFlags & 0x00010000) != 0) {
+                        if ((unit.dataLogFlags & QCOM_DATA_LOG_COUNTS_IN_HEX) != 0) {
                             rawPressureCount = String.Format("0x{0:X8}", unit.pressureCount);
                         } else {
                             rawPressureCount = String.Format("{0:D}", unit.pressureCount);
@@ -119,12 +119,12 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(rawPressureCount).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000010) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_TEMPERATURE_COUNT) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
                         string rawTemperatureCount;
-                        if ((unit.dataLogFlags & 0x00010000) != 0) {
+                        if ((unit.dataLogFlags & QCOM_DATA_LOG_COUNTS_IN_HEX) != 0) {
                             rawTemperatureCount = String.Format("0x{0:X8}", unit.temperatureCount);
                         } else {
                             rawTemperatureCount = String.Format("{0:D}", unit.temperatureCount);
@@ -133,27 +133,27 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(rawTemperatureCount).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000008) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_PRESSURE_TO_FREQUENCY) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
                         string rawPressureVoltage = String.Format("{0:F3}",
-                            unit.pressureCount * 0.0016763806343078613);
+                            unit.pressureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC);
                         unit.dataLogLine.Append(rawPressureVoltage);
                         unit.dataLogDisplay.Append(rawPressureVoltage).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00000080) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_TEMPERATURE_TO_FREQUENCY) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
                         string rawTemperatureVoltage = String.Format("{0:F3}",
-                            unit.temperatureCount * 0.0016763806343078613);
+                            unit.temperatureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC);
                         unit.dataLogLine.Append(rawTemperatureVoltage);
                         unit.dataLogDisplay.Append(rawTemperatureVoltage).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00001000) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_VOLTAGE) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
@@ -162,7 +162,7 @@ using System.Windows.Forms;
                         unit.dataLogDisplay.Append(transducerVoltage).Append(' ', 4);
                         displayNeedsComma = true;
                     }
-                    if ((dataLogPoints & 0x00002000) != 0) {
+                    if ((dataLogPoints & QCOM_LOG_AMPERAGE) != 0) {
                         if (displayNeedsComma) {
                             unit.dataLogLine.Append(" ");
                         }
@@ -234,12 +234,12 @@ using System.Windows.Forms;
                     "{0}({1:D}) called", funcNameString, unitNumber);
                 UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 
-                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0x00008000, 0x00008000);
+                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, QCOM_DATA_LOG_DISPLAY_SUMMARY, QCOM_DATA_LOG_DISPLAY_SUMMARY);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
                     || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled
                     || Module1.QCOM_EventLogTestEnabled,
                     "    Display Summary {0} for module {1}",
-                    ((unit.dataLogFlags & 0x00008000) != 0) ? "checked" : "un-checked", unit.moduleSerialNumber);
+                    ((unit.dataLogFlags & QCOM_DATA_LOG_DISPLAY_SUMMARY) != 0) ? "checked" : "un-checked", unit.moduleSerialNumber);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
                     || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled
                     || Module1.QCOM_EventLogTestEnabled,
@@ -267,7 +267,7 @@ using System.Windows.Forms;
                     unit.dataLogLine.Insert(0, logUnitInsertCommentBoxArray[unit.unitNumber].Text);
                 }
                 uint updateFlags = 0x80000009;
-                if ((unit.dataLogFlags & 0x00080000) != 0) {
+                if ((unit.dataLogFlags & QCOM_DATA_LOG_INSERT_COMMENT_TIMESTAMP) != 0) {
                     updateFlags = 0x80000029;
                 }
                 QCOM_LogUnitUpdateDataLog(unit, updateFlags);
@@ -324,12 +324,12 @@ using System.Windows.Forms;
                     "{0}({1:D}) called", funcNameString, unitNumber);
 
                 UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0x00001000, 0x00001000);
+                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, QCOM_DATA_LOG_PREPEND_NUMBERS, QCOM_DATA_LOG_PREPEND_NUMBERS);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
                     || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled
                     || Module1.QCOM_EventLogTestEnabled,
                     "    Prepend Entry Numbers {0} for module {1}",
-                    ((unit.dataLogFlags & 0x00001000) != 0) ? "checked" : "un-checked",
+                    ((unit.dataLogFlags & QCOM_DATA_LOG_PREPEND_NUMBERS) != 0) ? "checked" : "un-checked",
                     unit.moduleSerialNumber);
                 QCOM_LogUnitUpdateCaptions(unit);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
@@ -405,12 +405,12 @@ using System.Windows.Forms;
                     "{0}({1:D}) called", funcNameString, unitNumber);
 
                 UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0x00100000, 0x00100000);
+                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, QCOM_DATA_LOG_SAVE_IMMEDIATELY, QCOM_DATA_LOG_SAVE_IMMEDIATELY);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
                     || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled
                     || Module1.QCOM_EventLogTestEnabled,
                     "    Save Logged Data Immediately {0} for module {1}",
-                    ((unit.dataLogFlags & 0x00100000) != 0) ? "checked" : "un-checked",
+                    ((unit.dataLogFlags & QCOM_DATA_LOG_SAVE_IMMEDIATELY) != 0) ? "checked" : "un-checked",
                     unit.moduleSerialNumber);
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled
                     || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled

@@ -305,7 +305,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	private void QCOM_TestUnitSaveResultsButtonClicked(object sender, EventArgs evt)
 	{
 		uint unitNumber = (uint) ((sender as Button).Tag);
-		UnitInfo unit = (unitNumber <= 20) ? QCOM_UnitInfoArray[unitNumber] : null;
+		UnitInfo unit = (unitNumber <= QCOM_MAX_UNIT_NUM) ? QCOM_UnitInfoArray[unitNumber] : null;
 
 		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
 		{
@@ -352,7 +352,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	//	selects or de-selects at once the given tests of a unit
 	private void QCOM_TestUnitSelectTests(uint unitNumber, uint testFlags, bool selected, string checkName)
 	{
-		UnitInfo unit = (unitNumber <= 20) ? QCOM_UnitInfoArray[unitNumber] : null;
+		UnitInfo unit = (unitNumber <= QCOM_MAX_UNIT_NUM) ? QCOM_UnitInfoArray[unitNumber] : null;
 
 		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
 		{

@@ -524,10 +524,10 @@ public partial class QCOM_GUIClass : Form
 
             UnitInfo unit                   = QCOM_UnitInfoArray[unitNumber];
 
-            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0, 0x2000);
+            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0, QCOM_DATA_LOG_DISPLAY_CAPTIONS);
 
             object[] args2                   = new object[2];
-            args2[0]                         = ((unit.dataLogFlags & 0x2000u) != 0) ? "checked" : "un-checked";
+            args2[0]                         = ((unit.dataLogFlags & QCOM_DATA_LOG_DISPLAY_CAPTIONS) != 0) ? "checked" : "un-checked";
             args2[1]                         = unit.moduleSerialNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Display Caption in Log {0} for module {1}", args2);
 
