@@ -67,7 +67,6 @@ public partial class QCOM_GUIClass : Form
 
 	private string QCOM_LimitStringWidth(string textString, uint maximumWidth, [MarshalAs(UnmanagedType.U1)] bool truncateString)
 	{
-		bool flag = true;
 		int removeIndex = 0;
 		if (!string.IsNullOrEmpty(textString) && maximumWidth > 26)
 		{
@@ -76,7 +75,7 @@ public partial class QCOM_GUIClass : Form
 			{
 				do
 				{
-					if (truncateString == flag)
+					if (truncateString)
 					{
 						removeIndex = textString.Length - 1;
 					}
