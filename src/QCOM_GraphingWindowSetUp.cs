@@ -1,6 +1,6 @@
 /**************************************************************
  * 
- * QCOM_GUI.cs
+ * QCOM_GraphingWindowSetUp.cs
  *
  * This file contains code for loading components of the Windows GUI.
  *
