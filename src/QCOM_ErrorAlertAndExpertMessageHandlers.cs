@@ -10,32 +10,32 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_DLMillisecondsChecked(System.Object sender, System.EventArgs evt)
     {
         uint index;
-        UnitInfo ptr;
+        UnitInfo unit;
 
         index = (uint)((Control)sender).Tag;
 
         string functionName = "QCOM_DLMillisecondsChecked";
-        string routine;
+        string checkState;
         if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
         {
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, index);
-            ptr = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(ptr, 0u, 262144u);
+            unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
+            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, 262144u);
             object obj;
-            if ((((UnitInfo)ptr).dataLogFlags & 262144u) != 0)
+            if ((((UnitInfo)unit).dataLogFlags & 262144u) != 0)
             {
-                routine = "checked";
+                checkState = "checked";
             }
             else
             {
-                routine = "un-checked";
+                checkState = "un-checked";
             }
 
-            obj = ((UnitInfo)ptr).moduleSerialNumber;
+            obj = ((UnitInfo)unit).moduleSerialNumber;
 
-            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Milliseconds {0} for module {1}", routine, obj);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Milliseconds {0} for module {1}", checkState, obj);
 
-            QCOM_LogUnitUpdateCaptions(ptr);
+            QCOM_LogUnitUpdateCaptions(unit);
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
         }
         else
@@ -99,7 +99,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         bool installed = false;
 
         StreamReader sr;
-        string routine;
+        string secondLine;
         int infnum;
         string inffile;
 
@@ -114,8 +114,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 if (sr != null)
                 {
                     sr.ReadLine();
-                    routine = sr.ReadLine();
-                    if (routine != null && routine.Length >= 10 && string.Compare(routine.Substring(2, 8), "QCOM.inf", true) == 0)
+                    secondLine = sr.ReadLine();
+                    if (secondLine != null && secondLine.Length >= 10 && string.Compare(secondLine.Substring(2, 8), "QCOM.inf", true) == 0)
                     {
                         installed = true;
                     }
@@ -233,7 +233,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_EmbedCaptionInFileChecked(object sender, System.EventArgs evt)
     {
         uint index;
-        UnitInfo ptr;
+        UnitInfo unit;
 
         index = (uint)((Control)sender).Tag;
 
@@ -241,20 +241,20 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
         {
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, index);
-            ptr = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(ptr, 0u, 512u);
-            var routine = "";
-            if ((((UnitInfo)ptr).dataLogFlags & 512u) != 0u)
+            unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
+            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, 512u);
+            var checkState = "";
+            if ((((UnitInfo)unit).dataLogFlags & 512u) != 0u)
             {
-                routine = "checked";
+                checkState = "checked";
             }
             else
             {
-                routine = "un-checked";
+                checkState = "un-checked";
             }
 
-            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Embed Caption in File {0} for module {1}", routine, ((UnitInfo)ptr).moduleSerialNumber);
-            QCOM_LogUnitUpdateCaptions(ptr);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Embed Caption in File {0} for module {1}", checkState, ((UnitInfo)unit).moduleSerialNumber);
+            QCOM_LogUnitUpdateCaptions(unit);
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
         }
         else
@@ -265,11 +265,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
     private void QCOM_ErrorAlert(string titleString, UnitInfo unit, uint status, uint messageFlags, string formatString, params object[] parameters)
     {
-        string errStr;
+        string errorString;
         unsafe
         {
             string exceptionMessage = null;
-            string formattedString2;
+            string formattedString;
             sbyte* errBuf;
             uint moduleFlag;
             string functionName = "QCOM_ErrorAlert";
@@ -278,7 +278,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
             if (formatString != null && formatString.Length != 0)
             {
-                formattedString2 = string.Format(formatString, parameters);
+                formattedString = string.Format(formatString, parameters);
 
                 if ((messageFlags & 1u) != 0u)
                 {
@@ -295,15 +295,15 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
                                 if (moduleFlag != 0u & (messageFlags & 4u) != 0u)
                                 {
-                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3} transducer {4}", formattedString2, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber);
+                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3} transducer {4}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber);
                                 }
                                 else if (moduleFlag != 0u)
                                 {
-                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3}", formattedString2, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).moduleSerialNumber);
+                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).moduleSerialNumber);
                                 }
                                 else
                                 {
-                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on transducer {3}", formattedString2, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).transducerSerialNumber);
+                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on transducer {3}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).transducerSerialNumber);
                                 }
                             }
                             else
@@ -313,7 +313,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                         }
                         else
                         {
-                            exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}", formattedString2, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)));
+                            exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)));
                         }
 
                         Module1.free(errBuf);
@@ -329,15 +329,15 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
                             if (moduleFlag != 0u & (messageFlags & 4u) != 0u)
                             {
-                                exceptionMessage = string.Format("{0}\n    on module {1} transducer {2}", formattedString2, ((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber);
+                                exceptionMessage = string.Format("{0}\n    on module {1} transducer {2}", formattedString, ((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber);
                             }
                             else if (moduleFlag != 0u)
                             {
-                                exceptionMessage = string.Format("{0}\n    on module {1}", formattedString2, ((UnitInfo)unit).moduleSerialNumber);
+                                exceptionMessage = string.Format("{0}\n    on module {1}", formattedString, ((UnitInfo)unit).moduleSerialNumber);
                             }
                             else
                             {
-                                exceptionMessage = string.Format("{0}\n    on transducer {1}", formattedString2, ((UnitInfo)unit).transducerSerialNumber);
+                                exceptionMessage = string.Format("{0}\n    on transducer {1}", formattedString, ((UnitInfo)unit).transducerSerialNumber);
                             }
                         }
                         else
@@ -347,17 +347,17 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                     }
                     else
                     {
-                        exceptionMessage = formattedString2;
+                        exceptionMessage = formattedString;
                     }
                 }
 
                 if (Module1.QCOM_StackTracesEnabled)
                 {
-                    errStr = exceptionMessage + "\n\n" + System.Environment.StackTrace.Replace(System.Environment.NewLine, "\n");
+                    errorString = exceptionMessage + "\n\n" + System.Environment.StackTrace.Replace(System.Environment.NewLine, "\n");
                 }
                 else
                 {
-                    errStr = exceptionMessage;
+                    errorString = exceptionMessage;
                 }
 
                 if (Module1.QCOM_ErrorMessagesEnabled || (messageFlags & 16u) != 0u)
@@ -375,17 +375,17 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                     }
                     if (titleString != null && titleString.Length != 0)
                     {
-                        QCOM_PromptYesNoModal(titleString, null, null, errStr);
+                        QCOM_PromptYesNoModal(titleString, null, null, errorString);
                     }
                     else
                     {
-                        QCOM_PromptYesNoModal("Error", null, null, errStr);
+                        QCOM_PromptYesNoModal("Error", null, null, errorString);
                     }
                 }
 
-                formattedString2 = string.Format("{0} :\n{1}", titleString, errStr);
-                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + formattedString2);
-                QCOM_UpdateErrorLog(formattedString2);
+                formattedString = string.Format("{0} :\n{1}", titleString, errorString);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + formattedString);
+                QCOM_UpdateErrorLog(formattedString);
                 if ((Module1.QCOM_SendTextErrorMessagesEnabled))
                 {
                     QCOM_SendTextMessage("QCOM Error Alert", exceptionMessage);
@@ -454,27 +454,27 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         index = (uint)((Control)sender).Tag;
 
         unit = null;
-        string routine = "QCOM_ExpertDisplayCoefficientDataButtonMouseEntered";
+        string functionName = "QCOM_ExpertDisplayCoefficientDataButtonMouseEntered";
 
         if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (((UnitInfo)QCOM_UnitInfoArray[System.Convert.ToInt32(index)]).flags & 1u) == 1u)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
 
-            string formattedString2;
+            string deviceName;
             if (unit != null && (((UnitInfo)unit).flags & 1024u) != 0u)
             {
-                formattedString2 = "transducer " + ((UnitInfo)unit).transducerSerialNumber;
+                deviceName = "transducer " + ((UnitInfo)unit).transducerSerialNumber;
             }
             else
             {
-                formattedString2 = "module " + ((UnitInfo)unit).moduleSerialNumber;
+                deviceName = "module " + ((UnitInfo)unit).moduleSerialNumber;
             }
 
-            QCOM_DisplayStatusLine("Displays the currently loaded coefficient data for {0} in a human-readable format", formattedString2);
+            QCOM_DisplayStatusLine("Displays the currently loaded coefficient data for {0} in a human-readable format", deviceName);
         }
         else
         {
-            QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", routine, index);
+            QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", functionName, index);
         }
     }
 
@@ -511,7 +511,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
         index = (uint)((Control)sender).Tag;
 
-        string routine = "QCOM_ExpertEraseCoefficientDataButtonClicked";
+        string functionName = "QCOM_ExpertEraseCoefficientDataButtonClicked";
 
         if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (((UnitInfo)QCOM_UnitInfoArray[System.Convert.ToInt32(index)]).flags & 1u) == 1u)
         {
@@ -521,7 +521,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         }
         else
         {
-            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", routine, index);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "!!! " + "{0} called with invalid unit number {1:D}", functionName, index);
         }
     }
 

@@ -444,8 +444,8 @@ public partial class QCOM_GUIClass : Form
 						// The controls are visible, but will have no data
 						testingSummaryResultsBoxArray[index].Visible = true;
 						testingDetailedResultsBoxArray[index].Visible = true;
-						UnitInfo outputDevice = QCOM_UnitInfoArray[index];
-						if ((null != outputDevice) && (0 != (((UnitInfo) outputDevice).testFlags & (uint) QCOM_TestSelectionBits.PF_TEST_GROUP_TRANSDUCER_READOUT)))
+						UnitInfo unit = QCOM_UnitInfoArray[index];
+						if ((null != unit) && (0 != (((UnitInfo) unit).testFlags & (uint) QCOM_TestSelectionBits.PF_TEST_GROUP_TRANSDUCER_READOUT)))
 						{
 							testingSummaryResultsBoxArray[index].Visible = false;
 						}

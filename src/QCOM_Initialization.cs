@@ -19,7 +19,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		String FUNCTION_NAME =
 			"QCOM_InitializeQCOM" ;
 
-		UInt32 Ret ;
+		UInt32 status ;
 
 		#region Implementation
 
@@ -38,7 +38,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			"Loc 2 : Before QCOM_InitializeSoftwareBase",
 			new Object[]{}) ;
 
-		Ret =
+		status =
 			QCOM_InitializeSoftwareBase();
 
 		QCOM_DisplayModalMessage (
@@ -46,9 +46,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			1,
 			FUNCTION_NAME,
 			"Loc 3 : QCOM_InitializeSoftwareBase returned status 0x{0:X8}",
-			new Object[]{Ret}) ;
+			new Object[]{status}) ;
 
-		if ( Ret==0)
+		if ( status==0)
 		{
 			Module1.QD_SetTimeouts( 500,500);
 
@@ -95,12 +95,12 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			1,
 			FUNCTION_NAME,
 			"Loc 8 : End of {0}, and status = 0x{1:X8}",
-			new Object[]{FUNCTION_NAME, Ret}) ;
+			new Object[]{FUNCTION_NAME, status}) ;
 
 
 		#endregion Implementation
 
-		return Ret ;
+		return status ;
 	}
 
 	private UInt32 
@@ -108,7 +108,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 	{
 		String FUNCTION_NAME = 
 			"QCOM_InitializeSoftwareBase";
-		UInt32 Ret ;
+		UInt32 status ;
 		
 		#region Implementation
 
@@ -137,7 +137,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			"Loc 2.5 : Between QCOM_EstablishEventLog and QCOM_ProcessCommandLineParameters",
 			new Object[]{}) ;
 
-		Ret = 
+		status = 
 			QCOM_ProcessCommandLineParameters() ;
 
 		QCOM_DisplayModalMessage (
@@ -145,9 +145,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			1,
 			FUNCTION_NAME,
 			"Loc 2.6 : QCOM_ProcessCommandLineParameters returned status 0x{0:X8}",
-			new Object[]{Ret}) ;
+			new Object[]{status}) ;
 
-		if ( Ret==0)
+		if ( status==0)
 		{
 			#region Verbose Detail setsups
 
@@ -170,7 +170,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
 			#endregion Verbose Detail setsups
 
-			Ret = 
+			status = 
 				QCOM_EnsureMinimumEnvironment(); 
 
 			QCOM_DisplayModalMessage (
@@ -178,8 +178,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 				1,
 				FUNCTION_NAME,
 				"Loc 2.7 : QCOM_EnsureMinimumEnvironment returned status 0x{0:X8}",
-				new Object[]{Ret}) ;
-			if ( Ret == 0 )
+				new Object[]{status}) ;
+			if ( status == 0 )
 			{
 				QCOM_DisplayModalMessage (
 					Module1.QCOM_DetailedMessagesEnabled,
@@ -187,7 +187,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 					FUNCTION_NAME,
 					"Loc 2.8 : After QCOM_EnsureMinimumEnvironment proved successful",
 					new Object[]{}) ;
-				Ret = 
+				status = 
 					0 ;
 			}
 		}
@@ -197,7 +197,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			1,
 			FUNCTION_NAME,
 			"Loc 2.9 : End of {0}, and status = 0x{1:X8}",
-			new Object[]{FUNCTION_NAME, Ret}) ;
+			new Object[]{FUNCTION_NAME, status}) ;
 
 		QCOM_RecordEvent(
 			Module1.QCOM_EventLogBasicEnabled ||
@@ -205,11 +205,11 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 				Module1.QCOM_EventLogDetailedEnabled ||
 				Module1.QCOM_EventLogTestEnabled,
 			"{0} concluded, returning 0x{1:X8}",
-			new Object[]{FUNCTION_NAME, Ret}) ;
+			new Object[]{FUNCTION_NAME, status}) ;
 
 		#endregion Implementation
 
-		return Ret ;
+		return status ;
 	}
 	
 	private void 
@@ -251,7 +251,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
 		UInt32 UnitIndex ;
 
-		UnitInfo ui ;
+		UnitInfo unit ;
 
 		#region Implementation
 
@@ -267,16 +267,16 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			 UnitIndex < 20;
 			 UnitIndex++)
 		{
-			ui = QCOM_UnitInfoArray [ UnitIndex ] ;
+			unit = QCOM_UnitInfoArray [ UnitIndex ] ;
 
-			QCOM_GraphingSetDefaultBoundaryValues(ui);
+			QCOM_GraphingSetDefaultBoundaryValues(unit);
 			QCOM_SetUpUnitGraphingWindow (
-				ui);
+				unit);
 
 			QCOM_GraphingReflectBoundaryValues(
-				 ui
+				 unit
 				);
-			QCOM_GraphingClearGraph(ui);
+			QCOM_GraphingClearGraph(unit);
 		}
 
 		QCOM_RecordEvent(

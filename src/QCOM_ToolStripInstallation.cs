@@ -41,9 +41,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			inputVariables = new object [ ] { nameof ( QCOM_InstallToolStrip ) };
 
 		byte
-			localErrorCode = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
+			recordingEvents = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( localErrorCode != 0 ), "{0} called", inputVariables );
+		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} called", inputVariables );
 
 		SuspendLayout ( );
 
@@ -66,30 +66,30 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			backgroundImage;
 
 		System.Windows.Forms.ToolStripButton
-			exportOffsetsToolStripButton = new System.Windows.Forms.ToolStripButton ( "Open" );
+			openTSButton = new System.Windows.Forms.ToolStripButton ( "Open" );
 
-		exportOffsetsToolStripButton.Click +=
+		openTSButton.Click +=
 			QCOM_UtilImportCoefficientDataFileButtonClicked;
 
-		exportOffsetsToolStripButton.Enabled =
+		openTSButton.Enabled =
 			false;
 
 		System.Windows.Forms.ToolStripButton
-			importOffsetsToolStripButton = new System.Windows.Forms.ToolStripButton ( "Save As . . ." );
+			saveAsTSButton = new System.Windows.Forms.ToolStripButton ( "Save As . . ." );
 
-		importOffsetsToolStripButton.Click +=
+		saveAsTSButton.Click +=
 			QCOM_ExportCoefficientDataFileButtonClicked;
 
-		importOffsetsToolStripButton.Enabled =
+		saveAsTSButton.Enabled =
 			false;
 
 		System.Windows.Forms.ToolStripButton
-			printOffsetsTSButton = new System.Windows.Forms.ToolStripButton ( "Print" );
+			printTSButton = new System.Windows.Forms.ToolStripButton ( "Print" );
 
-		printOffsetsTSButton.Click +=
+		printTSButton.Click +=
 			QCOM_PrintFileButtonClicked;
 
-		printOffsetsTSButton.Enabled =
+		printTSButton.Enabled =
 			false;
 
 		deleteAllLogFilesTSButton =
@@ -232,7 +232,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		fileDDList.MouseLeave +=
 			QCOM_ToolStripDropDownsMouseExited;
 
-		fileDDList.Items.AddRange ( new System.Windows.Forms.ToolStripItem [ ] { exportOffsetsToolStripButton, importOffsetsToolStripButton, printOffsetsTSButton, deleteTSDDButton, configFileTSButton, saveLogFilesOnExitTSButton, exitQCOMToolStripButton } );
+		fileDDList.Items.AddRange ( new System.Windows.Forms.ToolStripItem [ ] { openTSButton, saveAsTSButton, printTSButton, deleteTSDDButton, configFileTSButton, saveLogFilesOnExitTSButton, exitQCOMToolStripButton } );
 
 		fileTSDDButton =
 			new System.Windows.Forms.ToolStripDropDownButton ( "File" ) {
@@ -632,10 +632,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 
 		ResumeLayout ( );
 
-		localErrorCode =
+		recordingEvents =
 			Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( localErrorCode != 0 ), "{0} concluded", inputVariables );
+		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} concluded", inputVariables );
 	}
 
 	private void QCOM_InstallUtilities ( ) {
@@ -643,9 +643,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			inputVariables = new object [ ] { nameof ( QCOM_InstallUtilities ) };
 
 		byte
-			localErrorCode = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
+			recordingEvents = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( localErrorCode != 0 ), "{0} called", inputVariables );
+		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} called", inputVariables );
 
 		QCOM_InstallDataLogging ( );
 
@@ -655,10 +655,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 
 		QCOM_InstallMultipleCoefficientWindows ( );
 
-		localErrorCode =
+		recordingEvents =
 			Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( localErrorCode != 0 ), "{0} concluded", inputVariables );
+		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} concluded", inputVariables );
 	}
 
 	private void QCOM_InternetHyperLinkClicked ( Object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs evt ) {
@@ -678,9 +678,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			inputVariables = new object [ ] { };
 
 		byte
-			localErrorCode = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
+			recordingEvents = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( localErrorCode != 0 ), "Internet Hyperlink clicked", inputVariables );
+		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "Internet Hyperlink clicked", inputVariables );
 
 		if ( destination != null && hyperlinkTextBox != null ) {
 			if ( ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x00010000 ) == 0 ) )
@@ -701,10 +701,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 				inputVariables =
 					new object [ ] { destination };
 
-				localErrorCode =
+				recordingEvents =
 					Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled ? ( byte ) 1 : ( byte ) 0;
 
-				QCOM_RecordEvent ( ( bool ) ( localErrorCode != 0 ), "    Link: {0}", inputVariables );
+				QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "    Link: {0}", inputVariables );
 
 				System.Diagnostics.Process.Start ( destination );
 				hyperlinkTextBox.Links [ hyperlinkTextBox.Links.IndexOf ( evt.Link ) ].Visited = true;

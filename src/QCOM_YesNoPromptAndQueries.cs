@@ -21,9 +21,9 @@ public partial class QCOM_GUIClass : Form
         string trimmedLabelString;
         Int32 labelButtonMinimumWidth = 40;
         Int32 maxLabelWidth = 0;
-        string message = "QCOM_PromptYesNoModal";
+        string functionName = "QCOM_PromptYesNoModal";
 
-        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} called", message);
+        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} called", functionName);
         if ((formatString != null) && (formatString.Length > 0))
         {
             string presentedFormatString = string.Format(formatString, parameters);
@@ -246,21 +246,21 @@ public partial class QCOM_GUIClass : Form
         }
 
         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
-            message, response ? "Accept" : "Cancel");
+            functionName, response ? "Accept" : "Cancel");
         return (response);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     private unsafe bool QCOM_QueryEnableTransducerPower(UnitInfo unit)
     {
         bool returnStatus = true;
-        string message = "QCOM_QueryEnableTransducerPower";
+        string functionName = "QCOM_QueryEnableTransducerPower";
         UInt32 result;
 
         if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
         {
             UInt32 unitNum = ((UnitInfo)unit).unitNumber;
 
-            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", message, unitNum);
+            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unitNum);
 
             if ((((UnitInfo)unit).flags & 0x80000000) != 0)
             {
@@ -295,12 +295,12 @@ public partial class QCOM_GUIClass : Form
                 }
             }
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
-                message, returnStatus ? "Enabled" : "Disabled");
+                functionName, returnStatus ? "Enabled" : "Disabled");
         }
         else
         {
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "!!! " +
-                "{0} called with an invalid unit pointer", message);
+                "{0} called with an invalid unit pointer", functionName);
         }
         return returnStatus;
     }
@@ -308,9 +308,9 @@ public partial class QCOM_GUIClass : Form
     {
         UInt32 monitorIndex;
         UnitInfo unit;
-        string message = "QCOM_QuerySaveUnsavedLogData";
+        string functionName = "QCOM_QuerySaveUnsavedLogData";
 
-        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", message);
+        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", functionName);
 
         if (((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x00000004) != 0) && ((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x00000008) != 0) &&
             ((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x10000000) == 0))
@@ -324,15 +324,15 @@ public partial class QCOM_GUIClass : Form
                 }
             }
         }
-        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} concluded", message);
+        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} concluded", functionName);
     }
     private void QCOM_QuerySaveUnsavedTestResults()
     {
         UInt32 monitorIndex;
         UnitInfo unit;
-        string message = "QCOM_QuerySaveUnsavedTestResults";
+        string functionName = "QCOM_QuerySaveUnsavedTestResults";
 
-        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", message);
+        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", functionName);
 
         if (((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00000200) != 0) && ((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00000400) != 0) &&
             ((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x01000000) == 0))
@@ -346,17 +346,17 @@ public partial class QCOM_GUIClass : Form
                 }
             }
         }
-        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} concluded", message);
+        QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} concluded", functionName);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     private bool QCOM_QuerySelectDataLogFile(UnitInfo unit)
     {
         bool returnSt = false;
-        string message = "QCOM_QuerySelectDataLogFile";
+        string functionName = "QCOM_QuerySelectDataLogFile";
 
         if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
         {
-            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", message, ((UnitInfo)unit).unitNumber);
+            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, ((UnitInfo)unit).unitNumber);
 
             returnSt = QCOM_PromptYesNoModal("Data Log File Missing", "", "", String.Format("A data log file for transducer {0} has not been assigned. Select one now?", ((UnitInfo)unit).transducerSerialNumber));
             if (returnSt)
@@ -364,12 +364,12 @@ public partial class QCOM_GUIClass : Form
                 returnSt = QCOM_SelectDataLogFile(unit);
             }
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
-                message, returnSt ? "Yes" : "No");
+                functionName, returnSt ? "Yes" : "No");
         }
         else
         {
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "!!! " +
-                "{0} called with an invalid unit pointer", message);
+                "{0} called with an invalid unit pointer", functionName);
         }
         return returnSt;
     }
@@ -377,8 +377,8 @@ public partial class QCOM_GUIClass : Form
     private bool QCOM_QuerySelectTestResultsFile(UnitInfo unit)
     {
         bool returnSt = false;
-        string message = "QCOM_QuerySelectTestResultsFile";
-        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} called", message);
+        string functionName = "QCOM_QuerySelectTestResultsFile";
+        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} called", functionName);
 
         if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
         {
@@ -390,38 +390,38 @@ public partial class QCOM_GUIClass : Form
         }
         else
         {
-            QCOM_RecordAndModalErrorEvent("{0} called with an invalid unit pointer", message);
+            QCOM_RecordAndModalErrorEvent("{0} called with an invalid unit pointer", functionName);
         }
         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
-            message, returnSt ? "Yes" : "No");
+            functionName, returnSt ? "Yes" : "No");
         return returnSt;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     private bool QCOM_QueryStopLogging(UnitInfo unit, string formatString, params object[] parameters)
     {
         bool returnSt = false;
-        string message = "QCOM_QueryStopLogging";
+        string functionName = "QCOM_QueryStopLogging";
 
         if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
         {
-            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", message, ((UnitInfo)unit).unitNumber);
+            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, ((UnitInfo)unit).unitNumber);
 
             if ((((UnitInfo)unit).dataLogFlags & 0x00000002) != 0)
             {
                 bool isLogging;
-                string lString;
+                string promptString;
                 returnSt = true;
                 if ((formatString != null) && (formatString.Length > 0))
                 {
                     String formatedString = String.Format(formatString, parameters);
-                    lString = String.Format("{0}\nStop logging now?", formatedString);
+                    promptString = String.Format("{0}\nStop logging now?", formatedString);
                 }
                 else
                 {
-                    lString = "This function could not be performed while data is being logged\nStop logging now?";
+                    promptString = "This function could not be performed while data is being logged\nStop logging now?";
                 }
 
-                if (QCOM_PromptYesNoModal("Data Currently Logging", "", "", lString))
+                if (QCOM_PromptYesNoModal("Data Currently Logging", "", "", promptString))
                 {
                     QCOM_StartStopDataLoggingUnit(unit);
                     isLogging = (((((UnitInfo)unit).dataLogFlags >> 1) & 0x00000001) != 0);
@@ -430,12 +430,12 @@ public partial class QCOM_GUIClass : Form
                 }
             }
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
-                message, returnSt ? "Yes" : "No");
+                functionName, returnSt ? "Yes" : "No");
         }
         else
         {
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "!!! " +
-                "{0} called with an invalid unit pointer", message);
+                "{0} called with an invalid unit pointer", functionName);
         }
         return returnSt;
     }
@@ -446,19 +446,19 @@ public partial class QCOM_GUIClass : Form
 
         if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00000040) != 0)
         {
-            string lString;
+            string promptString;
             returnSt = true;
             if ((formatString != null) && (formatString.Length > 0))
             {
                 String formatedString = String.Format(formatString, parameters);
-                lString = String.Format("{0}\nStop sampling now?", formatedString);
+                promptString = String.Format("{0}\nStop sampling now?", formatedString);
             }
             else
             {
-                lString = "This function could not be performed while transducers are being sampled\nStop sampling now?";
+                promptString = "This function could not be performed while transducers are being sampled\nStop sampling now?";
             }
 
-            if (QCOM_PromptYesNoModal("Transducers Currently Sampling", "", "", lString))
+            if (QCOM_PromptYesNoModal("Transducers Currently Sampling", "", "", promptString))
             {
                 QCOM_StartStopSamplingAll();
                 bool isSampling;
@@ -476,19 +476,19 @@ public partial class QCOM_GUIClass : Form
 
         if ((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00000100) != 0)
         {
-            string lString;
+            string promptString;
             returnSt = true;
             if ((formatString != null) && (formatString.Length > 0))
             {
                 String formatedString = String.Format(formatString, parameters);
-                lString = String.Format("{0}\nStop all the tests now?", formatedString);
+                promptString = String.Format("{0}\nStop all the tests now?", formatedString);
             }
             else
             {
-                lString = "This function could not be performed while tests are running\nStop all the tests now?";
+                promptString = "This function could not be performed while tests are running\nStop all the tests now?";
             }
 
-            if (QCOM_PromptYesNoModal("Tests Currently Running", "", "", lString))
+            if (QCOM_PromptYesNoModal("Tests Currently Running", "", "", promptString))
             {
                 QCOM_TestStartStopTestingAllUnits();
                 bool isTesting;
