@@ -770,7 +770,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", functionName, unitNumber);
 
 			if (multipleModuleCopyButtonArray == null)
-				multipleModuleCopyButtonArray = new Button[(int)QCOM_DLL.QCOM_XDiagramCount][];
+				multipleModuleCopyButtonArray = new Button[(int)QCOM_DLL.QCOM_MaximumUnitCount][];
 			multipleModuleCopyButtonArray[unitNumber] = new Button[numberOfSlots];
 			multipleSerialNumberModuleLabelArray[unitNumber] = new Label[numberOfSlots];
 			multipleSerialNumberTransducerLabelArray[unitNumber] = new Label[numberOfSlots];

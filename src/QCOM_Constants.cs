@@ -4,11 +4,6 @@ using System.Windows.Forms;
 //----------------------------------------------------------------------------
 // Flag values, with the values that the other files use as plain numbers
 //----------------------------------------------------------------------------
-public enum UnitType : uint
-{
-	PDU = 20
-}
-
 public enum UnitInfoFlagBits : uint
 {
 	UNIT_DETECTED          = 0x00000001,
@@ -17,7 +12,7 @@ public enum UnitInfoFlagBits : uint
 
 public enum GeneralInfoFlagBits : uint
 {
-	TERMINATE_PROGRAM = 0x00000010
+	USER_INTERFACE_ACTIVE = 0x00000010
 }
 
 public enum DisplayButtonState : uint
@@ -37,7 +32,7 @@ public enum PdfFileTypes : uint
 
 public enum QCOM_TestSelectionBits : uint
 {
-	PF_TEST_GROUP_TRANSDUCER_READOUT = 0x00001000
+	DISPLAY_DETAILED_RESULTS = 0x00001000
 }
 
 public enum DeviceQueryReplyBytes : uint
@@ -80,9 +75,4 @@ public partial class QCOM_GUIClass : Form
 	private const uint QCOM_LOG_AMPERAGE                  = 0x00002000;
 	private const uint QCOM_LOG_ALL_POINTS                = 0x000033FF;
 	private const uint QCOM_LOG_DEFAULT_POINTS            = 0x00000322;
-}
-
-public enum Buffer : uint
-{
-	FLAG_BIT0 = 0x00000001
 }

@@ -597,10 +597,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
    new Label[(int)QCOM_DLL.QCOM_MaximumUnitCount];
 
    private Label[][] multipleSerialNumberModuleLabelArray =
-    new Label[(int)QCOM_DLL.QCOM_XDiagramCount][];
+    new Label[(int)QCOM_DLL.QCOM_MaximumUnitCount][];
 
    private Label[][] multipleSerialNumberTransducerLabelArray =
-    new Label[(int)QCOM_DLL.QCOM_XDiagramCount][];
+    new Label[(int)QCOM_DLL.QCOM_MaximumUnitCount][];
 
    private Label[] readoutAmperageTitleLabelArray =
    new Label[(int)QCOM_DLL.QCOM_MaximumUnitCount];

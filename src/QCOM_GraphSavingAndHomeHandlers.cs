@@ -15,7 +15,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		const string routineName = "QCOM_GraphingSaveGraph";
 
-		if ((null != unit) && (((UnitInfo) unit).unitNumber <= (uint) UnitType.PDU) && (null != QCOM_UnitInfoArray[((UnitInfo) unit).unitNumber]))
+		if ((null != unit) && (((UnitInfo) unit).unitNumber <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[((UnitInfo) unit).unitNumber]))
 		{
 			uint unitIndex = ((UnitInfo) unit).unitNumber;
 
@@ -275,7 +275,7 @@ public partial class QCOM_GUIClass : Form
 		uint unitIndex = (uint) (((Button) sender).Tag);
 		const string routineName = "QCOM_GraphingSaveGraphButtonClicked";
 
-		if ((unitIndex <= (uint) UnitType.PDU) && (null != QCOM_UnitInfoArray[unitIndex]))
+		if ((unitIndex <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[unitIndex]))
 		{
 			QCOM_RecordEvent((true == Module1.QCOM_EventLogBasicEnabled) || (true == Module1.QCOM_EventLogVerboseEnabled) ||
 				(true == Module1.QCOM_EventLogDetailedEnabled) || (true == Module1.QCOM_EventLogTestEnabled),
@@ -305,7 +305,7 @@ public partial class QCOM_GUIClass : Form
 		uint unitIndex = (uint) (((Button) sender).Tag);
 		const string routineName = "QCOM_GraphingSetDefaultBoundaryValuesButtonClicked";
 
-		if ((unitIndex <= (uint) UnitType.PDU) && (null != QCOM_UnitInfoArray[unitIndex]) && (0 != (((UnitInfo) QCOM_UnitInfoArray[unitIndex]).flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
+		if ((unitIndex <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[unitIndex]) && (0 != (((UnitInfo) QCOM_UnitInfoArray[unitIndex]).flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
 		{
 			QCOM_RecordEvent((true == Module1.QCOM_EventLogBasicEnabled) || (true == Module1.QCOM_EventLogVerboseEnabled) ||
 				(true == Module1.QCOM_EventLogDetailedEnabled) || (true == Module1.QCOM_EventLogTestEnabled),
@@ -344,7 +344,7 @@ public partial class QCOM_GUIClass : Form
 		const string routineName = "QCOM_GraphingSingleStepButtonClicked";
 
 		// Retrieve and then reflect new transducer readings
-		if ((unitIndex <= (uint) UnitType.PDU) && (null != QCOM_UnitInfoArray[unitIndex]))
+		if ((unitIndex <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[unitIndex]))
 		{
 			QCOM_RecordEvent((true == Module1.QCOM_EventLogBasicEnabled) || (true == Module1.QCOM_EventLogVerboseEnabled) ||
 				(true == Module1.QCOM_EventLogDetailedEnabled) || (true == Module1.QCOM_EventLogTestEnabled),
@@ -445,7 +445,7 @@ public partial class QCOM_GUIClass : Form
 						testingSummaryResultsBoxArray[index].Visible = true;
 						testingDetailedResultsBoxArray[index].Visible = true;
 						UnitInfo unit = QCOM_UnitInfoArray[index];
-						if ((null != unit) && (0 != (((UnitInfo) unit).testFlags & (uint) QCOM_TestSelectionBits.PF_TEST_GROUP_TRANSDUCER_READOUT)))
+						if ((null != unit) && (0 != (((UnitInfo) unit).testFlags & (uint) QCOM_TestSelectionBits.DISPLAY_DETAILED_RESULTS)))
 						{
 							testingSummaryResultsBoxArray[index].Visible = false;
 						}
@@ -480,7 +480,7 @@ public partial class QCOM_GUIClass : Form
 
 		// Do NOT record an event about this, it would spam the log file without being useful.
 
-		if (0 != ((uint) GeneralInfoFlagBits.TERMINATE_PROGRAM & ((GeneralInfo) QCOM_GeneralInfo).flags))
+		if (0 != ((uint) GeneralInfoFlagBits.USER_INTERFACE_ACTIVE & ((GeneralInfo) QCOM_GeneralInfo).flags))
 		{
 			// Check the progress values for sanity
 			if (0 != itemsToComplete)
@@ -511,7 +511,7 @@ public partial class QCOM_GUIClass : Form
 	private void QCOM_HomeUpdateStatusLine (string statusString)
 	{
 		// If the string contains anything, show the string
-		if (0 != ((uint) GeneralInfoFlagBits.TERMINATE_PROGRAM & ((GeneralInfo) QCOM_GeneralInfo).flags))
+		if (0 != ((uint) GeneralInfoFlagBits.USER_INTERFACE_ACTIVE & ((GeneralInfo) QCOM_GeneralInfo).flags))
 		{
 			if ((null != statusString) && (0 != statusString.Length))
 			{
@@ -538,7 +538,7 @@ public partial class QCOM_GUIClass : Form
 	// Event handler called when the mouse enters the main Home window.
 	private void QCOM_HomeWindowEntered (object sender, EventArgs evt)
 	{
-		Tag = (uint) Buffer.FLAG_BIT0;
+		Tag = (uint) 1;
 	}
 
 	// Event handler called when the mouse leaves the main Home window.

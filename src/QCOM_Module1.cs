@@ -95,5 +95,4 @@ public static partial class Module1
 public static class QCOM_DLL
 {
 	public const uint QCOM_MaximumUnitCount = 21;
-	public const uint QCOM_XDiagramCount    = 21;
 }
