@@ -505,7 +505,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			// Clear the current display of test results
 			if( (unit.testFlags&0x00010000)!=0 )
 			{
-				testingPassCountLabelArray[i].Tag=(uint)(i|0x00000100);  // Use this field as a tag field
+				testingPassCountLabelArray[i].Tag=i|0x00000100;  // Use this field as a tag field
 				if( (unit.testFlags&0x00020000)!=0 )
 				{
 					testingPassCountLabelArray[i].Text="Loop 1";

@@ -22,7 +22,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
             QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, 262144u);
             object obj;
-            if ((((UnitInfo)unit).dataLogFlags & 262144u) != 0)
+            if ((unit.dataLogFlags & 262144u) != 0)
             {
                 checkState = "checked";
             }
@@ -31,7 +31,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 checkState = "un-checked";
             }
 
-            obj = ((UnitInfo)unit).moduleSerialNumber;
+            obj = unit.moduleSerialNumber;
 
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Milliseconds {0} for module {1}", checkState, obj);
 
@@ -65,7 +65,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             if (!System.IO.File.Exists(pathToFile) || this.QCOM_PromptYesNoModal("Download File Exists", string.Empty, string.Empty, "Over-write {0} ?", pathToFile))
             {
                 content.DownloadFile(fileSpec + fileName, pathToFile);
-                if ((((GeneralInfo)QCOM_GeneralInfo).flags & 2147483648u) != 0u)
+                if ((QCOM_GeneralInfo.flags & 2147483648u) != 0u)
                 {
                     QCOM_PromptYesNoModal("Latest Software Downloaded", null, null, "The updated software was downloaded as\n\n    {0}", pathToFile);
                 }
@@ -108,7 +108,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         do
         {
             inffile = string.Format(@"C:\Windows\inf\oem{0:D}.inf", infnum);
-            if ((System.Convert.ToBoolean(System.IO.File.Exists(inffile))))
+            if ((System.IO.File.Exists(inffile)))
             {
                 sr = System.IO.File.OpenText(inffile);
                 if (sr != null)
@@ -244,7 +244,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
             QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, 512u);
             var checkState = "";
-            if ((((UnitInfo)unit).dataLogFlags & 512u) != 0u)
+            if ((unit.dataLogFlags & 512u) != 0u)
             {
                 checkState = "checked";
             }
@@ -253,7 +253,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 checkState = "un-checked";
             }
 
-            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Embed Caption in File {0} for module {1}", checkState, ((UnitInfo)unit).moduleSerialNumber);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Embed Caption in File {0} for module {1}", checkState, unit.moduleSerialNumber);
             QCOM_LogUnitUpdateCaptions(unit);
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
         }
@@ -288,22 +288,22 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                     {
                         if ((messageFlags & 6u) != 0u)
                         {
-                            if (unit != null && (((UnitInfo)unit).flags & 1u) == 1u)
+                            if (unit != null && (unit.flags & 1u) == 1u)
                             {
 
                                 moduleFlag = messageFlags & 2u;
 
                                 if (moduleFlag != 0u & (messageFlags & 4u) != 0u)
                                 {
-                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3} transducer {4}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber);
+                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3} transducer {4}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), unit.moduleSerialNumber, unit.transducerSerialNumber);
                                 }
                                 else if (moduleFlag != 0u)
                                 {
-                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).moduleSerialNumber);
+                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on module {3}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), unit.moduleSerialNumber);
                                 }
                                 else
                                 {
-                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on transducer {3}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), ((UnitInfo)unit).transducerSerialNumber);
+                                    exceptionMessage = string.Format("{0} resulted in status 0x{1:X8} :\n{2}\n    on transducer {3}", formattedString, status, new string(Module1.QD_InterpretErrorCode(status, errBuf)), unit.transducerSerialNumber);
                                 }
                             }
                             else
@@ -323,21 +323,21 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 {
                     if ((messageFlags & 6u) != 0u)
                     {
-                        if (unit != null && (((UnitInfo)unit).flags & 1u) == 1u)
+                        if (unit != null && (unit.flags & 1u) == 1u)
                         {
                             moduleFlag = messageFlags & 2u;
 
                             if (moduleFlag != 0u & (messageFlags & 4u) != 0u)
                             {
-                                exceptionMessage = string.Format("{0}\n    on module {1} transducer {2}", formattedString, ((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber);
+                                exceptionMessage = string.Format("{0}\n    on module {1} transducer {2}", formattedString, unit.moduleSerialNumber, unit.transducerSerialNumber);
                             }
                             else if (moduleFlag != 0u)
                             {
-                                exceptionMessage = string.Format("{0}\n    on module {1}", formattedString, ((UnitInfo)unit).moduleSerialNumber);
+                                exceptionMessage = string.Format("{0}\n    on module {1}", formattedString, unit.moduleSerialNumber);
                             }
                             else
                             {
-                                exceptionMessage = string.Format("{0}\n    on transducer {1}", formattedString, ((UnitInfo)unit).transducerSerialNumber);
+                                exceptionMessage = string.Format("{0}\n    on transducer {1}", formattedString, unit.transducerSerialNumber);
                             }
                         }
                         else
@@ -364,7 +364,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 {
                     if ((messageFlags & 256u) != 0u)
                     {
-                        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 4096u) != 0u)
+                        if ((QCOM_GeneralInfo.flags & 4096u) != 0u)
                         {
                             errorSound.Play();
                         }
@@ -456,18 +456,18 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         unit = null;
         string functionName = "QCOM_ExpertDisplayCoefficientDataButtonMouseEntered";
 
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (((UnitInfo)QCOM_UnitInfoArray[System.Convert.ToInt32(index)]).flags & 1u) == 1u)
+        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (QCOM_UnitInfoArray[System.Convert.ToInt32(index)].flags & 1u) == 1u)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
 
             string deviceName;
-            if (unit != null && (((UnitInfo)unit).flags & 1024u) != 0u)
+            if (unit != null && (unit.flags & 1024u) != 0u)
             {
-                deviceName = "transducer " + ((UnitInfo)unit).transducerSerialNumber;
+                deviceName = "transducer " + unit.transducerSerialNumber;
             }
             else
             {
-                deviceName = "module " + ((UnitInfo)unit).moduleSerialNumber;
+                deviceName = "module " + unit.moduleSerialNumber;
             }
 
             QCOM_DisplayStatusLine("Displays the currently loaded coefficient data for {0} in a human-readable format", deviceName);
@@ -513,10 +513,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
         string functionName = "QCOM_ExpertEraseCoefficientDataButtonClicked";
 
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (((UnitInfo)QCOM_UnitInfoArray[System.Convert.ToInt32(index)]).flags & 1u) == 1u)
+        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (QCOM_UnitInfoArray[System.Convert.ToInt32(index)].flags & 1u) == 1u)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Erase Coefficient Data button clicked for module {0}", ((UnitInfo)unit).moduleSerialNumber);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Erase Coefficient Data button clicked for module {0}", unit.moduleSerialNumber);
             QCOM_EraseCoefficientDataFromDevice(unit);
         }
         else
@@ -539,9 +539,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            if ((((UnitInfo)unit).flags & 1u) == 1u)
+            if ((unit.flags & 1u) == 1u)
             {
-                associatedSerialNumber = "module " + ((UnitInfo)unit).moduleSerialNumber;
+                associatedSerialNumber = "module " + unit.moduleSerialNumber;
             }
         }
 

@@ -15,9 +15,9 @@ public partial class QCOM_GUIClass : Form
 	{
 		const string routineName = "QCOM_GraphingSaveGraph";
 
-		if ((null != unit) && (((UnitInfo) unit).unitNumber <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[((UnitInfo) unit).unitNumber]))
+		if ((null != unit) && (unit.unitNumber <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[unit.unitNumber]))
 		{
-			uint unitIndex = ((UnitInfo) unit).unitNumber;
+			uint unitIndex = unit.unitNumber;
 
 			QCOM_RecordEvent((true == Module1.QCOM_EventLogBasicEnabled) || (true == Module1.QCOM_EventLogVerboseEnabled) ||
 				(true == Module1.QCOM_EventLogDetailedEnabled) || (true == Module1.QCOM_EventLogTestEnabled),
@@ -33,8 +33,8 @@ public partial class QCOM_GUIClass : Form
 				// Make a safe name for the log file
 				do
 				{
-					outputFileName = String.Format("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.png", ((UnitInfo) unit).moduleSerialNumber, ((UnitInfo) unit).transducerSerialNumber, CurrentTime.Year % 100, CurrentTime.Month, CurrentTime.Day, fileNumber);
-					logFileName = ((GeneralInfo) QCOM_GeneralInfo).logDirectory + "/" + outputFileName;
+					outputFileName = String.Format("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.png", unit.moduleSerialNumber, unit.transducerSerialNumber, CurrentTime.Year % 100, CurrentTime.Month, CurrentTime.Day, fileNumber);
+					logFileName = QCOM_GeneralInfo.logDirectory + "/" + outputFileName;
 					if (true == System.IO.File.Exists(logFileName)) ++fileNumber;
 				} while (true == System.IO.File.Exists(logFileName));
 
@@ -49,11 +49,11 @@ public partial class QCOM_GUIClass : Form
 				fileNumber = 1;
 				do
 				{
-					outputFileName = String.Format("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.pdf", ((UnitInfo) unit).moduleSerialNumber, ((UnitInfo) unit).transducerSerialNumber, CurrentTime.Year % 100, CurrentTime.Month, CurrentTime.Day, fileNumber);
-					logFileName = ((GeneralInfo) QCOM_GeneralInfo).logDirectory + "/" + outputFileName;
+					outputFileName = String.Format("QCOM-Graph-{0}-{1}-{2:D2}{3:D2}{4:D2}-{5:D3}.pdf", unit.moduleSerialNumber, unit.transducerSerialNumber, CurrentTime.Year % 100, CurrentTime.Month, CurrentTime.Day, fileNumber);
+					logFileName = QCOM_GeneralInfo.logDirectory + "/" + outputFileName;
 					if (true == System.IO.File.Exists(logFileName)) ++fileNumber;
 				} while (true == System.IO.File.Exists(logFileName));
-				String savePromptText = "Save PDF graph for " + ((UnitInfo) unit).transducerSerialNumber + " on " + ((UnitInfo) unit).moduleSerialNumber;
+				String savePromptText = "Save PDF graph for " + unit.transducerSerialNumber + " on " + unit.moduleSerialNumber;
 				StringBuilder savePath = new StringBuilder(logFileName);
 				bool doSaving = QCOM_PromptForSaveFile(savePromptText, savePath, logFileName, (uint) (PdfFileTypes.PDF_FILE_TYPE));
 				String outputFile = savePath.ToString();
@@ -72,7 +72,7 @@ public partial class QCOM_GUIClass : Form
 						outputStream.WriteLine(pdfFileInfo);
 						outputStream.WriteLine("% " + outputFileName);
 						outputStream.WriteLine("%");
-						outputStream.WriteLine("% PDF for graph image of transducer " + ((UnitInfo) unit).transducerSerialNumber + " on module " + ((UnitInfo) unit).moduleSerialNumber);
+						outputStream.WriteLine("% PDF for graph image of transducer " + unit.transducerSerialNumber + " on module " + unit.moduleSerialNumber);
 						outputStream.WriteLine("%");
 						outputStream.WriteLine("% Copyright (C) 2014 - " + CurrentTime.Year + " Lorvarix, Inc.  All rights reserved.");
 						outputStream.WriteLine("%");
@@ -172,7 +172,7 @@ public partial class QCOM_GUIClass : Form
 						outputStream.WriteLine(pdfObjEntryMarker);
 						outputStream.WriteLine("        % Display the serial number string");
 						outputStream.WriteLine(pdfObjEntryMarker);
-						outputStream.WriteLine("        (S/N " + ((UnitInfo) unit).transducerSerialNumber + ") Tj");
+						outputStream.WriteLine("        (S/N " + unit.transducerSerialNumber + ") Tj");
 						outputStream.WriteLine("    ET");
 						outputStream.WriteLine("endstream");
 						outputStream.WriteLine("endobj");
@@ -218,7 +218,7 @@ public partial class QCOM_GUIClass : Form
 						outputStream.WriteLine("% Serial number string object");
 						outputStream.WriteLine(sectionBoundaryString);
 						outputStream.WriteLine("12 0 obj");
-						outputStream.WriteLine("    (S/N " + ((UnitInfo) unit).transducerSerialNumber + ")");
+						outputStream.WriteLine("    (S/N " + unit.transducerSerialNumber + ")");
 						outputStream.WriteLine("endobj");
 						outputStream.WriteLine(sectionBoundaryString);
 						outputStream.WriteLine("% Cross-reference table (7.5.4, p. 40-42)");
@@ -305,7 +305,7 @@ public partial class QCOM_GUIClass : Form
 		uint unitIndex = (uint) (((Button) sender).Tag);
 		const string routineName = "QCOM_GraphingSetDefaultBoundaryValuesButtonClicked";
 
-		if ((unitIndex <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[unitIndex]) && (0 != (((UnitInfo) QCOM_UnitInfoArray[unitIndex]).flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
+		if ((unitIndex <= QCOM_MAX_UNIT_NUM) && (null != QCOM_UnitInfoArray[unitIndex]) && (0 != (QCOM_UnitInfoArray[unitIndex].flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
 		{
 			QCOM_RecordEvent((true == Module1.QCOM_EventLogBasicEnabled) || (true == Module1.QCOM_EventLogVerboseEnabled) ||
 				(true == Module1.QCOM_EventLogDetailedEnabled) || (true == Module1.QCOM_EventLogTestEnabled),
@@ -353,7 +353,7 @@ public partial class QCOM_GUIClass : Form
 
 			// If acquiring continuously, stop the sampling
 			UnitInfo unit = QCOM_UnitInfoArray[unitIndex];
-			if (0 != (((UnitInfo) unit).flags & (uint) UnitInfoFlagBits.ACQUIRING_CONTINUOUSLY))
+			if (0 != (unit.flags & (uint) UnitInfoFlagBits.ACQUIRING_CONTINUOUSLY))
 			{
 				QCOM_StartStopSamplingUnit(unit);
 				QCOM_UpdateGlobalObjects((uint) DisplayButtonState.UPDATE_TO_ENABLE);
@@ -439,13 +439,13 @@ public partial class QCOM_GUIClass : Form
 				// Update the visibility status of the outputs for all devices
 				for (uint index = 0; index < 20; ++index)
 				{
-					if ((null != QCOM_UnitInfoArray[index]) && (0 != (((UnitInfo) QCOM_UnitInfoArray[index]).flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
+					if ((null != QCOM_UnitInfoArray[index]) && (0 != (QCOM_UnitInfoArray[index].flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
 					{
 						// The controls are visible, but will have no data
 						testingSummaryResultsBoxArray[index].Visible = true;
 						testingDetailedResultsBoxArray[index].Visible = true;
 						UnitInfo unit = QCOM_UnitInfoArray[index];
-						if ((null != unit) && (0 != (((UnitInfo) unit).testFlags & (uint) QCOM_TestSelectionBits.DISPLAY_DETAILED_RESULTS)))
+						if ((null != unit) && (0 != (unit.testFlags & (uint) QCOM_TestSelectionBits.DISPLAY_DETAILED_RESULTS)))
 						{
 							testingSummaryResultsBoxArray[index].Visible = false;
 						}
@@ -480,7 +480,7 @@ public partial class QCOM_GUIClass : Form
 
 		// Do NOT record an event about this, it would spam the log file without being useful.
 
-		if (0 != ((uint) GeneralInfoFlagBits.USER_INTERFACE_ACTIVE & ((GeneralInfo) QCOM_GeneralInfo).flags))
+		if (0 != ((uint) GeneralInfoFlagBits.USER_INTERFACE_ACTIVE & QCOM_GeneralInfo.flags))
 		{
 			// Check the progress values for sanity
 			if (0 != itemsToComplete)
@@ -511,7 +511,7 @@ public partial class QCOM_GUIClass : Form
 	private void QCOM_HomeUpdateStatusLine (string statusString)
 	{
 		// If the string contains anything, show the string
-		if (0 != ((uint) GeneralInfoFlagBits.USER_INTERFACE_ACTIVE & ((GeneralInfo) QCOM_GeneralInfo).flags))
+		if (0 != ((uint) GeneralInfoFlagBits.USER_INTERFACE_ACTIVE & QCOM_GeneralInfo.flags))
 		{
 			if ((null != statusString) && (0 != statusString.Length))
 			{

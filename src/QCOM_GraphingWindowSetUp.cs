@@ -36,7 +36,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
         if( unit != null )
         {
-            UnitInfo unitInfo = (UnitInfo) unit;
+            UnitInfo unitInfo = unit;
             unitNumber = unitInfo.unitNumber;
             UInt32 logEnabled = Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled ? 1u : 0u;
             QCOM_RecordEvent(logEnabled != 0, "{0}({1:D}) called", new Object[] { traceInfo, unitNumber });

@@ -85,7 +85,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
     private void QCOM_ToolStripConfigFileSaveDontSaveAreaMouseEntered(object sender, System.EventArgs evt)
     {
-        if (0 != (((GeneralInfo)QCOM_GeneralInfo).flags & 0x04000000))
+        if (0 != (QCOM_GeneralInfo.flags & 0x04000000))
         {
             QCOM_UpdateStatusLine("Allows the software to save the config file when you exit the program");
         }
@@ -237,7 +237,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
         deleteTSDDButton.HideDropDown();
         fileTSDDButton.HideDropDown();
-        fileTSDDButton.Tag = (Int32)0x10000;
+        fileTSDDButton.Tag = 0x10000;
     }
 
     private void QCOM_ToolStripDisplayEventLogDropDownClicked(object sender, System.EventArgs evt)
@@ -304,19 +304,19 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         if (!(deleteTSDDButton.Pressed))
         {
             fileTSDDButton.HideDropDown();
-            fileTSDDButton.Tag = (Int32)0x10000;
+            fileTSDDButton.Tag = 0x10000;
         }
         if (!(resetTSDDButton.Pressed))
         {
             functionsTSDDButton.HideDropDown();
-            functionsTSDDButton.Tag = (Int32)0x10000;
+            functionsTSDDButton.Tag = 0x10000;
         }
         helpTSDDButton.HideDropDown();
-        helpTSDDButton.Tag = (Int32)0x10000;
+        helpTSDDButton.Tag = 0x10000;
         if (!(eventLogRecordingTSDDButton.Pressed))
         {
             advancedTSDDButton.HideDropDown();
-            advancedTSDDButton.Tag = (Int32)0x10000;
+            advancedTSDDButton.Tag = 0x10000;
         }
     }
 
@@ -439,7 +439,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
         eventLogRecordingTSDDButton.HideDropDown();
         advancedTSDDButton.HideDropDown();
-        advancedTSDDButton.Tag = (Int32)0x10000;
+        advancedTSDDButton.Tag = 0x10000;
     }
 
     private void QCOM_ToolStripEventLogTestDropDownClicked(object sender, System.EventArgs evt)
@@ -535,7 +535,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
     private void QCOM_ToolStripExpertModeDropDownMouseEntered(object sender, System.EventArgs evt)
     {
-        if (0 != (((GeneralInfo)QCOM_GeneralInfo).flags & 0x80000000))
+        if (0 != (QCOM_GeneralInfo.flags & 0x80000000))
         {
             QCOM_UpdateStatusLine("Changes the software back to Normal Mode, and hides the Expert functions");
         }
@@ -616,7 +616,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
     private void QCOM_ToolStripLogFilesSaveDropDownMouseEntered(object sender, System.EventArgs evt)
     {
-        if (0 != (((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x10000000))
+        if (0 != (QCOM_GeneralInfo.logFlags & 0x10000000))
         {
             QCOM_UpdateStatusLine("Alllows the software to save unsaved data log and test results files when you exit the program");
         }
@@ -824,7 +824,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     {
         resetTSDDButton.HideDropDown();
         functionsTSDDButton.HideDropDown();
-        functionsTSDDButton.Tag = (Int32)0x10000;
+        functionsTSDDButton.Tag = 0x10000;
     }
 
     private void QCOM_ToolStripSupportLogDropDownClicked(object sender, System.EventArgs evt)
@@ -868,10 +868,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                     {
                         activeUnit = QCOM_UnitInfoArray[currentUnit];
                         validFlags = 0x80008009;
-                        if (((((UnitInfo)activeUnit).flags & validFlags) == 0x80008009))
+                        if (((activeUnit.flags & validFlags) == 0x80008009))
                         {
                             tempUnit = activeUnit;
-                            if ((((UnitInfo)tempUnit).flags & 0x10000000) != 0  ||  (QCOM_RetrieveTransducerReadings(tempUnit) == 0))
+                            if ((tempUnit.flags & 0x10000000) != 0  ||  (QCOM_RetrieveTransducerReadings(tempUnit) == 0))
                             {
                                 QCOM_UpdateReadout(tempUnit);
                             }

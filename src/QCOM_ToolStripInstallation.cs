@@ -43,7 +43,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		byte
 			recordingEvents = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} called", inputVariables );
+		QCOM_RecordEvent ( recordingEvents != 0, "{0} called", inputVariables );
 
 		SuspendLayout ( );
 
@@ -188,7 +188,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			QCOM_AnyObjectMouseExited;
 
 		configFileTSButton =
-			new System.Windows.Forms.ToolStripButton ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x04000000 ) != 0 ? "Save Config File on Exit" : "Don't Save Config File on Exit" );
+			new System.Windows.Forms.ToolStripButton ( ( QCOM_GeneralInfo.flags & 0x04000000 ) != 0 ? "Save Config File on Exit" : "Don't Save Config File on Exit" );
 
 		configFileTSButton.Click +=
 			QCOM_ConfigFileSaveDontSaveAreaClicked;
@@ -200,7 +200,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			QCOM_AnyObjectMouseExited;
 
 		saveLogFilesOnExitTSButton =
-			new System.Windows.Forms.ToolStripButton ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).logFlags & 0x10000000 ) != 0 ? "Save Unsaved Log Files on Exit" : "Don't Save Unsaved Log Files on Exit" );
+			new System.Windows.Forms.ToolStripButton ( ( QCOM_GeneralInfo.logFlags & 0x10000000 ) != 0 ? "Save Unsaved Log Files on Exit" : "Don't Save Unsaved Log Files on Exit" );
 
 		saveLogFilesOnExitTSButton.Click +=
 			QCOM_ToolStripLogFilesSaveDropDownClicked;
@@ -236,7 +236,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 
 		fileTSDDButton =
 			new System.Windows.Forms.ToolStripDropDownButton ( "File" ) {
-				Tag = ( Int32 ) 0x00010000,
+				Tag = 0x00010000,
 				Font = new System.Drawing.Font ( System.Drawing.FontFamily.GenericSansSerif, 10.0f, System.Drawing.FontStyle.Bold ),
 				DropDown = fileDDList,
 				ShowDropDownArrow = false
@@ -347,7 +347,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			QCOM_AnyObjectMouseExited;
 
 		expertFunctionTSButton =
-			new System.Windows.Forms.ToolStripButton ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x80000000 ) != 0 ? "Disable Expert Mode" : "Enable Expert Mode" );
+			new System.Windows.Forms.ToolStripButton ( ( QCOM_GeneralInfo.flags & 0x80000000 ) != 0 ? "Disable Expert Mode" : "Enable Expert Mode" );
 
 		expertFunctionTSButton.Click +=
 			QCOM_ToolStripExpertModeDropDownClicked;
@@ -371,7 +371,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 
 		functionsTSDDButton =
 			new System.Windows.Forms.ToolStripDropDownButton ( "Functions" ) {
-				Tag = ( Int32 ) 0x00010000,
+				Tag = 0x00010000,
 				Font = new System.Drawing.Font ( System.Drawing.FontFamily.GenericSansSerif, 10.0f, System.Drawing.FontStyle.Bold ),
 				DropDown = functionsTSDropDown,
 				ShowDropDownArrow = false
@@ -459,7 +459,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 
 		helpTSDDButton =
 			new System.Windows.Forms.ToolStripDropDownButton ( "Help" ) {
-				Tag = ( Int32 ) 0x00010000,
+				Tag = 0x00010000,
 				Font = new System.Drawing.Font ( System.Drawing.FontFamily.GenericSansSerif, 10.0f, System.Drawing.FontStyle.Bold ),
 				DropDown = helpTSDropDown,
 				ShowDropDownArrow = false
@@ -606,7 +606,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 
 		advancedTSDDButton =
 			new System.Windows.Forms.ToolStripDropDownButton ( "Advanced" ) {
-				Tag = ( Int32 ) 0x00010000,
+				Tag = 0x00010000,
 				Font = new System.Drawing.Font ( System.Drawing.FontFamily.GenericSansSerif, 10.0f, System.Drawing.FontStyle.Bold ),
 				DropDown = advancedTSDropDown,
 				ShowDropDownArrow = false
@@ -622,7 +622,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 			QCOM_ToolStripAdvancedButtonMouseMoved;
 
 		advancedTSDDButton.Visible =
-			( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags ) >> 31 & 1 ) != 0;
+			( ( QCOM_GeneralInfo.flags ) >> 31 & 1 ) != 0;
 
 		toolStrip.Items.AddRange ( new System.Windows.Forms.ToolStripDropDownButton [ ] { fileTSDDButton, functionsTSDDButton, helpTSDDButton, advancedTSDDButton } );
 
@@ -635,7 +635,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		recordingEvents =
 			Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} concluded", inputVariables );
+		QCOM_RecordEvent ( recordingEvents != 0, "{0} concluded", inputVariables );
 	}
 
 	private void QCOM_InstallUtilities ( ) {
@@ -645,7 +645,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		byte
 			recordingEvents = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} called", inputVariables );
+		QCOM_RecordEvent ( recordingEvents != 0, "{0} called", inputVariables );
 
 		QCOM_InstallDataLogging ( );
 
@@ -658,7 +658,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		recordingEvents =
 			Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "{0} concluded", inputVariables );
+		QCOM_RecordEvent ( recordingEvents != 0, "{0} concluded", inputVariables );
 	}
 
 	private void QCOM_InternetHyperLinkClicked ( Object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs evt ) {
@@ -680,31 +680,31 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form {
 		byte
 			recordingEvents = Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled ? ( byte ) 1 : ( byte ) 0;
 
-		QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "Internet Hyperlink clicked", inputVariables );
+		QCOM_RecordEvent ( recordingEvents != 0, "Internet Hyperlink clicked", inputVariables );
 
 		if ( destination != null && hyperlinkTextBox != null ) {
-			if ( ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x00010000 ) == 0 ) )
+			if ( ( ( QCOM_GeneralInfo.flags & 0x00010000 ) == 0 ) )
 				while ( loopCount != 0 ) {
 					QCOM_InternetIsAvailable ( );
 
-					if ( ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x00010000 ) == 0 ) ) {
+					if ( ( ( QCOM_GeneralInfo.flags & 0x00010000 ) == 0 ) ) {
 						System.Threading.Thread.Sleep ( 100 );
 
 						-- loopCount;
 					}
 					
-					if ( ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x00010000 ) != 0 ) )
+					if ( ( ( QCOM_GeneralInfo.flags & 0x00010000 ) != 0 ) )
 						break;
 				}
 
-			if ( ( ( ( ( GeneralInfo ) QCOM_GeneralInfo ).flags & 0x00010000 ) != 0 ) ) {
+			if ( ( ( QCOM_GeneralInfo.flags & 0x00010000 ) != 0 ) ) {
 				inputVariables =
 					new object [ ] { destination };
 
 				recordingEvents =
 					Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled ? ( byte ) 1 : ( byte ) 0;
 
-				QCOM_RecordEvent ( ( bool ) ( recordingEvents != 0 ), "    Link: {0}", inputVariables );
+				QCOM_RecordEvent ( recordingEvents != 0, "    Link: {0}", inputVariables );
 
 				System.Diagnostics.Process.Start ( destination );
 				hyperlinkTextBox.Links [ hyperlinkTextBox.Links.IndexOf ( evt.Link ) ].Visited = true;

@@ -47,7 +47,7 @@ public partial class QCOM_GUIClass : Form
                 aForm.Text = "QCOM";
             }
             aForm.Icon = QCOM_SoftwareIcon;
-            aForm.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-LightPoplar.bmp", true);
+            aForm.BackgroundImage = new Bitmap(Application.StartupPath + @"/QCOM-BG-LightPoplar.bmp", true);
             aForm.FormBorderStyle = FormBorderStyle.FixedDialog;
             aForm.StartPosition = FormStartPosition.CenterScreen;
             aForm.TopMost = true;
@@ -121,10 +121,10 @@ public partial class QCOM_GUIClass : Form
                 aForm.Width = aForm.Width > standardButtonWidth * 4 ? aForm.Width : standardButtonWidth * 4;
                 acceptButton = new Button();
                 acceptButton.Text = yesText;
-                acceptButton.Tag = (int)1;
+                acceptButton.Tag = 1;
                 acceptButton.Location = new Point(standardButtonWidth - (labelButtonMinimumWidth / 2), aForm.Height - 65);
                 acceptButton.Size = new Size(labelButtonMinimumWidth, 25);
-                acceptButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
+                acceptButton.BackgroundImage = new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
                 acceptButton.DialogResult = DialogResult.OK;
                 if (acceptButton != null)
                 {
@@ -137,7 +137,7 @@ public partial class QCOM_GUIClass : Form
                 cancelButton.Text = noText;
                 cancelButton.Location = new Point(aForm.Width - labelButtonMinimumWidth - acceptButton.Left, acceptButton.Top);
                 cancelButton.Size = acceptButton.Size;
-                cancelButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
+                cancelButton.BackgroundImage = new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
                 cancelButton.DialogResult = DialogResult.Cancel;
                 if (cancelButton != null)
                 {
@@ -160,7 +160,7 @@ public partial class QCOM_GUIClass : Form
                 okButton.Text = "OK";
                 okButton.Location = new Point(aForm.Width - 15 - okButton.Width, aForm.Height - 65);
                 okButton.Size = new Size(40, 25);
-                okButton.BackgroundImage = (Image)new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
+                okButton.BackgroundImage = new Bitmap(Application.StartupPath + @"/QCOM-BG-Sand.jpg", true);
                 okButton.DialogResult = DialogResult.OK;
                 if (okButton != null)
                 {
@@ -256,31 +256,31 @@ public partial class QCOM_GUIClass : Form
         string functionName = "QCOM_QueryEnableTransducerPower";
         UInt32 result;
 
-        if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
         {
-            UInt32 unitNum = ((UnitInfo)unit).unitNumber;
+            UInt32 unitNum = unit.unitNumber;
 
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unitNum);
 
-            if ((((UnitInfo)unit).flags & 0x80000000) != 0)
+            if ((unit.flags & 0x80000000) != 0)
             {
-                QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "    Power to transducer {0} is already enabled", ((UnitInfo)unit).transducerSerialNumber);
+                QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "    Power to transducer {0} is already enabled", unit.transducerSerialNumber);
             }
             else
             {
                 returnStatus = false;
-                if (QCOM_PromptYesNoModal("Transducer Power Disabled", "", "", "Power to transducer {0} has been disabled.  Enable power to it?", ((UnitInfo)unit).transducerSerialNumber))
+                if (QCOM_PromptYesNoModal("Transducer Power Disabled", "", "", "Power to transducer {0} has been disabled.  Enable power to it?", unit.transducerSerialNumber))
                 {
-                    result = QD_SetTransducerPowerState(((UnitInfo)unit).unitHandle, 1);
+                    result = QD_SetTransducerPowerState(unit.unitHandle, 1);
                     if (result == 0)
                     {
                         QCOM_GetTransducerPowerState(unit);
-                        if ((((UnitInfo)unit).flags & 0x80000000) != 0)
+                        if ((unit.flags & 0x80000000) != 0)
                         {
                             expertTransducerPowerButtonArray[unitNum].Text = "Disable Transducer Power";
-                            expertTransducerPowerButtonArray[unitNum].BackgroundImage = (Image)sandBackground;
+                            expertTransducerPowerButtonArray[unitNum].BackgroundImage = sandBackground;
                             returnStatus = true;
-                            QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "    Transducer power for {0} is now enabled", ((UnitInfo)unit).transducerSerialNumber);
+                            QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "    Transducer power for {0} is now enabled", unit.transducerSerialNumber);
                         }
                         else
                         {
@@ -312,13 +312,13 @@ public partial class QCOM_GUIClass : Form
 
         QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", functionName);
 
-        if (((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x00000004) != 0) && ((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x00000008) != 0) &&
-            ((((GeneralInfo)QCOM_GeneralInfo).logFlags & 0x10000000) == 0))
+        if (((QCOM_GeneralInfo.logFlags & 0x00000004) != 0) && ((QCOM_GeneralInfo.logFlags & 0x00000008) != 0) &&
+            ((QCOM_GeneralInfo.logFlags & 0x10000000) == 0))
         {
             for (monitorIndex = 0; monitorIndex < 20; ++monitorIndex)
             {
                 unit = QCOM_UnitInfoArray[monitorIndex];
-                if ((unit != null) && ((((UnitInfo)unit).dataLogFlags & 0x00000004) != 0) && ((((UnitInfo)unit).dataLogFlags & 0x00000008) != 0))
+                if ((unit != null) && ((unit.dataLogFlags & 0x00000004) != 0) && ((unit.dataLogFlags & 0x00000008) != 0))
                 {
                     QCOM_QuerySaveDataLog(unit);
                 }
@@ -334,13 +334,13 @@ public partial class QCOM_GUIClass : Form
 
         QCOM_RecordEvent(QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled, "{0} called", functionName);
 
-        if (((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00000200) != 0) && ((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00000400) != 0) &&
-            ((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x01000000) == 0))
+        if (((QCOM_GeneralInfo.testFlags & 0x00000200) != 0) && ((QCOM_GeneralInfo.testFlags & 0x00000400) != 0) &&
+            ((QCOM_GeneralInfo.testFlags & 0x01000000) == 0))
         {
             for (monitorIndex = 0; monitorIndex < 20; ++monitorIndex)
             {
                 unit = QCOM_UnitInfoArray[monitorIndex];
-                if ((unit != null) && ((((UnitInfo)unit).testFlags & 0x00000004) != 0) && ((((UnitInfo)unit).testFlags & 0x00000008) != 0))
+                if ((unit != null) && ((unit.testFlags & 0x00000004) != 0) && ((unit.testFlags & 0x00000008) != 0))
                 {
                     QCOM_QuerySaveTestResultsFile(unit);
                 }
@@ -354,11 +354,11 @@ public partial class QCOM_GUIClass : Form
         bool returnSt = false;
         string functionName = "QCOM_QuerySelectDataLogFile";
 
-        if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
         {
-            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, ((UnitInfo)unit).unitNumber);
+            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 
-            returnSt = QCOM_PromptYesNoModal("Data Log File Missing", "", "", String.Format("A data log file for transducer {0} has not been assigned. Select one now?", ((UnitInfo)unit).transducerSerialNumber));
+            returnSt = QCOM_PromptYesNoModal("Data Log File Missing", "", "", String.Format("A data log file for transducer {0} has not been assigned. Select one now?", unit.transducerSerialNumber));
             if (returnSt)
             {
                 returnSt = QCOM_SelectDataLogFile(unit);
@@ -380,9 +380,9 @@ public partial class QCOM_GUIClass : Form
         string functionName = "QCOM_QuerySelectTestResultsFile";
         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} called", functionName);
 
-        if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
         {
-            returnSt = QCOM_PromptYesNoModal("Test Results File Missing", "", "", String.Format("A test results file for module {0} has not been assigned. Select one now?", ((UnitInfo)unit).moduleSerialNumber));
+            returnSt = QCOM_PromptYesNoModal("Test Results File Missing", "", "", String.Format("A test results file for module {0} has not been assigned. Select one now?", unit.moduleSerialNumber));
             if (returnSt)
             {
                 returnSt = QCOM_SelectTestResultsFile(unit);
@@ -402,11 +402,11 @@ public partial class QCOM_GUIClass : Form
         bool returnSt = false;
         string functionName = "QCOM_QueryStopLogging";
 
-        if ((unit != null) && ((((UnitInfo)unit).flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
         {
-            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, ((UnitInfo)unit).unitNumber);
+            QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 
-            if ((((UnitInfo)unit).dataLogFlags & 0x00000002) != 0)
+            if ((unit.dataLogFlags & 0x00000002) != 0)
             {
                 bool isLogging;
                 string promptString;
@@ -424,7 +424,7 @@ public partial class QCOM_GUIClass : Form
                 if (QCOM_PromptYesNoModal("Data Currently Logging", "", "", promptString))
                 {
                     QCOM_StartStopDataLoggingUnit(unit);
-                    isLogging = (((((UnitInfo)unit).dataLogFlags >> 1) & 0x00000001) != 0);
+                    isLogging = (((unit.dataLogFlags >> 1) & 0x00000001) != 0);
 
                     returnSt = isLogging;
                 }
@@ -444,7 +444,7 @@ public partial class QCOM_GUIClass : Form
     {
         bool returnSt = false;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).flags & 0x00000040) != 0)
+        if ((QCOM_GeneralInfo.flags & 0x00000040) != 0)
         {
             string promptString;
             returnSt = true;
@@ -462,7 +462,7 @@ public partial class QCOM_GUIClass : Form
             {
                 QCOM_StartStopSamplingAll();
                 bool isSampling;
-                isSampling = (((((GeneralInfo)QCOM_GeneralInfo).flags >> 6) & 0x00000001) != 0);
+                isSampling = (((QCOM_GeneralInfo.flags >> 6) & 0x00000001) != 0);
 
                 returnSt = isSampling;
             }
@@ -474,7 +474,7 @@ public partial class QCOM_GUIClass : Form
     {
         bool returnSt = false;
 
-        if ((((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00000100) != 0)
+        if ((QCOM_GeneralInfo.testFlags & 0x00000100) != 0)
         {
             string promptString;
             returnSt = true;
@@ -492,7 +492,7 @@ public partial class QCOM_GUIClass : Form
             {
                 QCOM_TestStartStopTestingAllUnits();
                 bool isTesting;
-                isTesting = (((((GeneralInfo)QCOM_GeneralInfo).testFlags >> 8) & 0x00000001) != 0);
+                isTesting = (((QCOM_GeneralInfo.testFlags >> 8) & 0x00000001) != 0);
 
                 returnSt = isTesting;
             }
