@@ -171,7 +171,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		QCOM_CheckForCurrentSoftwareVersion(messagesEnabled);
 		for( i=0;i<Module1.QCOM_CurrentNumberOfUnits;i++ )
 		{  // There are units to examine
-			if( i<=20 && QCOM_UnitInfoArray[i]!=null && (QCOM_UnitInfoArray[i].flags&0x00000001)==0x00000001 )
+			if( i<=QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[i]!=null && (QCOM_UnitInfoArray[i].flags&QCOM_UNIT_EXISTS)==QCOM_UNIT_EXISTS )
 			{  // The unit number is valid
 				unit=QCOM_UnitInfoArray[i];
 				moduleSerialNumber=unit.moduleSerialNumber;
@@ -348,7 +348,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 	{
 		foreach( UnitInfo unit in QCOM_UnitInfoArray )
 		{  // Check each transducer on each unit
-			if( unit!=null && unit.unitNumber<20 )
+			if( unit!=null && unit.unitNumber<QCOM_MAX_UNIT_NUM )
 			{  // The unit structure is valid--check it
 				QCOM_CheckForTransducerCoefficientData(unit);
 			}
@@ -366,7 +366,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled||Module1.QCOM_EventLogVerboseEnabled||Module1.QCOM_EventLogDetailedEnabled||
 				Module1.QCOM_EventLogTestEnabled,QCOM_MethodName+" called",QCOM_MethodName);
-		if( unit!=null && (unit.flags&0x00000001)==0x00000001 )
+		if( unit!=null && (unit.flags&QCOM_UNIT_EXISTS)==QCOM_UNIT_EXISTS )
 		{  // The unit structure is valid
 			moduleSerialNumber=unit.moduleSerialNumber;
 			if( (unit.flags&0x00000040)!=0 )
@@ -443,7 +443,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		const string QCOM_MethodName="QCOM_ClearDataLog";
 		bool clearLog=true;
 
-		if( unit!=null && (unit.flags&0x00000001)==0x00000001 )
+		if( unit!=null && (unit.flags&QCOM_UNIT_EXISTS)==QCOM_UNIT_EXISTS )
 		{  // These parameters must be valid to operate on properly
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled||Module1.QCOM_EventLogVerboseEnabled||Module1.QCOM_EventLogDetailedEnabled||
 					Module1.QCOM_EventLogTestEnabled,"{0}({1:D}) called",QCOM_MethodName,unit.unitNumber);
@@ -487,7 +487,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		const string QCOM_MethodName="QCOM_ClearTestResults";
 		uint i;
 
-		if( unit!=null && (unit.flags&0x00000001)==0x00000001 )
+		if( unit!=null && (unit.flags&QCOM_UNIT_EXISTS)==QCOM_UNIT_EXISTS )
 		{  // The module is responding
 			i=unit.unitNumber;
 			if( (QCOM_GeneralInfo.flags&0x80000000)==0 )
@@ -555,7 +555,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		uint index=(uint)((sender as Button).Tag);
 		UnitInfo unit;
 
-		if( index<=20 && QCOM_UnitInfoArray[index]!=null && (QCOM_UnitInfoArray[index].flags&0x00000001)==0x00000001 )
+		if( index<=QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[index]!=null && (QCOM_UnitInfoArray[index].flags&QCOM_UNIT_EXISTS)==QCOM_UNIT_EXISTS )
 		{  // Unit number is valid
 			unit=QCOM_UnitInfoArray[index];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled||Module1.QCOM_EventLogVerboseEnabled||Module1.QCOM_EventLogDetailedEnabled||
@@ -579,7 +579,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		uint index=(uint)((sender as Button).Tag);
 		UnitInfo unit;
 
-		if( index<=20 && QCOM_UnitInfoArray[index]!=null && (QCOM_UnitInfoArray[index].flags&0x00000001)==0x00000001 )
+		if( index<=QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[index]!=null && (QCOM_UnitInfoArray[index].flags&QCOM_UNIT_EXISTS)==QCOM_UNIT_EXISTS )
 		{  // Unit number is valid
 			unit=QCOM_UnitInfoArray[index];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled||Module1.QCOM_EventLogVerboseEnabled||Module1.QCOM_EventLogDetailedEnabled||

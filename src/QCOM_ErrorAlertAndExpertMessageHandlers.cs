@@ -16,13 +16,13 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
         string functionName = "QCOM_DLMillisecondsChecked";
         string checkState;
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
+        if (index <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
         {
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, index);
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, 262144u);
+            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, QCOM_DATA_LOG_MILLISECONDS);
             object obj;
-            if ((unit.dataLogFlags & 262144u) != 0)
+            if ((unit.dataLogFlags & QCOM_DATA_LOG_MILLISECONDS) != 0)
             {
                 checkState = "checked";
             }
@@ -238,13 +238,13 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         index = (uint)((Control)sender).Tag;
 
         string functionName = "QCOM_EmbedCaptionInFileChecked";
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
+        if (index <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
         {
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, index);
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, 512u);
+            QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, QCOM_DATA_LOG_EMBED_CAPTIONS);
             var checkState = "";
-            if ((unit.dataLogFlags & 512u) != 0u)
+            if ((unit.dataLogFlags & QCOM_DATA_LOG_EMBED_CAPTIONS) != 0u)
             {
                 checkState = "checked";
             }
@@ -288,7 +288,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                     {
                         if ((messageFlags & 6u) != 0u)
                         {
-                            if (unit != null && (unit.flags & 1u) == 1u)
+                            if (unit != null && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                             {
 
                                 moduleFlag = messageFlags & 2u;
@@ -323,7 +323,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 {
                     if ((messageFlags & 6u) != 0u)
                     {
-                        if (unit != null && (unit.flags & 1u) == 1u)
+                        if (unit != null && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                         {
                             moduleFlag = messageFlags & 2u;
 
@@ -456,7 +456,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         unit = null;
         string functionName = "QCOM_ExpertDisplayCoefficientDataButtonMouseEntered";
 
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (QCOM_UnitInfoArray[System.Convert.ToInt32(index)].flags & 1u) == 1u)
+        if (index <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (QCOM_UnitInfoArray[System.Convert.ToInt32(index)].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
 
@@ -513,7 +513,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 
         string functionName = "QCOM_ExpertEraseCoefficientDataButtonClicked";
 
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (QCOM_UnitInfoArray[System.Convert.ToInt32(index)].flags & 1u) == 1u)
+        if (index <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null && (QCOM_UnitInfoArray[System.Convert.ToInt32(index)].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Erase Coefficient Data button clicked for module {0}", unit.moduleSerialNumber);
@@ -536,10 +536,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         index = (uint)((Control)sender).Tag;
 
         associatedSerialNumber = "this module";
-        if (index <= 20u && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
+        if (index <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[System.Convert.ToInt32(index)] != null)
         {
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
-            if ((unit.flags & 1u) == 1u)
+            if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
             {
                 associatedSerialNumber = "module " + unit.moduleSerialNumber;
             }

@@ -437,7 +437,7 @@ public partial class QCOM_GUIClass : Form
 				case 2: tabTitle = "Testing";
 
 				// Update the visibility status of the outputs for all devices
-				for (uint index = 0; index < 20; ++index)
+				for (uint index = 0; index < QCOM_MAX_UNIT_NUM; ++index)
 				{
 					if ((null != QCOM_UnitInfoArray[index]) && (0 != (QCOM_UnitInfoArray[index].flags & (uint) UnitInfoFlagBits.UNIT_DETECTED)))
 					{

@@ -24,7 +24,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		uint unitNumber;
 		const String routineName = "QCOM_GraphingClearGraph";
 
-		if ((unit != null) && ((unit.flags & 1) == 1))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			unitNumber = unit.unitNumber;
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
@@ -168,7 +168,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		CheckBox check = (CheckBox) sender;
 		uint unitNumber = (uint) check.Tag;
-		UnitInfo unit = (unitNumber <= 20) ? QCOM_UnitInfoArray[unitNumber] : null;
+		UnitInfo unit = (unitNumber <= QCOM_MAX_UNIT_NUM) ? QCOM_UnitInfoArray[unitNumber] : null;
 
 		if (unit == null)
 		{
@@ -193,7 +193,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		const String routineName = "QCOM_GraphingSetDefaultBoundaryValues";
 
-		if ((unit != null) && ((unit.flags & 1) == 1))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", routineName, unit.unitNumber);
 			for (uint valueType = 0; valueType < 3; valueType++)
@@ -246,7 +246,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		uint unitNumber;
 		const String routineName = "QCOM_GraphingUpdateDisplayWindow";
 
-		if ((unit != null) && ((unit.flags & 1) == 1))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			unitNumber = unit.unitNumber;
 			QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", routineName, unitNumber);
@@ -342,7 +342,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		TextBox boundaryBox = (TextBox) sender;
 		uint unitNumber = (uint) boundaryBox.Tag;
-		UnitInfo unit = (unitNumber <= 20) ? QCOM_UnitInfoArray[unitNumber] : null;
+		UnitInfo unit = (unitNumber <= QCOM_MAX_UNIT_NUM) ? QCOM_UnitInfoArray[unitNumber] : null;
 		double lowBoundary, highBoundary, typedValue;
 		string[] unitsStrings = (valueType == 0) ? QCOM_PressureUnitsStringArray : ((valueType == 1) ? QCOM_TemperatureUnitsStringArray : QCOM_AmperageUnitsStringArray);
 		int units = (valueType == 0) ? Module1.QCOM_CurrentPressureUnits : ((valueType == 1) ? Module1.QCOM_CurrentTemperatureUnits : 0);

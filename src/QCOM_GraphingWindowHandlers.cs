@@ -14,7 +14,7 @@ public partial class QCOM_GUIClass : Form
 
 		unitNumber = (uint)(((Button)sender).Tag);
 
-		if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null) {
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null) {
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
 
 			QCOM_GraphingClearGraph (QCOM_UnitInfoArray[unitNumber]);
@@ -33,7 +33,7 @@ public partial class QCOM_GUIClass : Form
 
 		unitNumber = (uint)(((Button)sender).Tag);
 
-		if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null) {
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null) {
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
 
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "    Graphing window closed for module {0}", QCOM_UnitInfoArray[unitNumber].moduleSerialNumber);
@@ -55,7 +55,7 @@ public partial class QCOM_GUIClass : Form
 
 		unitNumber = (uint)(((Form)sender).Tag);
 
-		if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null) {
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null) {
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
 
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "    Graphing window closing for module {0}", QCOM_UnitInfoArray[unitNumber].moduleSerialNumber);
@@ -73,7 +73,7 @@ public partial class QCOM_GUIClass : Form
 		uint unitNumber;
 		const String routineName = "QCOM_GraphingDisplayCurrentBoundaryValues";
 
-		if (unit != null && (unit.flags & 1) == 1) {
+		if (unit != null && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS) {
 			unitNumber = unit.unitNumber;
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
 
@@ -92,7 +92,7 @@ public partial class QCOM_GUIClass : Form
 		string temperatureFormatString;
 		const String routineName = "QCOM_GraphingDisplayLargeFormattedValues";
 
-		if (unit != null && (unit.flags & 1) == 1) {
+		if (unit != null && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS) {
 			unitNumber = unit.unitNumber;
 			QCOM_RecordEvent (QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", routineName, unitNumber);
 
@@ -163,7 +163,7 @@ public partial class QCOM_GUIClass : Form
 		const String routineName = "QCOM_GraphingPictureBoxClicked";
 
 		unitNumber = (UInt32)(((PictureBox)sender).Tag);
-		if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null) {
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null) {
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
 
 			unit = QCOM_UnitInfoArray[unitNumber];
@@ -209,7 +209,7 @@ public partial class QCOM_GUIClass : Form
 		uint unitNumber;
 		const String routineName = "QCOM_GraphingReflectBoundaryValues";
 
-		if (unit != null && (unit.flags & 1) == 1) {
+		if (unit != null && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS) {
 			unitNumber = unit.unitNumber;
 			QCOM_RecordEvent (QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", routineName, unitNumber);
 

@@ -264,7 +264,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			new Object[]{FUNCTION_NAME}) ;
 	
 		for (UnitIndex = 0;
-			 UnitIndex < 20;
+			 UnitIndex < QCOM_MAX_UNIT_NUM;
 			 UnitIndex++)
 		{
 			unit = QCOM_UnitInfoArray [ UnitIndex ] ;
@@ -621,7 +621,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 			new Object[]{FUNCTION_NAME}) ;
 	
 		for (UnitIndex = 0;
-			 UnitIndex < 20;
+			 UnitIndex < QCOM_MAX_UNIT_NUM;
 			 UnitIndex++)
 		{
 			QCOM_SetUpUnitMultipleCoefficientWindow (

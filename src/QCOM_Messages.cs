@@ -108,7 +108,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		filesToZip.Add(QCOM_GeneralInfo.eventLogPath);
 		foreach (UnitInfo unit in QCOM_UnitInfoArray)
 		{
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 			{
 				supportLog.Append("\n" + QCOM_UnitInformationText(unit));
 				filesToZip.Add(unit.dataLogFilePath);
@@ -291,7 +291,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		//	a tab for each unit
 		foreach (UnitInfo unit in QCOM_UnitInfoArray)
 		{
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 			{
 				pInfoTabPageArray[unit.unitNumber] = new TabPage(unit.moduleSerialNumber);
 				QCOM_ProgramInformationAddText(pInfoTabPageArray[unit.unitNumber], QCOM_UnitInformationText(unit));

@@ -21,7 +21,7 @@ public partial class QCOM_GUIClass : Form
 			testingPauseResumeButton.Text = "Pause All";
 			for (uint unitNumber = 0u; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 			{
-				if (unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1)
+				if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 				{
 					graphingSingleStepButtonArray[unitNumber].Enabled = true;
 					logUnitPauseResumeButtonArray[unitNumber].Text = "Pause All";
@@ -44,7 +44,7 @@ public partial class QCOM_GUIClass : Form
 		testingPauseResumeButton.Text = "Resume All";
 		for (uint unitIndex = 0u; unitIndex < Module1.QCOM_CurrentNumberOfUnits; unitIndex++)
 		{
-			if (unitIndex <= 20 && QCOM_UnitInfoArray[unitIndex] != null && (QCOM_UnitInfoArray[unitIndex].flags & 1) == 1)
+			if (unitIndex <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitIndex] != null && (QCOM_UnitInfoArray[unitIndex].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 			{
 				graphingSingleStepButtonArray[unitIndex].Enabled = false;
 				logUnitPauseResumeButtonArray[unitIndex].Text = "Resume All";

@@ -103,7 +103,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 		{
 			unit = QCOM_UnitInfoArray[unitNumber];
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 			{
 				QCOM_ConstructUnitReadoutGroupBox(unit);
 				readoutUnitTabPageArray[unitNumber].Text = unit.moduleSerialNumber;
@@ -570,7 +570,7 @@ public unsafe partial class QCOM_GUIClass : Form
 			for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 			{
 				UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-				if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+				if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 				{
 					config.AppendLine("Module = " + unit.moduleSerialNumber);
 					config.AppendLine("UnitFlags = " + (unit.flags & QCOM_CONFIG_UNIT_FLAGS));
@@ -702,7 +702,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 			{
 				if ((QCOM_GeneralInfo.flags & generalFlag) != 0)
 					unit.flags |= unitFlag;
@@ -719,7 +719,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 			{
 				uint unitFlags = (flagWord == 2) ? unit.testFlags : (flagWord == 1) ? unit.dataLogFlags : unit.flags;
 				if ((unitFlags & unitFlag) == 0)
@@ -817,6 +817,6 @@ public unsafe partial class QCOM_GUIClass : Form
 		QCOM_UpdateMessageChecks();
 		QCOM_UpdateDeleteLogFilesDropDown();
 		QCOM_ReadoutReflectGeneralFlags();
-		QCOM_UpdateGlobalObjects(0x007F007F);
+		QCOM_UpdateGlobalObjects((uint) DisplayButtonState.UPDATE_TO_ENABLE);
 	}
 }

@@ -859,7 +859,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             do
             {
-                if (currentUnit <= 20)
+                if (currentUnit <= QCOM_MAX_UNIT_NUM)
                 {
                     UnitInfo activeUnit;
                     UnitInfo tempUnit;

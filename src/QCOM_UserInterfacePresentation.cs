@@ -12,7 +12,7 @@ public partial class QCOM_GUIClass : Form
         QCOM_ConstructHomeWindow();
         QCOM_InstallUtilities();
         
-        QCOM_UpdateGlobalObjects(8323199u);
+        QCOM_UpdateGlobalObjects((uint) DisplayButtonState.UPDATE_TO_ENABLE);
         QCOM_InitializeUserInterface();
         QCOM_PleaseWait(5u, null);
         

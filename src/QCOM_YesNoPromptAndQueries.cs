@@ -256,7 +256,7 @@ public partial class QCOM_GUIClass : Form
         string functionName = "QCOM_QueryEnableTransducerPower";
         UInt32 result;
 
-        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
             UInt32 unitNum = unit.unitNumber;
 
@@ -315,7 +315,7 @@ public partial class QCOM_GUIClass : Form
         if (((QCOM_GeneralInfo.logFlags & 0x00000004) != 0) && ((QCOM_GeneralInfo.logFlags & 0x00000008) != 0) &&
             ((QCOM_GeneralInfo.logFlags & 0x10000000) == 0))
         {
-            for (monitorIndex = 0; monitorIndex < 20; ++monitorIndex)
+            for (monitorIndex = 0; monitorIndex < QCOM_MAX_UNIT_NUM; ++monitorIndex)
             {
                 unit = QCOM_UnitInfoArray[monitorIndex];
                 if ((unit != null) && ((unit.dataLogFlags & 0x00000004) != 0) && ((unit.dataLogFlags & 0x00000008) != 0))
@@ -337,7 +337,7 @@ public partial class QCOM_GUIClass : Form
         if (((QCOM_GeneralInfo.testFlags & 0x00000200) != 0) && ((QCOM_GeneralInfo.testFlags & 0x00000400) != 0) &&
             ((QCOM_GeneralInfo.testFlags & 0x01000000) == 0))
         {
-            for (monitorIndex = 0; monitorIndex < 20; ++monitorIndex)
+            for (monitorIndex = 0; monitorIndex < QCOM_MAX_UNIT_NUM; ++monitorIndex)
             {
                 unit = QCOM_UnitInfoArray[monitorIndex];
                 if ((unit != null) && ((unit.testFlags & 0x00000004) != 0) && ((unit.testFlags & 0x00000008) != 0))
@@ -354,7 +354,7 @@ public partial class QCOM_GUIClass : Form
         bool returnSt = false;
         string functionName = "QCOM_QuerySelectDataLogFile";
 
-        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 
@@ -380,7 +380,7 @@ public partial class QCOM_GUIClass : Form
         string functionName = "QCOM_QuerySelectTestResultsFile";
         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} called", functionName);
 
-        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
             returnSt = QCOM_PromptYesNoModal("Test Results File Missing", "", "", String.Format("A test results file for module {0} has not been assigned. Select one now?", unit.moduleSerialNumber));
             if (returnSt)
@@ -402,7 +402,7 @@ public partial class QCOM_GUIClass : Form
         bool returnSt = false;
         string functionName = "QCOM_QueryStopLogging";
 
-        if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+        if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
         {
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 
@@ -527,7 +527,7 @@ public partial class QCOM_GUIClass : Form
 
         QCOM_ReadoutDisplayAlternateUnits();
         QCOM_LogAllUpdateCaptions();
-        for (monitorIndex = 0; monitorIndex < 20; ++monitorIndex)
+        for (monitorIndex = 0; monitorIndex < QCOM_MAX_UNIT_NUM; ++monitorIndex)
         {
             UnitInfo unit = QCOM_UnitInfoArray[monitorIndex];
             if (unit != null)
