@@ -77,8 +77,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		Button helpCloseButton;
 		Label softwareLogoLabel;
 		Image softwareLogo;
-		Size helpWindowSize,helpWindowButtonSize,helpWindowLogoSize;
-		Point helpWindowButtonLoc,helpWindowLogoLoc;
 		string helpString;
 		bool recordingEvents;
 
@@ -107,15 +105,12 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		helpString="software for QCOM modules";
 		QCOM_DisplayHelpTextLine(aboutHelpWindow,helpString,helpWindowVertL3,helpWindowHorzL3);
 		// Set the overall size of the help window
-		helpWindowSize=new Size(helpWindowWidth,helpWindowHeight);
-		aboutHelpWindow.Size=helpWindowSize;
+		aboutHelpWindow.Size=new Size(helpWindowWidth,helpWindowHeight);
 		// Create, position, and color the separate OK button
 		helpCloseButton=new Button();
 		helpCloseButton.Text="OK";
-		helpWindowButtonLoc=new Point(aboutHelpWindow.Width-(int)helpWindowButtonExtra,140);
-		helpCloseButton.Location=helpWindowButtonLoc;
-		helpWindowButtonSize=new Size((int)helpWindowButtonWidth,(int)helpWindowButtonHeight);
-		helpCloseButton.Size=helpWindowButtonSize;
+		helpCloseButton.Location=new Point(aboutHelpWindow.Width-(int)helpWindowButtonExtra,140);
+		helpCloseButton.Size=new Size((int)helpWindowButtonWidth,(int)helpWindowButtonHeight);
 		if ( helpCloseButton!=null )
 		{
 			helpCloseButton.BackgroundImage=sandBackground;
@@ -130,10 +125,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
 		softwareLogoLabel=new Label();
 		softwareLogo=Image.FromFile(Application.StartupPath+"/QCOM.png");
 		softwareLogoLabel.Image=softwareLogo;
-		helpWindowLogoLoc=new Point(aboutHelpWindow.Width-(int)helpWindowLogoExtra,10);
-		softwareLogoLabel.Location=helpWindowLogoLoc;
-		helpWindowLogoSize=new Size(softwareLogo.Width,softwareLogo.Height);
-		softwareLogoLabel.Size=helpWindowLogoSize;
+		softwareLogoLabel.Location=new Point(aboutHelpWindow.Width-(int)helpWindowLogoExtra,10);
+		softwareLogoLabel.Size=new Size(softwareLogo.Width,softwareLogo.Height);
 		if ( softwareLogoLabel!=null )
 		{
 			softwareLogoLabel.BackColor=Color.Transparent;

@@ -21,7 +21,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, index);
             unit = QCOM_UnitInfoArray[System.Convert.ToInt32(index)];
             QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unit, 0u, QCOM_DATA_LOG_MILLISECONDS);
-            object obj;
             if ((unit.dataLogFlags & QCOM_DATA_LOG_MILLISECONDS) != 0)
             {
                 checkState = "checked";
@@ -31,9 +30,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 checkState = "un-checked";
             }
 
-            obj = unit.moduleSerialNumber;
-
-            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Milliseconds {0} for module {1}", checkState, obj);
+            QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Milliseconds {0} for module {1}", checkState, unit.moduleSerialNumber);
 
             QCOM_LogUnitUpdateCaptions(unit);
             QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", functionName);
@@ -72,12 +69,9 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                 else
                 {
 
-                    var line1 = Application.StartupPath + @"/" + "QCOM" + ".exe";
-                    var line2 = Application.StartupPath + @"/" + "QCOM" + ".pdb";
-                    var line3 = Application.StartupPath;
                     QCOM_PromptYesNoModal("Latest Software Downloaded", null, null, "Update your software as follows:" +
                     "\n\n1.  Exit the QCOM software\n2.  Delete the two files\n        {0}\n        {1}\n3.  Un-ZIP QCOM.zip and copy the two uncompressed files"
-                    + "\n        into the {2} folder\n4.  Restart the software", line1, line2, line3);
+                    + "\n        into the {2} folder\n4.  Restart the software", Application.StartupPath + @"/" + "QCOM" + ".exe", Application.StartupPath + @"/" + "QCOM" + ".pdb", Application.StartupPath);
                 }
             }
 

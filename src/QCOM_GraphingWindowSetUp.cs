@@ -38,8 +38,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             UnitInfo unitInfo = unit;
             unitNumber = unitInfo.unitNumber;
-            UInt32 logEnabled = Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled ? 1u : 0u;
-            QCOM_RecordEvent(logEnabled != 0, "{0}({1:D}) called", new Object[] { traceInfo, unitNumber });
+            QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", new Object[] { traceInfo, unitNumber });
             
             graphingWindowArray[unitNumber] = new Form();
             graphingWindowArray[unitNumber].Tag = unitNumber;

@@ -11,8 +11,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		if ((QCOM_GeneralInfo.flags & 0x10000000) != 0)
 		{
-			object[] noParams = new object[0];
-			QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Resume button clicked", noParams);
+			QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Resume button clicked");
 			QCOM_ResumeElapsedTime();
 			QCOM_GeneralInfo.flags &= ~0x10000000u;
 			QCOM_StopPausedBlinker();
@@ -34,8 +33,7 @@ public partial class QCOM_GUIClass : Form
 			}
 			return;
 		}
-		object[] pauseParams = new object[0];
-		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Pause button clicked", pauseParams);
+		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Pause button clicked");
 		QCOM_PauseElapsedTime();
 		QCOM_GeneralInfo.flags |= 0x10000000u;
 		QCOM_StartPausedBlinker();
@@ -60,8 +58,7 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_PauseResumeButtonMouseEntered(object sender, EventArgs evt)
 	{
-		string statusText = ((((QCOM_GeneralInfo.flags & 0x10000000) != 0) ? "Resumes" : "Pauses") + " active sampling, logging, testing, and graphing for all units");
-		QCOM_UpdateStatusLine(statusText);
+		QCOM_UpdateStatusLine((((QCOM_GeneralInfo.flags & 0x10000000) != 0) ? "Resumes" : "Pauses") + " active sampling, logging, testing, and graphing for all units");
 	}
 
 	private void QCOM_PerformCommandLineTasks()
@@ -207,15 +204,13 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_PrecisionUpDownClicked(object sender, EventArgs evt)
 	{
-		object[] noParams = new object[0];
-		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Precision Up/Down clicked", noParams);
+		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Precision Up/Down clicked");
 		QCOM_SetDecimalPrecision();
 	}
 
 	private void QCOM_PrecisionUpDownDoubleClicked(object sender, MouseEventArgs evt)
 	{
-		object[] noParams = new object[0];
-		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Precision Up/Down double-clicked", noParams);
+		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Precision Up/Down double-clicked");
 		QCOM_SetDecimalPrecision();
 	}
 
@@ -230,8 +225,7 @@ public partial class QCOM_GUIClass : Form
 
 	private void QCOM_ProgramInformationCloseWindow(object sender, EventArgs evt)
 	{
-		object[] noParams = new object[0];
-		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Program Info window closed", noParams);
+		QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Program Info window closed");
 		programInfoWindow.Close();
 	}
 
@@ -352,14 +346,11 @@ public partial class QCOM_GUIClass : Form
 				}
 				else
 				{
-					object[] noParams = new object[0];
-					QCOM_PromptYesNoModal("Invalid Characters", null, null, "The entry contains invalid characters;\nenter only decimal digits", noParams);
-					object[] entryParams = new object[1] { textBox.Text };
-					QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "!!! " + "    Attempted entry of '{0}'", entryParams);
+					QCOM_PromptYesNoModal("Invalid Characters", null, null, "The entry contains invalid characters;\nenter only decimal digits");
+					QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "!!! " + "    Attempted entry of '{0}'", textBox.Text);
 					result = false;
 				}
-				object[] resultParams = new object[3] { titleString, msgString, (!result) ? cancelButton.Text : textBox.Text };
-				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Prompt for Input with title '{0}' and text\n'{1}'\nresulted in '{2}'", resultParams);
+				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Prompt for Input with title '{0}' and text\n'{1}'\nresulted in '{2}'", titleString, msgString, (!result) ? cancelButton.Text : textBox.Text);
 			}
 			else
 			{
@@ -368,8 +359,7 @@ public partial class QCOM_GUIClass : Form
 				{
 					Module1.QCOM_ModalKeyStroke = 27u;
 				}
-				object[] cancelParams = new object[3] { titleString, msgString, cancelButton.Text };
-				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Prompt for Input with title '{0}' and text\n'{1}'\nresulted in '{2}'", cancelParams);
+				QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled) ? true : false, "Prompt for Input with title '{0}' and text\n'{1}'\nresulted in '{2}'", titleString, msgString, cancelButton.Text);
 			}
 		}
 		form.BackgroundImage.Dispose();

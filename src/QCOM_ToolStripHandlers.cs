@@ -58,8 +58,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripCheckForUpdateDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
-        bool QCOM_PromptYesNoModalResult;
         object[] userPrompt = new object[] { "1.0.7.4" };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -70,9 +68,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Check for Update drop-down button clicked", cStr);
-        QCOM_PromptYesNoModalResult = QCOM_PromptYesNoModal("Check for Update", "", "", "You are running QCOM software version {0}\nCheck online for an updated version?" , userPrompt);
-        if (QCOM_PromptYesNoModalResult)
+        QCOM_RecordEvent(eventLoggingActive, "Check for Update drop-down button clicked");
+        if (QCOM_PromptYesNoModal("Check for Update", "", "", "You are running QCOM software version {0}\nCheck online for an updated version?" , userPrompt))
         {
             QCOM_CheckForCurrentSoftwareVersion(true);
         }
@@ -98,7 +95,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDeleteAllDataCSVFilesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -108,7 +104,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Delete All Data CSV Files drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Delete All Data CSV Files drop-down button clicked");
         QCOM_DeleteLogFiles(0x00000002);
     }
 
@@ -120,7 +116,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDeleteAllDataLogFilesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -130,7 +125,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Delete All Data Log Files drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Delete All Data Log Files drop-down button clicked");
         QCOM_DeleteLogFiles(0x00000001);
     }
 
@@ -142,7 +137,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDeleteAllErrorLogFilesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -152,7 +146,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Delete All Error Log Files drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Delete All Error Log Files drop-down button clicked");
         QCOM_DeleteLogFiles(0x00000010);
     }
 
@@ -164,7 +158,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDeleteAllEventLogFilesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -174,7 +167,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Delete All Event Log Files drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Delete All Event Log Files drop-down button clicked");
         QCOM_DeleteLogFiles(0x00000008);
     }
 
@@ -186,7 +179,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDeleteAllLogFilesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -196,7 +188,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Delete All Log Files drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Delete All Log Files drop-down button clicked");
         QCOM_DeleteLogFiles(0x0000007F);
     }
 
@@ -208,7 +200,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDeleteAllTestResultsFilesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -218,7 +209,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Delete All Test Results Files drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Delete All Test Results Files drop-down button clicked");
         QCOM_DeleteLogFiles(0x00000004);
     }
 
@@ -274,8 +265,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripDownloadTheLatestDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
-        bool QCOM_PromptYesNoModalResult;
         object[] userPrompt = new object[] { "1.0.7.4" };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -286,9 +275,8 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Download the Latest drop-down button clicked", cStr);
-        QCOM_PromptYesNoModalResult = QCOM_PromptYesNoModal("Download the Latest Software" , "", "", "You are running QCOM software version {0}\nDownload the latest version anyway?" , userPrompt);
-        if (QCOM_PromptYesNoModalResult)
+        QCOM_RecordEvent(eventLoggingActive, "Download the Latest drop-down button clicked");
+        if (QCOM_PromptYesNoModal("Download the Latest Software" , "", "", "You are running QCOM software version {0}\nDownload the latest version anyway?" , userPrompt))
         {
             QCOM_DownloadLatestSoftwareVersion(true);
         }
@@ -519,7 +507,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripExpertModeDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -529,7 +516,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Expert Mode drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Expert Mode drop-down button clicked");
         QCOM_ToggleExpertMode();
     }
 
@@ -629,8 +616,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripMiscControlsDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
-        Form windowToFormatAndShow;
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -640,11 +625,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Miscellaneous Controls drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Miscellaneous Controls drop-down button clicked");
         if ((miscControlWindow) != null)
         {
-            windowToFormatAndShow = miscControlWindow;
-            if (windowToFormatAndShow.WindowState == FormWindowState.Minimized)
+            if (miscControlWindow.WindowState == FormWindowState.Minimized)
             {
                 miscControlWindow.WindowState = FormWindowState.Normal;
             }
@@ -667,8 +651,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripOnlineHelpDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] errArray = new object[] { };
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -678,14 +660,14 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Online Help URL drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Online Help URL drop-down button clicked");
         if (QCOM_InternetIsAvailable())
         {
             Process.Start(QCOM_WebAddress("http://docs.example/public/QCOM/QCOM-Help.php"));
         }
         else
         {
-            QCOM_ErrorAlert("Online Help", null, 0, 0x100, "The web is unavailable at this time", errArray);
+            QCOM_ErrorAlert("Online Help", null, 0, 0x100, "The web is unavailable at this time");
         }
     }
 
@@ -697,7 +679,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripProgInfoDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -707,7 +688,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Program Info drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Program Info drop-down button clicked");
         QCOM_ProgramInformationDisplayWindow();
     }
 
@@ -724,7 +705,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripReScanDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -734,7 +714,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Re-scan function drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Re-scan function drop-down button clicked");
         QCOM_ReScanSystem();
     }
 
@@ -751,7 +731,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripResetAllModulesDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -761,7 +740,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Reset All Modules function drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Reset All Modules function drop-down button clicked");
         QCOM_ResetAllModules();
     }
 
@@ -773,7 +752,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripResetAllSoftwareDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -783,7 +761,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Reset All Software function drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Reset All Software function drop-down button clicked");
         QCOM_ResetAllSoftware();
     }
 
@@ -795,7 +773,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripResetAllTransducersDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -805,7 +782,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Reset All Transducers function drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Reset All Transducers function drop-down button clicked");
         QCOM_ResetAllTransducers();
     }
 
@@ -830,7 +807,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_ToolStripSupportLogDropDownClicked(object sender, System.EventArgs evt)
     {
         bool eventLoggingActive;
-        object[] cStr = new object[] { };
 
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
         {
@@ -840,7 +816,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         {
             eventLoggingActive = false;
         }
-        QCOM_RecordEvent(eventLoggingActive, "Support Log drop-down button clicked", cStr);
+        QCOM_RecordEvent(eventLoggingActive, "Support Log drop-down button clicked");
         QCOM_GenerateSupportLog();
     }
 
@@ -852,7 +828,6 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
     private void QCOM_UpdateAllReadouts() //--- updates the readouts for all connected transducers
     {
         UInt32 currentUnit;
-        UInt32 validFlags;
 
         currentUnit = 0;
         if (currentUnit < Module1.QCOM_CurrentNumberOfUnits)
@@ -867,8 +842,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
                     if (null != (QCOM_UnitInfoArray[currentUnit]))
                     {
                         activeUnit = QCOM_UnitInfoArray[currentUnit];
-                        validFlags = 0x80008009;
-                        if (((activeUnit.flags & validFlags) == 0x80008009))
+                        if (((activeUnit.flags & 0x80008009) == 0x80008009))
                         {
                             tempUnit = activeUnit;
                             if ((tempUnit.flags & 0x10000000) != 0  ||  (QCOM_RetrieveTransducerReadings(tempUnit) == 0))

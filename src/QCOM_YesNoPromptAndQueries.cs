@@ -88,11 +88,9 @@ public partial class QCOM_GUIClass : Form
                 maxLabelWidth = fullLabelStringWidth > textLabel.Width ? fullLabelStringWidth : textLabel.Width;
             }
             Int32 widthTitleFormula = widthTitleString + 100;
-            Size formSize;
-            formSize = new Size(maxLabelWidth + 25 > widthTitleFormula ? maxLabelWidth + 25 : widthTitleFormula, (formLines + 5) * 17);
 
             // Calculate and set the size of the form
-            aForm.Size = formSize;
+            aForm.Size = new Size(maxLabelWidth + 25 > widthTitleFormula ? maxLabelWidth + 25 : widthTitleFormula, (formLines + 5) * 17);
 
             if ((yesText != null) && (noText != null))
             {
@@ -408,7 +406,6 @@ public partial class QCOM_GUIClass : Form
 
             if ((unit.dataLogFlags & 0x00000002) != 0)
             {
-                bool isLogging;
                 string promptString;
                 returnSt = true;
                 if ((formatString != null) && (formatString.Length > 0))
@@ -424,9 +421,7 @@ public partial class QCOM_GUIClass : Form
                 if (QCOM_PromptYesNoModal("Data Currently Logging", "", "", promptString))
                 {
                     QCOM_StartStopDataLoggingUnit(unit);
-                    isLogging = (((unit.dataLogFlags >> 1) & 0x00000001) != 0);
-
-                    returnSt = isLogging;
+                    returnSt = (((unit.dataLogFlags >> 1) & 0x00000001) != 0);
                 }
             }
             QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "{0} concluded, returning {1}",
@@ -461,10 +456,7 @@ public partial class QCOM_GUIClass : Form
             if (QCOM_PromptYesNoModal("Transducers Currently Sampling", "", "", promptString))
             {
                 QCOM_StartStopSamplingAll();
-                bool isSampling;
-                isSampling = (((QCOM_GeneralInfo.flags >> 6) & 0x00000001) != 0);
-
-                returnSt = isSampling;
+                returnSt = (((QCOM_GeneralInfo.flags >> 6) & 0x00000001) != 0);
             }
         }
         return returnSt;
@@ -491,10 +483,7 @@ public partial class QCOM_GUIClass : Form
             if (QCOM_PromptYesNoModal("Tests Currently Running", "", "", promptString))
             {
                 QCOM_TestStartStopTestingAllUnits();
-                bool isTesting;
-                isTesting = (((QCOM_GeneralInfo.testFlags >> 8) & 0x00000001) != 0);
-
-                returnSt = isTesting;
+                returnSt = (((QCOM_GeneralInfo.testFlags >> 8) & 0x00000001) != 0);
             }
         }
         return returnSt;
