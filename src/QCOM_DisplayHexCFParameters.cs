@@ -14,25 +14,25 @@ public partial class QCOM_GUIClass
 		Button displayNativeRefCFFButton;
 		Button displayNativeNonRefCFFButton;
 		Button closeParametersWindowButton;
-		Label totalParametersLabel;
-		long parameterNumberSigned;
+		Label fileVersionLabel;
+		long parametersPerColumn;
 		Label parameterLabel;
 		Label littleEndianLabel;
-		string @string;
+		string firstLine;
 		StreamReader textStreamReader;
 		byte localQCOM_EventLogSeverity;
 		object[] QCOM_RecordEvent_arguments;
 		object[] ErrorAlert_arguments_;
 		string refCrfPath;
 		string refCrtPath;
-		uint numberRemaining;
+		uint windowWidth;
 		string nonRefCffPath;
 		string nonRefCftPath;
 		object[] ErrorAlert_arguments;
-		int lineArray;
-		uint QCOM_RetrieveCoefficientFileParameters_returnVal__;
-		string[] coefficientArray;
-		int counter;
+		int parameterIndex;
+		uint status;
+		string[] parameterValueArray;
+		int column;
 		int col1_mshb;
 		int col1_mlsb;
 		int col1_llsb;
@@ -41,11 +41,11 @@ public partial class QCOM_GUIClass
 		int col2_mlsb;
 		int col2_llsb;
 		int col2_lshb;
-		byte localIsLittleEndian;
+		byte isLittleEndian;
 		object[] QCOM_RecordEvent_arguments_;
 		
 		version = null;
-		localIsLittleEndian = 0;
+		isLittleEndian = 0;
 		localQCOM_EventLogSeverity = 0;
 		QCOM_RecordEvent_arguments = new object[1];
 		QCOM_RecordEvent_arguments [0] = "QCOM_DisplayHexCFParameters";
@@ -129,56 +129,56 @@ public partial class QCOM_GUIClass
 			QCOM_CF_ParameterArray [69] = "Temperature Coefficient 23";
 			textStreamReader = File.OpenText (filePathString);
 			if (textStreamReader != null) {
-				@string = (textStreamReader.ReadLine () ?? "").Trim ().PadRight (17, '0');
-				if (Module1.isdigit ((byte)@string [11]) != 0) {
-					col1_mshb = (int)@string [11] - 48;
+				firstLine = (textStreamReader.ReadLine () ?? "").Trim ().PadRight (17, '0');
+				if (Module1.isdigit ((byte)firstLine [11]) != 0) {
+					col1_mshb = (int)firstLine [11] - 48;
 				} else {
-					col1_mshb = (int)Module1.toupper ((byte)@string [11]) - 55;
+					col1_mshb = (int)Module1.toupper ((byte)firstLine [11]) - 55;
 				}
-				if (Module1.isdigit ((byte)@string [12]) != 0) {
-					col1_mlsb = (int)@string [12] - 48;
+				if (Module1.isdigit ((byte)firstLine [12]) != 0) {
+					col1_mlsb = (int)firstLine [12] - 48;
 				} else {
-					col1_mlsb = (int)Module1.toupper ((byte)@string [12]) - 55;
+					col1_mlsb = (int)Module1.toupper ((byte)firstLine [12]) - 55;
 				}
-				if (Module1.isdigit ((byte)@string [9]) != 0) {
-					col1_llsb = (int)@string [9] - 48;
+				if (Module1.isdigit ((byte)firstLine [9]) != 0) {
+					col1_llsb = (int)firstLine [9] - 48;
 				} else {
-					col1_llsb = (int)Module1.toupper ((byte)@string [9]) - 55;
+					col1_llsb = (int)Module1.toupper ((byte)firstLine [9]) - 55;
 				}
-				if (Module1.isdigit ((byte)@string [10]) != 0) {
-					col1_lshb = (int)@string [10] - 48;
+				if (Module1.isdigit ((byte)firstLine [10]) != 0) {
+					col1_lshb = (int)firstLine [10] - 48;
 				} else {
-					col1_lshb = (int)Module1.toupper ((byte)@string [10]) - 55;
+					col1_lshb = (int)Module1.toupper ((byte)firstLine [10]) - 55;
 				}
 				if ((((((int)col1_mshb & 15) << 4 | (int)col1_mlsb & 15) << 4 | (int)col1_llsb & 15) << 4 | (int)col1_lshb & 15) == 1037) {
-					localIsLittleEndian = 1;
+					isLittleEndian = 1;
 				}
-				if (Module1.isdigit ((byte)@string [15]) != 0) {
-					col2_mshb = (int)@string [15] - 48;
+				if (Module1.isdigit ((byte)firstLine [15]) != 0) {
+					col2_mshb = (int)firstLine [15] - 48;
 				} else {
-					col2_mshb = (int)Module1.toupper ((byte)@string [15]) - 55;
+					col2_mshb = (int)Module1.toupper ((byte)firstLine [15]) - 55;
 				}
-				if (Module1.isdigit ((byte)@string [16]) != 0) {
-					col2_mlsb = (int)@string [16] - 48;
+				if (Module1.isdigit ((byte)firstLine [16]) != 0) {
+					col2_mlsb = (int)firstLine [16] - 48;
 				} else {
-					col2_mlsb = (int)Module1.toupper ((byte)@string [16]) - 55;
+					col2_mlsb = (int)Module1.toupper ((byte)firstLine [16]) - 55;
 				}
-				if (Module1.isdigit ((byte)@string [13]) != 0) {
-					col2_llsb = (int)@string [13] - 48;
+				if (Module1.isdigit ((byte)firstLine [13]) != 0) {
+					col2_llsb = (int)firstLine [13] - 48;
 				} else {
-					col2_llsb = (int)Module1.toupper ((byte)@string [13]) - 55;
+					col2_llsb = (int)Module1.toupper ((byte)firstLine [13]) - 55;
 				}
-				if (Module1.isdigit ((byte)@string [14]) != 0) {
-					col2_lshb = (int)@string [14] - 48;
+				if (Module1.isdigit ((byte)firstLine [14]) != 0) {
+					col2_lshb = (int)firstLine [14] - 48;
 				} else {
-					col2_lshb = (int)Module1.toupper ((byte)@string [14]) - 55;
+					col2_lshb = (int)Module1.toupper ((byte)firstLine [14]) - 55;
 				}
 				version = string.Format ("{0}.{1:D2}", (int)col2_llsb * 10 + (int)col2_lshb, (int)col2_mshb * 10 + (int)col2_mlsb);
 				textStreamReader.Close ();
 			}
-			coefficientArray = new string[71];
-			QCOM_RetrieveCoefficientFileParameters_returnVal__ = QCOM_RetrieveCoefficientFileParameters (filePathString, coefficientArray);
-			if (QCOM_RetrieveCoefficientFileParameters_returnVal__ == 0) {
+			parameterValueArray = new string[71];
+			status = QCOM_RetrieveCoefficientFileParameters (filePathString, parameterValueArray);
+			if (status == 0) {
 				displayHexCFParametersWindow = new Form ();
 				displayHexCFParametersWindow.MaximizeBox = false;
 				displayHexCFParametersWindow.HelpButton = false;
@@ -186,46 +186,46 @@ public partial class QCOM_GUIClass
 				displayHexCFParametersWindow.BackgroundImage = whiteSandBackground;
 				displayHexCFParametersWindow.Text = string.Format ("Coefficient File Parameters from " + "{0}", filePathString);
 				if (QCOM_StringWidth (displayHexCFParametersWindow.Text) + 430 > 890) {
-					numberRemaining = QCOM_StringWidth (displayHexCFParametersWindow.Text) + 430;
+					windowWidth = QCOM_StringWidth (displayHexCFParametersWindow.Text) + 430;
 				} else {
-					numberRemaining = 890;
+					windowWidth = 890;
 				}
-				displayHexCFParametersWindow.Size = new Size ((int)numberRemaining, 790);
+				displayHexCFParametersWindow.Size = new Size ((int)windowWidth, 790);
 				displayHexCFParametersWindow.Font = new Font (FontFamily.GenericSansSerif, 10.0f, FontStyle.Regular);
 				displayHexCFParametersWindow.FormBorderStyle = FormBorderStyle.Fixed3D;
-				lineArray = 0;
+				parameterIndex = 0;
 				for (; ; ) {
-					counter = 0;
+					column = 0;
 					parameterLabel = new Label ();
-					parameterLabel.Text = string.Format ("{0} : {1}", QCOM_CF_ParameterArray [lineArray], coefficientArray [lineArray]);
-					parameterNumberSigned = (long)QCOM_CF_ParameterArray.Length / 2;
-					if ((long)lineArray > parameterNumberSigned - 1)
-						counter = 1;
+					parameterLabel.Text = string.Format ("{0} : {1}", QCOM_CF_ParameterArray [parameterIndex], parameterValueArray [parameterIndex]);
+					parametersPerColumn = (long)QCOM_CF_ParameterArray.Length / 2;
+					if ((long)parameterIndex > parametersPerColumn - 1)
+						column = 1;
 
-					parameterLabel.Location = new Point (counter * 430 + 10, lineArray % (int)parameterNumberSigned * 20 + 10);
+					parameterLabel.Location = new Point (column * 430 + 10, parameterIndex % (int)parametersPerColumn * 20 + 10);
 					parameterLabel.Size = new Size (420, 16);
 					parameterLabel.BackColor = System.Drawing.Color.Transparent;
 					parameterLabel.TextAlign = ContentAlignment.MiddleLeft;
 					displayHexCFParametersWindow.Controls.Add (parameterLabel);
-					lineArray++;
-					if (!(lineArray < 70)) {
+					parameterIndex++;
+					if (!(parameterIndex < 70)) {
 						break;
 					}
 				}
-				totalParametersLabel = new Label ();
-				totalParametersLabel.Text = string.Format ("File Version: {0}", version);
-				totalParametersLabel.Location = new Point (10, displayHexCFParametersWindow.Bottom - 66);
-				totalParametersLabel.Size = new Size (120, 16);
-				totalParametersLabel.BackColor = System.Drawing.Color.Transparent;
-				totalParametersLabel.TextAlign = ContentAlignment.MiddleLeft;
-				displayHexCFParametersWindow.Controls.Add (totalParametersLabel);
+				fileVersionLabel = new Label ();
+				fileVersionLabel.Text = string.Format ("File Version: {0}", version);
+				fileVersionLabel.Location = new Point (10, displayHexCFParametersWindow.Bottom - 66);
+				fileVersionLabel.Size = new Size (120, 16);
+				fileVersionLabel.BackColor = System.Drawing.Color.Transparent;
+				fileVersionLabel.TextAlign = ContentAlignment.MiddleLeft;
+				displayHexCFParametersWindow.Controls.Add (fileVersionLabel);
 				littleEndianLabel = new Label ();
-				if ((int)localIsLittleEndian != 0) {
+				if ((int)isLittleEndian != 0) {
 					littleEndianLabel.Text = "Coefficient and floating-point storage orientation: " + "Little-endian";
 				} else {
 					littleEndianLabel.Text = "Coefficient and floating-point storage orientation: " + "Big-endian";
 				}
-				littleEndianLabel.Location = new Point (totalParametersLabel.Right + 15, totalParametersLabel.Top);
+				littleEndianLabel.Location = new Point (fileVersionLabel.Right + 15, fileVersionLabel.Top);
 				littleEndianLabel.Size = new Size (400, 16);
 				littleEndianLabel.BackColor = System.Drawing.Color.Transparent;
 				littleEndianLabel.TextAlign = ContentAlignment.MiddleLeft;
@@ -285,7 +285,7 @@ public partial class QCOM_GUIClass
 				displayHexCFParametersWindow.Dispose ();
 			} else {
 				ErrorAlert_arguments_ = new object[0];
-				QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, QCOM_RetrieveCoefficientFileParameters_returnVal__, 257u, string.Format ("QCOM_RetrieveCoefficientFileParameters(hex) for\n" + "{0}", filePathString), ErrorAlert_arguments_);
+				QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, status, 257u, string.Format ("QCOM_RetrieveCoefficientFileParameters(hex) for\n" + "{0}", filePathString), ErrorAlert_arguments_);
 			}
 		} else if (filePathString != null && filePathString.Length != 0) {
 			ErrorAlert_arguments = new object[1];

@@ -83,12 +83,12 @@ public partial class QCOM_GUIClass : Form
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			string str = "module " + ((UnitInfo) unit).moduleSerialNumber;
+			string deviceString = "module " + ((UnitInfo) unit).moduleSerialNumber;
 			if (unit != null && (((UnitInfo) unit).flags & 0x200u) != 0 && (((UnitInfo) unit).flags & 0x400u) != 0 && ((UnitInfo) unit).transducerType != 1u && ((UnitInfo) unit).transducerType != 5u)
 			{
-				str += " and transducer " + ((UnitInfo) unit).transducerSerialNumber;
+				deviceString += " and transducer " + ((UnitInfo) unit).transducerSerialNumber;
 			}
-			QCOM_UpdateStatusLine("Manages multiple coefficient data storage on " + str);
+			QCOM_UpdateStatusLine("Manages multiple coefficient data storage on " + deviceString);
 		}
 	}
 	private void QCOM_ExpertMiscButtonMouseEntered(object sender, EventArgs evt)
@@ -208,16 +208,16 @@ public partial class QCOM_GUIClass : Form
 	private void QCOM_ExpertTransducerPowerButtonMouseEntered(object sender, EventArgs evt)
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
-		string str = "this transducer";
+		string transducerString = "this transducer";
 		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			if (unit != null && (((UnitInfo) unit).flags & 0x400u) != 0)
 			{
-				str = "transducer " + ((UnitInfo) unit).transducerSerialNumber;
+				transducerString = "transducer " + ((UnitInfo) unit).transducerSerialNumber;
 			}
 		}
-		QCOM_UpdateStatusLine("Enables / disables power supplied to " + str);
+		QCOM_UpdateStatusLine("Enables / disables power supplied to " + transducerString);
 	}
 	private void QCOM_ExpertVerboseMessagesChecked(object sender, EventArgs evt)
 	{

@@ -14,7 +14,7 @@ public partial class QCOM_GUIClass: Form
 	UInt32 i;
 	string moduleSerialNumberString;
 	string transducerSerialNumberString;
-	bool convert = false;
+	bool littleEndian = false;
 
 		moduleSerialNumberString = "QCOM_DisplayLoadedCoefficientData";
 		if((unit != null) && ((((UnitInfo)unit).flags & 1) == 1))
@@ -29,7 +29,7 @@ public partial class QCOM_GUIClass: Form
 				if(cFData->test_id == (UInt16)(1024 | 13))
 				{
 				//little endian, no need to convert
-				convert = true;
+				littleEndian = true;
 				}
 
 				displayCFDataWindowArray[i] = new Form();
@@ -189,7 +189,7 @@ public partial class QCOM_GUIClass: Form
 				conversionStrings[15] = (sbyte)(cFData->ofStdTempUnits[3] & 0x0F);
 				Single stdPresUnits;
 				Single stdTempUnits;
-				if(convert)
+				if(littleEndian)
 				{
 					stdPresUnits = *(Single *)cFData->ofStdPresUnits;
 					stdTempUnits = *(Single *)cFData->ofStdTempUnits;
@@ -223,7 +223,7 @@ public partial class QCOM_GUIClass: Form
 				conversionStrings[15] = (sbyte)(cFData->ofAlt1TempUnits[3] & 0x0F);
 				Single alt1PresUnits;
 				Single alt1TempUnits;
-				if(convert)
+				if(littleEndian)
 				{
 					alt1PresUnits = *(Single *)cFData->ofAlt1PresUnits;
 					alt1TempUnits = *(Single *)cFData->ofAlt1TempUnits;
@@ -249,7 +249,7 @@ public partial class QCOM_GUIClass: Form
 				conversionStrings[5] = (sbyte)((offset >> 16) & 0x0F);
 				conversionStrings[6] = (sbyte)((offset >> 28) & 0x0F);
 				conversionStrings[7] = (sbyte)((offset >> 24) & 0x0F);
-				if(convert)
+				if(littleEndian)
 				{
 					alt1PresUnits = (Single)offset;
 				}
@@ -266,7 +266,7 @@ public partial class QCOM_GUIClass: Form
 				conversionStrings[13] = (sbyte)((offset >> 16) & 0x0F);
 				conversionStrings[14] = (sbyte)((offset >> 28) & 0x0F);
 				conversionStrings[15] = (sbyte)((offset >> 24) & 0x0F);
-				if(convert)
+				if(littleEndian)
 				{
 					alt1TempUnits = (Single)offset;
 				}

@@ -10,32 +10,32 @@ public partial class QCOM_GUIClass : Form
 {
     private void QCOM_MiscCloseDisplayDLLFunctionsWindow(Object sender, System.EventArgs evt)
     {
-        UInt32          unit;
-        UnitInfo        ui;
+        UInt32          unitNumber;
+        UnitInfo        unit;
 
         string          functionName    = "QCOM_MiscCloseDisplayDLLFunctionsWindow";
         
-        unit = (UInt32)(((Button)sender).Tag);
-        if ((unit <= 20) && (QCOM_UnitInfoArray[(int)unit] != null))
+        unitNumber = (UInt32)(((Button)sender).Tag);
+        if ((unitNumber <= 20) && (QCOM_UnitInfoArray[(int)unitNumber] != null))
         {
-            ui = ((UnitInfo)QCOM_UnitInfoArray[(int)unit]);
-            if ((ui.flags & UnitInfo.UnitInfoFlags.kUnitInfoValidBit) ==
+            unit = ((UnitInfo)QCOM_UnitInfoArray[(int)unitNumber]);
+            if ((unit.flags & UnitInfo.UnitInfoFlags.kUnitInfoValidBit) ==
                 UnitInfo.UnitInfoFlags.kUnitInfoValidBit)
             {
                 QCOM_RecordEvent((Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled),
-                                 "Misc DLL Functions window closed for module {0}", ui.moduleSerialNumber);
-                miscDisplayDLLFunctionsWindowArray[unit].Close();
+                                 "Misc DLL Functions window closed for module {0}", unit.moduleSerialNumber);
+                miscDisplayDLLFunctionsWindowArray[unitNumber].Close();
             }
             else
             {
                 QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}",
-                                              functionName, unit);               // Error handling
+                                              functionName, unitNumber);               // Error handling
             }
         }
         else
         {
                 QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}",
-                                              functionName, unit);               // Error handling
+                                              functionName, unitNumber);               // Error handling
         }
     }
 

@@ -14,7 +14,7 @@ public partial class QCOM_GUIClass : Form
         Button button, setButton, hiddenButton;
         CheckBox priorCheck;
         ToolTip newToolTip;
-        Label label, label2, label3, label4;
+        Label readLabel, writeLabel, readMsLabel, writeMsLabel;
 
         // Set up the control window
         miscControlWindow = new Form();
@@ -155,20 +155,20 @@ public partial class QCOM_GUIClass : Form
         gtGroup.Controls.Add(button);
 
         // Add a read label
-        label = new Label();
-        label.Text = "Read";
-        label.Location = new Point(button.Right + 14, 14);
-        label.Size = new Size(40, 14);
-        label.BackColor = Color.Transparent;
-        label2 = new Label();
-        label2.Text = "Write";
-        label2.Location = new Point(label.Right + 38, label.Top);
-        label2.Size = new Size(40, 14);
-        label2.BackColor = Color.Transparent;
+        readLabel = new Label();
+        readLabel.Text = "Read";
+        readLabel.Location = new Point(button.Right + 14, 14);
+        readLabel.Size = new Size(40, 14);
+        readLabel.BackColor = Color.Transparent;
+        writeLabel = new Label();
+        writeLabel.Text = "Write";
+        writeLabel.Location = new Point(readLabel.Right + 38, readLabel.Top);
+        writeLabel.Size = new Size(40, 14);
+        writeLabel.BackColor = Color.Transparent;
 
         // Add the read timeout box
         this.miscReadTimeoutBox = new TextBox();
-        this.miscReadTimeoutBox.Location = new Point(button.Right + 5, label.Bottom + 2);
+        this.miscReadTimeoutBox.Location = new Point(button.Right + 5, readLabel.Bottom + 2);
         this.miscReadTimeoutBox.Size = new Size(50, 20);
         this.miscReadTimeoutBox.BackColor = Color.White;
         this.miscReadTimeoutBox.Multiline = false;
@@ -179,15 +179,15 @@ public partial class QCOM_GUIClass : Form
         gtGroup.Controls.Add(this.miscReadTimeoutBox);
 
         // Add an mS label
-        label3 = new Label();
-        label3.Text = "ms";
-        label3.Location = new Point(this.miscReadTimeoutBox.Right + 2, this.miscReadTimeoutBox.Top + 3);
-        label3.Size = new Size(20, 14);
-        label3.BackColor = Color.Transparent;
+        readMsLabel = new Label();
+        readMsLabel.Text = "ms";
+        readMsLabel.Location = new Point(this.miscReadTimeoutBox.Right + 2, this.miscReadTimeoutBox.Top + 3);
+        readMsLabel.Size = new Size(20, 14);
+        readMsLabel.BackColor = Color.Transparent;
 
         // Add the write timeout box
         this.miscWriteTimeoutBox = new TextBox();
-        this.miscWriteTimeoutBox.Location = new Point(label3.Right + 4, this.miscReadTimeoutBox.Top);
+        this.miscWriteTimeoutBox.Location = new Point(readMsLabel.Right + 4, this.miscReadTimeoutBox.Top);
         this.miscWriteTimeoutBox.Size = this.miscReadTimeoutBox.Size;
         this.miscWriteTimeoutBox.BackColor = Color.White;
         this.miscWriteTimeoutBox.Multiline = false;
@@ -198,16 +198,16 @@ public partial class QCOM_GUIClass : Form
         gtGroup.Controls.Add(this.miscWriteTimeoutBox);
     
         // Add another mS label
-        label4 = new Label();
-        label4.Text = "ms";
-        label4.Location = new Point(this.miscWriteTimeoutBox.Right + 2, this.miscWriteTimeoutBox.Top + 3);
-        label4.Size = label3.Size;
-        label4.BackColor = Color.Transparent;
+        writeMsLabel = new Label();
+        writeMsLabel.Text = "ms";
+        writeMsLabel.Location = new Point(this.miscWriteTimeoutBox.Right + 2, this.miscWriteTimeoutBox.Top + 3);
+        writeMsLabel.Size = readMsLabel.Size;
+        writeMsLabel.BackColor = Color.Transparent;
 
         // Add the Set button
         setButton = new Button();
         setButton.Text = "Set";
-        setButton.Location = new Point(label4.Right + 4, button.Top);
+        setButton.Location = new Point(writeMsLabel.Right + 4, button.Top);
         setButton.Size = button.Size;
         if (setButton != null)         // only if button creation successful, of course
         {
@@ -220,7 +220,7 @@ public partial class QCOM_GUIClass : Form
 
         // Add some labels to the timeout group
         Label[] labels = new Label[] { 
-            label, label2, label3, label4 
+            readLabel, writeLabel, readMsLabel, writeMsLabel 
         };
         gtGroup.Controls.AddRange(labels);
 
@@ -233,10 +233,10 @@ public partial class QCOM_GUIClass : Form
         newToolTip.SetToolTip(setButton, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
         newToolTip.SetToolTip(this.miscReadTimeoutBox, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
         newToolTip.SetToolTip(this.miscWriteTimeoutBox, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
-        newToolTip.SetToolTip(label, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
-        newToolTip.SetToolTip(label2, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
-        newToolTip.SetToolTip(label3, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
-        newToolTip.SetToolTip(label4, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
+        newToolTip.SetToolTip(readLabel, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
+        newToolTip.SetToolTip(writeLabel, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
+        newToolTip.SetToolTip(readMsLabel, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
+        newToolTip.SetToolTip(writeMsLabel, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
         newToolTip.SetToolTip(gtGroup, "These timeouts affect only the QCOM module" + Environment.NewLine + "and DLL read and write operations");
 
         // Add the don't save config file selector
@@ -412,11 +412,11 @@ public partial class QCOM_GUIClass : Form
     {
         uint unitNo;
         bool isValid;
-        UnitInfo newUnitInfo = default(UnitInfo);
+        UnitInfo unit = default(UnitInfo);
 
         unitNo = (uint)(((Button)sender).Tag);
 
-        const string unitToggleFunName = "QCOM_MiscToggleTransducerTypeButtonClicked";
+        const string functionName = "QCOM_MiscToggleTransducerTypeButtonClicked";
 
         isValid = false;
 
@@ -424,14 +424,14 @@ public partial class QCOM_GUIClass : Form
         if ((unitNo <= 20) && (QCOM_UnitInfoArray[unitNo] != null))
         {
             // If so, grab its info
-            newUnitInfo = QCOM_UnitInfoArray[unitNo];
+            unit = QCOM_UnitInfoArray[unitNo];
 
             // Confirm that the unit is alive
-            if ((newUnitInfo.flags & 0x00000001U) == 0x00000001U)
+            if ((unit.flags & 0x00000001U) == 0x00000001U)
             {
-                // Process info are in newUnitInfo
+                // Process info are in unit
                 isValid = true;
-                object[] args = { (object)newUnitInfo.moduleSerialNumber };
+                object[] args = { (object)unit.moduleSerialNumber };
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled ||
                     Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
                     "Misc Toggle Transducer Type button clicked for module {0}", args);
@@ -440,11 +440,11 @@ public partial class QCOM_GUIClass : Form
 
         if (isValid)
         {
-            QCOM_MiscToggleTransducerType(newUnitInfo);
+            QCOM_MiscToggleTransducerType(unit);
         }
         else
         {
-            object[] args2 = { unitToggleFunName, (object)unitNo };
+            object[] args2 = { functionName, (object)unitNo };
             QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", args2);
         }
     }   

@@ -26,7 +26,7 @@ using System.Threading;
             String tempString;
             Control[] objectArray;
             UnitInfo unitInfo;
-            String EventName = "QCOM_MiscConstructUnitControlTab";
+            String functionName = "QCOM_MiscConstructUnitControlTab";
 
             if (unit != null)   // Do nothing if passed a bogus parameter
             {
@@ -34,7 +34,7 @@ using System.Threading;
 
             // Log that this method has been called
             i = unitInfo.unitNumber;
-            QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogVerboseEnabled, "{0}({1:D}) called", EventName, i);
+            QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogVerboseEnabled, "{0}({1:D}) called", functionName, i);
 
             // Create a TabPage to hold miscellaneous controls and displays
             newPage = new TabPage();
@@ -1026,7 +1026,7 @@ using System.Threading;
             // Log that this method has concluded
             {
                 Object[] values1 = new Object[1];
-                values1[0] = EventName;
+                values1[0] = functionName;
                 QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogVerboseEnabled, "{0} concluded", values1);
             }
         }

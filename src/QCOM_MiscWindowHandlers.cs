@@ -41,14 +41,14 @@ private void QCOM_MiscControlsButtonClicked(System.Object sender, System.EventAr
 
 private void QCOM_MiscDisplayDLLFunctionsButtonClicked(System.Object sender, System.EventArgs evt)
   {
-  UInt32 miscDLLUnitNum = (UInt32)((Button)sender).Tag;
+  UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscDisplayDLLFunctionsButtonClicked";
 
-  if (miscDLLUnitNum <= 20)
+  if (unitNumber <= 20)
     {
-    if (QCOM_UnitInfoArray[(int)miscDLLUnitNum] != null)
+    if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
-      var unitInfo = QCOM_UnitInfoArray[(int)miscDLLUnitNum];
+      var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
       if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -64,20 +64,20 @@ private void QCOM_MiscDisplayDLLFunctionsButtonClicked(System.Object sender, Sys
         }
       }
     }
-  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, miscDLLUnitNum);
+  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, unitNumber);
   }
 
 
 private void QCOM_MiscDisplayRawModuleCoeffButtonClicked(System.Object sender, System.EventArgs evt)
   {
-  UInt32 miscRModDLLUnitNum = (UInt32)((Button)sender).Tag;
+  UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscDisplayRawModuleCoeffButtonClicked";
 
-  if (miscRModDLLUnitNum <= 20)
+  if (unitNumber <= 20)
     {
-    if (QCOM_UnitInfoArray[(int)miscRModDLLUnitNum] != null)
+    if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
-      var unitInfo = QCOM_UnitInfoArray[(int)miscRModDLLUnitNum];
+      var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
       if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -93,20 +93,20 @@ private void QCOM_MiscDisplayRawModuleCoeffButtonClicked(System.Object sender, S
         }
       }
     }
-  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, miscRModDLLUnitNum);
+  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, unitNumber);
   }
 
 
 private void QCOM_MiscDisplayRawXDCoeffButtonClicked(System.Object sender, System.EventArgs evt)
   {
-  UInt32 miscRXDDLLUnitNum = (UInt32)((Button)sender).Tag;
+  UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscDisplayRawXDCoeffButtonClicked";
 
-  if (miscRXDDLLUnitNum <= 20)
+  if (unitNumber <= 20)
     {
-    if (QCOM_UnitInfoArray[(int)miscRXDDLLUnitNum] != null)
+    if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
-      var unitInfo = QCOM_UnitInfoArray[(int)miscRXDDLLUnitNum];
+      var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
       if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -122,20 +122,20 @@ private void QCOM_MiscDisplayRawXDCoeffButtonClicked(System.Object sender, Syste
         }
       }
     }
-  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, miscRXDDLLUnitNum);
+  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, unitNumber);
   }
 
 
 private void QCOM_MiscGetI2CDataRateButtonClicked(System.Object sender, System.EventArgs evt)
   {
-  UInt32 miscGI2CDLLUnitNum = (UInt32)((Button)sender).Tag;
+  UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscGetI2CDataRateButtonClicked";
 
-  if (miscGI2CDLLUnitNum <= 20)
+  if (unitNumber <= 20)
     {
-    if (QCOM_UnitInfoArray[(int)miscGI2CDLLUnitNum] != null)
+    if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
-      var unitInfo = QCOM_UnitInfoArray[(int)miscGI2CDLLUnitNum];
+      var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
       if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -151,7 +151,7 @@ private void QCOM_MiscGetI2CDataRateButtonClicked(System.Object sender, System.E
         }
       }
     }
-  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, miscGI2CDLLUnitNum);
+  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, unitNumber);
   }
 
 
@@ -192,14 +192,14 @@ private void QCOM_MiscGetNumberOfModulesButtonClicked(System.Object sender, Syst
 
 private void QCOM_MiscGetSetI2CDataRateBoxClicked(System.Object sender, System.EventArgs evt)
   {
-  UInt32 miscGetDataRateBoxNum = (UInt32)((TextBox)sender).Tag;
+  UInt32 unitNumber = (UInt32)((TextBox)sender).Tag;
   string funcName = "QCOM_MiscGetSetI2CDataRateBoxClicked";
 
-  if (miscGetDataRateBoxNum <= 20)
+  if (unitNumber <= 20)
     {
-    if (QCOM_UnitInfoArray[(int)miscGetDataRateBoxNum] != null)
+    if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
-      var unitInfo = QCOM_UnitInfoArray[(int)miscGetDataRateBoxNum];
+      var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
       if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
@@ -210,12 +210,12 @@ private void QCOM_MiscGetSetI2CDataRateBoxClicked(System.Object sender, System.E
           {
           QCOM_RecordEvent(false, "Misc I2C Data Rate box clicked (and cleared) for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
           }
-        this.miscGetDataRateBoxArray[(int)miscGetDataRateBoxNum].Clear();
+        this.miscGetDataRateBoxArray[(int)unitNumber].Clear();
         return;
         }
       }
     }
-  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, miscGetDataRateBoxNum);
+  QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", funcName, unitNumber);
   }
 
 

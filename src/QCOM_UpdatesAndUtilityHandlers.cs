@@ -220,25 +220,25 @@ public partial class QCOM_GUIClass : Form
         }
     }
 
-    private void QCOM_UpdateFirmwareDisplays(UnitInfo _unit)
+    private void QCOM_UpdateFirmwareDisplays(UnitInfo unit)
     {
         const string kFunctionName = "QCOM_UpdateFirmwareDisplays";
 
         // Validate input
 
-        if (_unit is object)
+        if (unit is object)
         {
             // Keep track of the unit number to make the code more readable
-            var QCOM_Unit = _unit.unitNumber;
+            var QCOM_Unit = unit.unitNumber;
 
             // Continue only if this unit is actually connected
-            if ((_unit.flags & 0x00000001u) == 0x00000001u)
+            if ((unit.flags & 0x00000001u) == 0x00000001u)
             {
 
                 // Update the firmware version for this unit
                 if ((QCOM_GeneralInfo.flags & 0x00000100u) != 0u)
                 {
-                    readoutFirmwareInfoLabelArray[(int)QCOM_Unit].Text = "Firmware ID and Version: " + _unit.firmwareString;
+                    readoutFirmwareInfoLabelArray[(int)QCOM_Unit].Text = "Firmware ID and Version: " + unit.firmwareString;
                 }
             }
         }
@@ -249,23 +249,23 @@ public partial class QCOM_GUIClass : Form
         }
     }
 
-    private void QCOM_UpdateGlobalUnitObjectsPerFlags(UnitInfo _unit)
+    private void QCOM_UpdateGlobalUnitObjectsPerFlags(UnitInfo unit)
     {
         const string kFunctionName = "QCOM_UpdateGlobalUnitObjectsPerFlags";
         uint QCOM_Unit;
 
         // Continue only if the unit object is valid
-        if (_unit is object && (_unit.flags & 0x00000001u) == 0x00000001u)
+        if (unit is object && (unit.flags & 0x00000001u) == 0x00000001u)
         {
-            QCOM_Unit = _unit.unitNumber;
+            QCOM_Unit = unit.unitNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", kFunctionName, QCOM_Unit);
-            QCOM_ReadoutReflectUnitFlags(_unit);
+            QCOM_ReadoutReflectUnitFlags(unit);
 
             // Update the Logging GUI to match the status of this unit
 
             // The logAllPercentFullLabel & logAllPercentFullProgress are visible
             // unless this unit is a Virtual transducer
-            if ((QCOM_GeneralInfo.flags & 0x80000000u) != 0u && (_unit.dataLogFlags & 0x00100000u) == 0u)
+            if ((QCOM_GeneralInfo.flags & 0x80000000u) != 0u && (unit.dataLogFlags & 0x00100000u) == 0u)
             {
                 logUnitPercentFullLabelArray[(int)QCOM_Unit].Visible = true;
                 logUnitPercentFullProgressArray[(int)QCOM_Unit].Visible = true;
@@ -281,7 +281,7 @@ public partial class QCOM_GUIClass : Form
             }
 
             // Update the GUI to match the aggregation status for each unit
-            if ((_unit.flags & 0x20000000u) != 0u)
+            if ((unit.flags & 0x20000000u) != 0u)
             {
                 expertSendTransducerReadingsCheckArray[(int)QCOM_Unit].Checked = true;
             }
@@ -538,16 +538,16 @@ public partial class QCOM_GUIClass : Form
     private void QCOM_UtilLogUnitDisplayButtonMouseEntered(object sender, EventArgs evt)
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
-        UnitInfo QCOM_Unit_;
+        UnitInfo unit;
         string QCOM_TransducerString = "this transducer";
         if (QCOM_Unit <= 20u)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
-                QCOM_Unit_ = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((QCOM_Unit_.flags & 0x00000001u) == 0x00000001u)
+                unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
+                if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = QCOM_Unit_;
+                    UnitInfo unit_ = unit;
                     QCOM_TransducerString = "transducer " + unit_.transducerSerialNumber;
                 }
             }
@@ -559,7 +559,7 @@ public partial class QCOM_GUIClass : Form
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
         const string kFunctionName = "QCOM_UtilDisplayTCCheckButtonClicked";
-        UnitInfo QCOM_Unit_;
+        UnitInfo unit;
 
         // Validate the input
 
@@ -567,12 +567,12 @@ public partial class QCOM_GUIClass : Form
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
-                QCOM_Unit_ = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((QCOM_Unit_.flags & 0x00000001u) == 0x00000001u)
+                unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
+                if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = QCOM_Unit_;
+                    UnitInfo unit_ = unit;
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Coefficient Check button clicked for module {0}", unit_.moduleSerialNumber);
-                    QCOM_DisplayTCCheck(QCOM_Unit_);
+                    QCOM_DisplayTCCheck(unit);
                     return;
                 }
             }
@@ -585,7 +585,7 @@ public partial class QCOM_GUIClass : Form
     private void QCOM_UtilDisplayTCCheckButtonMouseEntered(object sender, EventArgs evt)
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
-        UnitInfo QCOM_Unit_;
+        UnitInfo unit;
         UnitInfo unit_;
         UnitInfo unit_1;
         string QCOM_ModuleString = "this module";
@@ -594,12 +594,12 @@ public partial class QCOM_GUIClass : Form
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
-                QCOM_Unit_ = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((QCOM_Unit_.flags & 0x00000001u) == 0x00000001u)
+                unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
+                if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    unit_ = QCOM_Unit_;
+                    unit_ = unit;
                     QCOM_ModuleString = "module " + unit_.moduleSerialNumber;
-                    unit_1 = QCOM_Unit_;
+                    unit_1 = unit;
                     if (unit_1 is object && (unit_1.flags & 0x00000400u) != 0u)
                     {
                         UnitInfo unit_2 = unit_1;
@@ -629,16 +629,16 @@ public partial class QCOM_GUIClass : Form
     private void QCOM_UtilExportCoefficientDataFileButtonMouseEntered(object sender, EventArgs evt)
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
-        UnitInfo QCOM_Unit_;
+        UnitInfo unit;
         string QCOM_Transducer = "this transducer";
         if (QCOM_Unit <= 20u)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
-                QCOM_Unit_ = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((QCOM_Unit_.flags & 0x00000001u) == 0x00000001u)
+                unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
+                if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = QCOM_Unit_;
+                    UnitInfo unit_ = unit;
                     QCOM_Transducer = "transducer " + unit_.transducerSerialNumber;
                 }
             }
@@ -650,7 +650,7 @@ public partial class QCOM_GUIClass : Form
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
         const string kFunctionName = "QCOM_UtilImportCoefficientDataFileButtonClicked";
-        UnitInfo QCOM_Unit_;
+        UnitInfo unit;
 
         // Validate the input
 
@@ -658,12 +658,12 @@ public partial class QCOM_GUIClass : Form
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
-                QCOM_Unit_ = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((QCOM_Unit_.flags & 0x00000001u) == 0x00000001u)
+                unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
+                if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = QCOM_Unit_;
+                    UnitInfo unit_ = unit;
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Import Coefficient Data button clicked for module {0}", unit_.moduleSerialNumber);
-                    QCOM_PromptForImportCoefficientDataFromFile(QCOM_Unit_);
+                    QCOM_PromptForImportCoefficientDataFromFile(unit);
                     return;
                 }
             }
@@ -676,16 +676,16 @@ public partial class QCOM_GUIClass : Form
     private void QCOM_UtilImportCoefficientDataFileButtonMouseEntered(object sender, EventArgs evt)
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
-        UnitInfo QCOM_Unit_;
+        UnitInfo unit;
         string QCOM_ModuleString = "this module";
         if (QCOM_Unit <= 20u)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
-                QCOM_Unit_ = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((QCOM_Unit_.flags & 0x00000001u) == 0x00000001u)
+                unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
+                if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = QCOM_Unit_;
+                    UnitInfo unit_ = unit;
                     QCOM_ModuleString = "module " + unit_.moduleSerialNumber;
                 }
             }

@@ -8,30 +8,30 @@ public partial class QCOM_GUIClass : Form
 {
         private void QCOM_UtilResetModuleButtonClicked(object sender, EventArgs evt)
         {
-                uint unit = (uint)((Button)sender).Tag;
+                uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilResetModuleButtonClicked";
-		if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
+		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
 		{
-			UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
                         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
                         QCOM_ResetUnit(unitInfo);
                 }
                 else
-                        QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", method, unit);
+                        QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", method, unitNumber);
         }
 
 
 
         private void QCOM_UtilResetModuleButtonMouseEntered(object sender, EventArgs evt)
         {
-                uint unit = (uint)((Button)sender).Tag;
+                uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
 
-                if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
                 {
-                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
                         moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
                 }
@@ -43,12 +43,12 @@ public partial class QCOM_GUIClass : Form
 
         private void QCOM_UtilResetTransducerButtonClicked(object sender, EventArgs evt)
         {
-                uint unit = (uint)((Button)sender).Tag;
+                uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilResetTransducerButtonClicked";
-		if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
+		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
 		{
-			UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
+			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
 
 			if( unitInfo != null && (((UnitInfo)unitInfo).flags & 1024) != 0 )
@@ -59,20 +59,20 @@ public partial class QCOM_GUIClass : Form
 			QCOM_ResetTransducer(unitInfo);
 		}
                 else
-                        QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", method, unit);
+                        QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", method, unitNumber);
 	}
 
 
 
         private void QCOM_UtilResetTransducerButtonMouseEntered(object sender, EventArgs evt)
         {
-                uint unit = (uint)((Button)sender).Tag;
+                uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
                 string transducerString = "the transducer";
 
-                if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
                 {
-                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
                         moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
 
@@ -108,30 +108,30 @@ public partial class QCOM_GUIClass : Form
 
         private void QCOM_UtilUpdateFirmwareButtonClicked(object sender, EventArgs evt)
         {
-                uint unit = (uint)((Button)sender).Tag;
+                uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilUpdateFirmwareButtonClicked";
-                if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
                 {
-                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
                         QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Update Firmware button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
                         QCOM_UpdateModuleFirmware(unitInfo);
                 }
                 else
-                        QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", method, unit);
+                        QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", method, unitNumber);
         }
 
 
 
         private void QCOM_UtilUpdateFirmwareButtonMouseEntered(object sender, EventArgs evt)
         {
-                uint unit = (uint)((Button)sender).Tag;
+                uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
 
-                if( unit <= 20 && QCOM_UnitInfoArray[unit] != null && (((UnitInfo)QCOM_UnitInfoArray[unit]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
                 {
-                        UnitInfo unitInfo = QCOM_UnitInfoArray[unit];
+                        UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
                         moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
                 }
