@@ -20,15 +20,11 @@ public partial class QCOM_GUIClass
 		Label littleEndianLabel;
 		string firstLine;
 		StreamReader textStreamReader;
-		byte localQCOM_EventLogSeverity;
-		object[] QCOM_RecordEvent_arguments;
-		object[] ErrorAlert_arguments_;
 		string refCrfPath;
 		string refCrtPath;
 		uint windowWidth;
 		string nonRefCffPath;
 		string nonRefCftPath;
-		object[] ErrorAlert_arguments;
 		int parameterIndex;
 		uint status;
 		string[] parameterValueArray;
@@ -42,19 +38,10 @@ public partial class QCOM_GUIClass
 		int col2_llsb;
 		int col2_lshb;
 		byte isLittleEndian;
-		object[] QCOM_RecordEvent_arguments_;
 		
 		version = null;
 		isLittleEndian = 0;
-		localQCOM_EventLogSeverity = 0;
-		QCOM_RecordEvent_arguments = new object[1];
-		QCOM_RecordEvent_arguments [0] = "QCOM_DisplayHexCFParameters";
-		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
-			localQCOM_EventLogSeverity = 0;
-		} else {
-			localQCOM_EventLogSeverity = 1;
-		}
-		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "{0} called", QCOM_RecordEvent_arguments);
+		QCOM_RecordEvent (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} called", "QCOM_DisplayHexCFParameters");
 		if (filePathString != null && filePathString.Length != 0 && File.Exists (filePathString)) {
 			QCOM_CF_ParameterArray = new string[70];
 			QCOM_CF_ParameterArray [0] = "Transducer serial number";
@@ -284,60 +271,30 @@ public partial class QCOM_GUIClass
 				displayHexCFParametersWindow.ShowDialog ();
 				displayHexCFParametersWindow.Dispose ();
 			} else {
-				ErrorAlert_arguments_ = new object[0];
-				QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, status, 257u, string.Format ("QCOM_RetrieveCoefficientFileParameters(hex) for\n" + "{0}", filePathString), ErrorAlert_arguments_);
+				QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, status, 257u, string.Format ("QCOM_RetrieveCoefficientFileParameters(hex) for\n" + "{0}", filePathString));
 			}
 		} else if (filePathString != null && filePathString.Length != 0) {
-			ErrorAlert_arguments = new object[1];
-			ErrorAlert_arguments [0] = (string)filePathString;
-			QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, 0, 256u, "File '{0}'\n" + "could not be found", ErrorAlert_arguments);
+			QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, 0, 256u, "File '{0}'\n" + "could not be found", filePathString);
 		} else {
-			ErrorAlert_arguments = new object[0];
-			QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, 0, 256u, "Invalid filename pointer", ErrorAlert_arguments);
+			QCOM_ErrorAlert ("QCOM_DisplayHexCFParameters", null, 0, 256u, "Invalid filename pointer");
 		}
-		QCOM_RecordEvent_arguments_ = new object[1];
-		QCOM_RecordEvent_arguments_ [0] = "QCOM_DisplayHexCFParameters";
-		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
-			localQCOM_EventLogSeverity = 0;
-		} else {
-			localQCOM_EventLogSeverity = 1;
-		}
-		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "{0} concluded", QCOM_RecordEvent_arguments_);
+		QCOM_RecordEvent (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0} concluded", "QCOM_DisplayHexCFParameters");
 		return;
 	}
 
 	private void QCOM_DisplayHexCFParametersButtonClicked (object sender, EventArgs evt)
 	{
 		string cffPath;
-		byte localQCOM_EventLogSeverity;
-		object[] QCOM_RecordEvent_arguments;
 		
 		cffPath = (string)(sender as Button).Tag;
-		QCOM_RecordEvent_arguments = new object[0];
-		localQCOM_EventLogSeverity = 0;
-		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
-			localQCOM_EventLogSeverity = 0;
-		} else {
-			localQCOM_EventLogSeverity = 1;
-		}
-		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "Display Hex Coefficient File Parameters button clicked", QCOM_RecordEvent_arguments);
+		QCOM_RecordEvent (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Hex Coefficient File Parameters button clicked");
 		QCOM_DisplayHexCFParameters (cffPath, false);
 		return;
 	}
 
 	private void QCOM_DisplayHexCFParametersCloseWindow (object sender, EventArgs evt)
 	{
-		byte localQCOM_EventLogSeverity;
-		object[] QCOM_RecordEvent_arguments;
-		
-		QCOM_RecordEvent_arguments = new object[0];
-		localQCOM_EventLogSeverity = 0;
-		if (!((bool)Module1.QCOM_EventLogBasicEnabled || (bool)Module1.QCOM_EventLogVerboseEnabled || (bool)Module1.QCOM_EventLogDetailedEnabled || (bool)Module1.QCOM_EventLogTestEnabled)) {
-			localQCOM_EventLogSeverity = 0;
-		} else {
-			localQCOM_EventLogSeverity = 1;
-		}
-		QCOM_RecordEvent ((int)localQCOM_EventLogSeverity != 0, "Hex Coefficient File Parameters window closed", QCOM_RecordEvent_arguments);
+		QCOM_RecordEvent (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Hex Coefficient File Parameters window closed");
 		displayHexCFParametersWindow.Close();
 		return;
 	}

@@ -19,12 +19,10 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
         Label    generalExpertLabel;
         Label    generalExpertPollerLabel;
         Button   generalExpertResetMessagesButton;
-        object[] functionArgs = new object[1];
         //------------------
         //Begin main program
         //------------------
-        functionArgs[0] = "QCOM_ConstructGeneralExpertGroupBox";
-        QCOM_RecordEvent(((Module1.QCOM_EventLogVerboseEnabled) || (Module1.QCOM_EventLogDetailedEnabled)), "{0} called", functionArgs);
+        QCOM_RecordEvent(((Module1.QCOM_EventLogVerboseEnabled) || (Module1.QCOM_EventLogDetailedEnabled)), "{0} called", "QCOM_ConstructGeneralExpertGroupBox");
         generalExpertGroupBox = new GroupBox();
         generalExpertGroupBox.Text = "General Controls";
         generalExpertGroupBox.Location = new System.Drawing.Point(25, 6);
@@ -505,9 +503,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             generalExpertResetMessagesButton.MouseLeave += new EventHandler(QCOM_AnyObjectMouseExited);
             generalExpertGroupBox.Controls.Add(generalExpertResetMessagesButton);
         QCOM_UpdateMessageChecks();
-        functionArgs = new object[] { };
-        QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "    General Expert group box created", functionArgs);
-        functionArgs = new object[] { "QCOM_ConstructGeneralExpertGroupBox" };
-        QCOM_RecordEvent(((Module1.QCOM_EventLogVerboseEnabled) || (Module1.QCOM_EventLogDetailedEnabled)), "{0} concluded", functionArgs);
+        QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "    General Expert group box created");
+        QCOM_RecordEvent(((Module1.QCOM_EventLogVerboseEnabled) || (Module1.QCOM_EventLogDetailedEnabled)), "{0} concluded", "QCOM_ConstructGeneralExpertGroupBox");
     }
 }

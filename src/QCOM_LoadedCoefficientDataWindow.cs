@@ -447,10 +447,9 @@ public partial class QCOM_GUIClass: Form
 			}
 			else
 			{
-			object[] error = new object[0];
 				if(conversionStrings != null)
 					Marshal.FreeHGlobal((IntPtr)conversionStrings);
-				QCOM_ErrorAlert(moduleSerialNumberString, null, 0, 272, "Unable to allocate the necessary buffers", error);
+				QCOM_ErrorAlert(moduleSerialNumberString, null, 0, 272, "Unable to allocate the necessary buffers");
 			}
 		}
 	}

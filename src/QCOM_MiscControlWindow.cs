@@ -6,8 +6,7 @@ public partial class QCOM_GUIClass : Form
 {
     private void QCOM_MiscSetUpControls()
     {
-        object[] args = { "QCOM_MiscSetUpControls" };
-        QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} called", args);
+        QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} called", "QCOM_MiscSetUpControls");
 
         int i;
         GroupBox controlGroup, nomGroup, vDllGroup, gtGroup;
@@ -404,8 +403,7 @@ public partial class QCOM_GUIClass : Form
         // Keep this window hidden for now
         miscControlWindow.Hide();
 
-        object[] args2 = { "QCOM_MiscSetUpControls" };
-        QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} concluded", args2);
+        QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0} concluded", "QCOM_MiscSetUpControls");
     }
 
     private void QCOM_MiscToggleTransducerTypeButtonClicked(Object sender, EventArgs evt)
@@ -431,10 +429,9 @@ public partial class QCOM_GUIClass : Form
             {
                 // Process info are in unit
                 isValid = true;
-                object[] args = { (object)unit.moduleSerialNumber };
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled ||
                     Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
-                    "Misc Toggle Transducer Type button clicked for module {0}", args);
+                    "Misc Toggle Transducer Type button clicked for module {0}", unit.moduleSerialNumber);
             }
         }
 
@@ -444,8 +441,7 @@ public partial class QCOM_GUIClass : Form
         }
         else
         {
-            object[] args2 = { functionName, (object)unitNo };
-            QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", args2);
+            QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}", functionName, unitNo);
         }
     }   
 

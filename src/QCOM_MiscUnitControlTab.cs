@@ -1024,10 +1024,6 @@ using System.Threading;
             miscUnitGroupBoxArray[i].Controls.AddRange(miscGroupBoxArray);
             }
             // Log that this method has concluded
-            {
-                Object[] values1 = new Object[1];
-                values1[0] = functionName;
-                QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogVerboseEnabled, "{0} concluded", values1);
-            }
+            QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogVerboseEnabled, "{0} concluded", functionName);
         }
     }

@@ -88,8 +88,7 @@ public partial class QCOM_GUIClass : Form
             if (QCOM_EventFilenames is object)
             {
                 int i;
-                var loopTo = (int)(QCOM_EventFilenames.Length - 1);
-                for (i = 0; i <= loopTo; i++)
+                for (i = 0; i < QCOM_EventFilenames.Length; i++)
                 {
                     if (string.Compare(QCOM_EventFilenames[i], QCOM_GeneralInfo.eventLogPath, true) != 0)
                     {
@@ -114,8 +113,7 @@ public partial class QCOM_GUIClass : Form
             if (QCOM_ErrorFilenames is object)
             {
                 int i;
-                var loopTo1 = (int)(QCOM_ErrorFilenames.Length - 1);
-                for (i = 0; i <= loopTo1; i++)
+                for (i = 0; i < QCOM_ErrorFilenames.Length; i++)
                 {
                     if (string.Compare(QCOM_ErrorFilenames[i], QCOM_GeneralInfo.errorLogPath, true) != 0)
                     {
@@ -547,8 +545,7 @@ public partial class QCOM_GUIClass : Form
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
                 if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = unit;
-                    QCOM_TransducerString = "transducer " + unit_.transducerSerialNumber;
+                    QCOM_TransducerString = "transducer " + unit.transducerSerialNumber;
                 }
             }
         }
@@ -570,8 +567,7 @@ public partial class QCOM_GUIClass : Form
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
                 if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = unit;
-                    QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Coefficient Check button clicked for module {0}", unit_.moduleSerialNumber);
+                    QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Coefficient Check button clicked for module {0}", unit.moduleSerialNumber);
                     QCOM_DisplayTCCheck(unit);
                     return;
                 }
@@ -586,8 +582,6 @@ public partial class QCOM_GUIClass : Form
     {
         uint QCOM_Unit = (uint)((Button)sender).Tag;
         UnitInfo unit;
-        UnitInfo unit_;
-        UnitInfo unit_1;
         string QCOM_ModuleString = "this module";
         string QCOM_TransducerString = "the transducer";
         if (QCOM_Unit <= 20u)
@@ -597,13 +591,10 @@ public partial class QCOM_GUIClass : Form
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
                 if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    unit_ = unit;
-                    QCOM_ModuleString = "module " + unit_.moduleSerialNumber;
-                    unit_1 = unit;
-                    if (unit_1 is object && (unit_1.flags & 0x00000400u) != 0u)
+                    QCOM_ModuleString = "module " + unit.moduleSerialNumber;
+                    if (unit is object && (unit.flags & 0x00000400u) != 0u)
                     {
-                        UnitInfo unit_2 = unit_1;
-                        QCOM_TransducerString = "transducer " + unit_2.transducerSerialNumber;
+                        QCOM_TransducerString = "transducer " + unit.transducerSerialNumber;
                     }
                 }
             }
@@ -638,8 +629,7 @@ public partial class QCOM_GUIClass : Form
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
                 if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = unit;
-                    QCOM_Transducer = "transducer " + unit_.transducerSerialNumber;
+                    QCOM_Transducer = "transducer " + unit.transducerSerialNumber;
                 }
             }
         }
@@ -661,8 +651,7 @@ public partial class QCOM_GUIClass : Form
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
                 if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = unit;
-                    QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Import Coefficient Data button clicked for module {0}", unit_.moduleSerialNumber);
+                    QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Import Coefficient Data button clicked for module {0}", unit.moduleSerialNumber);
                     QCOM_PromptForImportCoefficientDataFromFile(unit);
                     return;
                 }
@@ -685,8 +674,7 @@ public partial class QCOM_GUIClass : Form
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
                 if ((unit.flags & 0x00000001u) == 0x00000001u)
                 {
-                    UnitInfo unit_ = unit;
-                    QCOM_ModuleString = "module " + unit_.moduleSerialNumber;
+                    QCOM_ModuleString = "module " + unit.moduleSerialNumber;
                 }
             }
         }
