@@ -137,7 +137,7 @@ public partial class QCOM_GUIClass
 				} else {
 					col1_lshb = (int)Module1.toupper ((byte)firstLine [10]) - 55;
 				}
-				if ((((((int)col1_mshb & 15) << 4 | (int)col1_mlsb & 15) << 4 | (int)col1_llsb & 15) << 4 | (int)col1_lshb & 15) == 1037) {
+				if (((((col1_mshb & 15) << 4 | col1_mlsb & 15) << 4 | col1_llsb & 15) << 4 | col1_lshb & 15) == 1037) {
 					isLittleEndian = 1;
 				}
 				if (Module1.isdigit ((byte)firstLine [15]) != 0) {
@@ -160,7 +160,7 @@ public partial class QCOM_GUIClass
 				} else {
 					col2_lshb = (int)Module1.toupper ((byte)firstLine [14]) - 55;
 				}
-				version = string.Format ("{0}.{1:D2}", (int)col2_llsb * 10 + (int)col2_lshb, (int)col2_mshb * 10 + (int)col2_mlsb);
+				version = string.Format ("{0}.{1:D2}", col2_llsb * 10 + col2_lshb, col2_mshb * 10 + col2_mlsb);
 				textStreamReader.Close ();
 			}
 			parameterValueArray = new string[71];
@@ -239,7 +239,7 @@ public partial class QCOM_GUIClass
 					nonRefCftPath = string.Format ("{0}/{1}.cft", Path.GetDirectoryName (filePathString), Path.GetFileNameWithoutExtension (filePathString));
 					if (File.Exists (nonRefCffPath) && File.Exists (nonRefCftPath)) {
 						displayNativeNonRefCFFButton = new Button ();
-						displayNativeNonRefCFFButton.Tag = (string)nonRefCffPath;
+						displayNativeNonRefCFFButton.Tag = nonRefCffPath;
 						displayNativeNonRefCFFButton.Text = "Display Native\nNon-ref Files";
 						displayNativeNonRefCFFButton.Location = new Point (displayHexCFParametersWindow.Right - 215, displayHexCFParametersWindow.Bottom - 77);
 						displayNativeNonRefCFFButton.Size = new Size (100, 32);

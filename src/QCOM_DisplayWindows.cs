@@ -15,9 +15,9 @@ public partial class QCOM_GUIClass : Form
         {
             UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
             
-            if ((((UnitInfo)unitInfo).flags & 0x00008000u) == 0x00008000u)    // coefficient data is loaded
+            if ((unitInfo.flags & 0x00008000u) == 0x00008000u)    // coefficient data is loaded
             {
-                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Display Coefficient Data button clicked for module {0}", unitInfo.moduleSerialNumber);
                 
                 QCOM_DisplayLoadedCoefficientData(unitInfo);
             }
@@ -69,9 +69,9 @@ public partial class QCOM_GUIClass : Form
 
         int windowHeight = 0, windowWidth = 0;
 
-        if (File.Exists(((GeneralInfo)QCOM_GeneralInfo).mostRecentEventLogPath))
+        if (File.Exists(QCOM_GeneralInfo.mostRecentEventLogPath))
         {
-            StreamReader fileStream = new StreamReader(((GeneralInfo)QCOM_GeneralInfo).mostRecentEventLogPath);
+            StreamReader fileStream = new StreamReader(QCOM_GeneralInfo.mostRecentEventLogPath);
 
             if (fileStream != null)
             {
@@ -88,7 +88,7 @@ public partial class QCOM_GUIClass : Form
                 windowHeight = numberOfLines * 153 / 10; windowWidth = longestStringLength * 86 / 10;
             }
 
-            fileStream = new StreamReader(((GeneralInfo)QCOM_GeneralInfo).mostRecentEventLogPath);
+            fileStream = new StreamReader(QCOM_GeneralInfo.mostRecentEventLogPath);
 
             if (fileStream != null)
             {
@@ -97,7 +97,7 @@ public partial class QCOM_GUIClass : Form
                 eventLogWindow = new Form(); eventLogWindow.HelpButton = false; eventLogWindow.Icon = QCOM_SoftwareIcon;
 
                 eventLogWindow.BackgroundImage = new Bitmap(Application.StartupPath + "/QCOM-BG-WhiteSand.jpg", true); eventLogWindow.Text = "Event Log " +
-                                                            ((GeneralInfo)QCOM_GeneralInfo).mostRecentEventLogPath; eventLogWindow.Size = new Size(1000, 500);
+                                                            QCOM_GeneralInfo.mostRecentEventLogPath; eventLogWindow.Size = new Size(1000, 500);
 
                 eventLogWindow.Font = new Font(FontFamily.GenericMonospace, 10.0f, FontStyle.Regular); eventLogWindow.FormBorderStyle = FormBorderStyle.Sizable;
                 
@@ -361,7 +361,7 @@ public partial class QCOM_GUIClass : Form
     {
         if (formatString != null && formatString.Length != 0)
         {
-            if ((((GeneralInfo)QCOM_GeneralInfo).flags & 16u) != 0u)
+            if ((QCOM_GeneralInfo.flags & 16u) != 0u)
             {
                 string outputString = String.Format(formatString, parameters);
 
@@ -390,8 +390,8 @@ public partial class QCOM_GUIClass : Form
 
                 QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0u, 65536u);
 
-                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Counts in Hex {0} for module {1}", (((UnitInfo)unitInfo).dataLogFlags &
-                                                            65536u) != 0u ? "checked" : "un-checked", ((UnitInfo)unitInfo).moduleSerialNumber);
+                QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Counts in Hex {0} for module {1}", (unitInfo.dataLogFlags &
+                                                            65536u) != 0u ? "checked" : "un-checked", unitInfo.moduleSerialNumber);
                 
                 QCOM_LogUnitUpdateCaptions(unitInfo);
                 

@@ -35,7 +35,7 @@ public partial class QCOM_GUIClass : Form
 	private void QCOM_ExpertHaltOperationsOnErrorsChecked(object sender, EventArgs evt)
 	{
 		QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Halt Operations on Errors {0}", (Module1.QCOM_HaltOperationsOnErrors = !Module1.QCOM_HaltOperationsOnErrors) ? "checked" : "un-checked");
-		if (!Module1.QCOM_HaltOperationsOnErrors && (((GeneralInfo)QCOM_GeneralInfo).testFlags & 0x00400000u) != 0)
+		if (!Module1.QCOM_HaltOperationsOnErrors && (QCOM_GeneralInfo.testFlags & 0x00400000u) != 0)
 		{
 			QCOM_ToggleGeneralTestFlagThenSetUnitFlags(0x00400000u, 0x00040000u);
 		}
@@ -49,10 +49,10 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string functionName = "QCOM_ExpertManageMultipleCoefficientDataButtonClicked";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
+		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Manage Multiple Coefficient Data Storage button clicked for module {0}", ((UnitInfo) unit).moduleSerialNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Manage Multiple Coefficient Data Storage button clicked for module {0}", unit.moduleSerialNumber);
 			if (multipleCoefficientDataWindowArray[unitNumber].WindowState == FormWindowState.Minimized)
 			{
 				multipleCoefficientDataWindowArray[unitNumber].WindowState = FormWindowState.Normal;
@@ -80,13 +80,13 @@ public partial class QCOM_GUIClass : Form
 	private void QCOM_ExpertManageMultipleCoefficientDataButtonMouseEntered(object sender, EventArgs evt)
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
+		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			string deviceString = "module " + ((UnitInfo) unit).moduleSerialNumber;
-			if (unit != null && (((UnitInfo) unit).flags & 0x200u) != 0 && (((UnitInfo) unit).flags & 0x400u) != 0 && ((UnitInfo) unit).transducerType != 1u && ((UnitInfo) unit).transducerType != 5u)
+			string deviceString = "module " + unit.moduleSerialNumber;
+			if (unit != null && (unit.flags & 0x200u) != 0 && (unit.flags & 0x400u) != 0 && unit.transducerType != 1u && unit.transducerType != 5u)
 			{
-				deviceString += " and transducer " + ((UnitInfo) unit).transducerSerialNumber;
+				deviceString += " and transducer " + unit.transducerSerialNumber;
 			}
 			QCOM_UpdateStatusLine("Manages multiple coefficient data storage on " + deviceString);
 		}
@@ -194,10 +194,10 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string functionName = "QCOM_ExpertTransducerPowerButtonClicked";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
+		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Transducer Power button clicked for module {0}...power {1}", ((UnitInfo) unit).moduleSerialNumber, (((UnitInfo) unit).flags & 0x80000000u) != 0 ? "disabled" : "enabled");
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Transducer Power button clicked for module {0}...power {1}", unit.moduleSerialNumber, (unit.flags & 0x80000000u) != 0 ? "disabled" : "enabled");
 			QCOM_ToggleTransducerPowerState(unit);
 		}
 		else
@@ -209,12 +209,12 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string transducerString = "this transducer";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
+		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			if (unit != null && (((UnitInfo) unit).flags & 0x400u) != 0)
+			if (unit != null && (unit.flags & 0x400u) != 0)
 			{
-				transducerString = "transducer " + ((UnitInfo) unit).transducerSerialNumber;
+				transducerString = "transducer " + unit.transducerSerialNumber;
 			}
 		}
 		QCOM_UpdateStatusLine("Enables / disables power supplied to " + transducerString);
@@ -237,10 +237,10 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string functionName = "QCOM_ExportCoefficientDataFileButtonClicked";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo) QCOM_UnitInfoArray[unitNumber]).flags & 1u) == 1u)
+		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Export Coefficient Data File button clicked for module {0}", ((UnitInfo) unit).moduleSerialNumber);
+			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Export Coefficient Data File button clicked for module {0}", unit.moduleSerialNumber);
 			QCOM_ExportCoefficientDataToFile(unit);
 		}
 		else
@@ -291,36 +291,36 @@ public partial class QCOM_GUIClass : Form
 		
 		QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "{0} called", functionName);
 		
-		if((unit != null) && ((((UnitInfo) unit).flags & 1u) == 1u))
+		if((unit != null) && ((unit.flags & 1u) == 1u))
 		{
 			switch(units)
 			{
 			case 0:
-				temperatureValue = ((UnitInfo) unit).temperatureValueCelsius;
+				temperatureValue = unit.temperatureValueCelsius;
 				break;
 			case 1:
-				temperatureValue = ((((UnitInfo) unit).temperatureValueCelsius * 9.0) / 5.0) + 32.0;
+				temperatureValue = ((unit.temperatureValueCelsius * 9.0) / 5.0) + 32.0;
 				break;
 			case 2:
-				if(((UnitInfo) unit).temperatureValueCelsius != 0.0)
+				if(unit.temperatureValueCelsius != 0.0)
 				{
-					temperatureValue = ((UnitInfo) unit).temperatureValueCelsius + 273.15;
+					temperatureValue = unit.temperatureValueCelsius + 273.15;
 				}
 				break;
 			case 3:
-				if(((UnitInfo) unit).temperatureValueCelsius != 0.0)
+				if(unit.temperatureValueCelsius != 0.0)
 				{
-					temperatureValue = (((((UnitInfo) unit).temperatureValueCelsius * 9.0) / 5.0) + 32.0) + 459.67;
+					temperatureValue = (((unit.temperatureValueCelsius * 9.0) / 5.0) + 32.0) + 459.67;
 				}
 				break;
 			default:
-				QCOM_RecordAndModalErrorEvent("{0}({1:D}) :\nEncountered invalid temperature units {2:D}", functionName, ((UnitInfo) unit).unitNumber, units);
+				QCOM_RecordAndModalErrorEvent("{0}({1:D}) :\nEncountered invalid temperature units {2:D}", functionName, unit.unitNumber, units);
 				break;
 			}
 			
 			if(units < QCOM_TemperatureUnitsStringArray.Length)
 			{
-				QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "    {0}({1:D}) : Temperature = {2:F4} {3}", functionName, ((UnitInfo) unit).unitNumber, temperatureValue, QCOM_TemperatureUnitsStringArray[units]);
+				QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "    {0}({1:D}) : Temperature = {2:F4} {3}", functionName, unit.unitNumber, temperatureValue, QCOM_TemperatureUnitsStringArray[units]);
 			}
 		}
 		else

@@ -350,7 +350,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             expertTextMessageToNumberLabel.Size = new Size(24, 14);
             generalExpertGroupBox.Controls.Add(expertTextMessageToNumberLabel);
         expertTextMessageToNumberBox = new TextBox();
-            expertTextMessageToNumberBox.Text = ((GeneralInfo)QCOM_GeneralInfo).textMessageToNumber;
+            expertTextMessageToNumberBox.Text = QCOM_GeneralInfo.textMessageToNumber;
             expertTextMessageToNumberBox.Location = new System.Drawing.Point(expertTextMessageToNumberLabel.Right + 2, expertTextMessageToNumberLabel.Top - 2);
             expertTextMessageToNumberBox.Size = new Size(194, 20);
             expertTextMessageToNumberBox.Multiline = false;
@@ -376,7 +376,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             expertTextMessageCCNumberLabel.Size = new Size(24, 14);
             generalExpertGroupBox.Controls.Add(expertTextMessageCCNumberLabel);
         expertTextMessageCCNumberBox = new TextBox();
-            expertTextMessageCCNumberBox.Text = ((GeneralInfo)QCOM_GeneralInfo).textMessageCCNumber;
+            expertTextMessageCCNumberBox.Text = QCOM_GeneralInfo.textMessageCCNumber;
             expertTextMessageCCNumberBox.Location = new System.Drawing.Point(expertTextMessageCCNumberLabel.Right + 2, expertTextMessageCCNumberLabel.Top - 2);
             expertTextMessageCCNumberBox.Size = expertTextMessageToNumberBox.Size;
             expertTextMessageCCNumberBox.Multiline = false;
@@ -412,7 +412,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             expertEmailMessageToAddressLabel.Size = expertTextMessageCCNumberLabel.Size;
             generalExpertGroupBox.Controls.Add(expertEmailMessageToAddressLabel);
         expertEmailMessageToAddressBox = new TextBox();
-            expertEmailMessageToAddressBox.Text = ((GeneralInfo)QCOM_GeneralInfo).emailMessageToAddress;
+            expertEmailMessageToAddressBox.Text = QCOM_GeneralInfo.emailMessageToAddress;
             expertEmailMessageToAddressBox.Location = new System.Drawing.Point(expertEmailMessageToAddressLabel.Right + 2, expertEmailMessageToAddressLabel.Top - 2);
             expertEmailMessageToAddressBox.Size = new Size(194, 20);
             expertEmailMessageToAddressBox.Multiline = false;
@@ -438,7 +438,7 @@ public partial class QCOM_GUIClass : System.Windows.Forms.Form
             expertEmailMessageCCAddressLabel.Size = expertTextMessageCCNumberLabel.Size;
             generalExpertGroupBox.Controls.Add(expertEmailMessageCCAddressLabel);
         expertEmailMessageCCAddressBox = new TextBox();
-            expertEmailMessageCCAddressBox.Text = ((GeneralInfo)QCOM_GeneralInfo).emailMessageCCAddress;
+            expertEmailMessageCCAddressBox.Text = QCOM_GeneralInfo.emailMessageCCAddress;
             expertEmailMessageCCAddressBox.Location = new System.Drawing.Point(expertEmailMessageCCAddressLabel.Right + 2, expertEmailMessageCCAddressLabel.Top - 2);
             expertEmailMessageCCAddressBox.Size = expertEmailMessageToAddressBox.Size;
             expertEmailMessageCCAddressBox.Multiline = false;

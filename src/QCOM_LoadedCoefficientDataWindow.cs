@@ -17,9 +17,9 @@ public partial class QCOM_GUIClass: Form
 	bool littleEndian = false;
 
 		moduleSerialNumberString = "QCOM_DisplayLoadedCoefficientData";
-		if((unit != null) && ((((UnitInfo)unit).flags & 1) == 1))
+		if((unit != null) && ((unit.flags & 1) == 1))
 		{
-			UnitInfo unitInfo = (UnitInfo)unit;
+			UnitInfo unitInfo = unit;
 			cFData = unitInfo.coefficientData;
 			conversionStrings = (sbyte *)Marshal.AllocHGlobal(200);
 			if((cFData != null) && (conversionStrings != null))
@@ -129,7 +129,7 @@ public partial class QCOM_GUIClass: Form
 				conversionTypeLabel.BackColor = Color.Transparent;
 
 				Label conversionLabel = new Label();
-				conversionLabel.Text = string.Format("Part Number : {0} < {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2} {8:X2} >", unitInfo.transducerPartNumber, (byte)cFData->transducer_part[0], (byte)cFData->transducer_part[1], (byte)cFData->transducer_part[2], (byte)cFData->transducer_part[3], (byte)cFData->transducer_part[4], (byte)cFData->transducer_part[5], (byte)cFData->transducer_part[6], (byte)cFData->transducer_part[7]);
+				conversionLabel.Text = string.Format("Part Number : {0} < {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} {7:X2} {8:X2} >", unitInfo.transducerPartNumber, cFData->transducer_part[0], cFData->transducer_part[1], cFData->transducer_part[2], cFData->transducer_part[3], cFData->transducer_part[4], cFData->transducer_part[5], cFData->transducer_part[6], cFData->transducer_part[7]);
 				conversionLabel.Location = new Point(dataLabel.Left, conversionTypeLabel.Bottom + 4);
 				conversionLabel.Size = new Size(420, 18);
 				conversionLabel.BackColor = Color.Transparent;
@@ -240,7 +240,7 @@ public partial class QCOM_GUIClass: Form
 				units2Label.BackColor = Color.Transparent;
 
 				UInt32 offset;
-				offset = (UInt32)(cFData->ofAlt1PresUnitsOffset);
+				offset = cFData->ofAlt1PresUnitsOffset;
 				conversionStrings[0] = (sbyte)((offset >> 4) & 0x0F);
 				conversionStrings[1] = (sbyte)(offset & 0x0F);
 				conversionStrings[2] = (sbyte)((offset >> 12) & 0x0F);
@@ -257,7 +257,7 @@ public partial class QCOM_GUIClass: Form
 				{
 					alt1PresUnits = (Single)QCOM_ReverseIntegerValue(offset);
 				}
-				offset = (UInt32)(cFData->ofAlt1TempUnitsOffset);
+				offset = cFData->ofAlt1TempUnitsOffset;
 				conversionStrings[8] = (sbyte)((offset >> 4) & 0x0F);
 				conversionStrings[9] = (sbyte)(offset & 0x0F);
 				conversionStrings[10] = (sbyte)((offset >> 12) & 0x0F);

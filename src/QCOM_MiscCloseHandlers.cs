@@ -18,7 +18,7 @@ public partial class QCOM_GUIClass : Form
         unitNumber = (UInt32)(((Button)sender).Tag);
         if ((unitNumber <= 20) && (QCOM_UnitInfoArray[(int)unitNumber] != null))
         {
-            unit = ((UnitInfo)QCOM_UnitInfoArray[(int)unitNumber]);
+            unit = QCOM_UnitInfoArray[(int)unitNumber];
             if ((unit.flags & UnitInfo.UnitInfoFlags.kUnitInfoValidBit) ==
                 UnitInfo.UnitInfoFlags.kUnitInfoValidBit)
             {

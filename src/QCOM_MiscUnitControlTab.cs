@@ -30,7 +30,7 @@ using System.Threading;
 
             if (unit != null)   // Do nothing if passed a bogus parameter
             {
-            unitInfo = (UnitInfo)unit;
+            unitInfo = unit;
 
             // Log that this method has been called
             i = unitInfo.unitNumber;
@@ -44,7 +44,7 @@ using System.Threading;
 
             // Create a GroupBox for this Unit, to hold its miscellaneous controls
             groupLocal = new GroupBox();
-            if(((i<=20) && (QCOM_UnitInfoArray[i] != null) && ((((UnitInfo)QCOM_UnitInfoArray[i]).flags & 0x00000001)==0x00000001)))
+            if(((i<=20) && (QCOM_UnitInfoArray[i] != null) && ((QCOM_UnitInfoArray[i].flags & 0x00000001)==0x00000001)))
                 {
                     if(unitInfo.transducerType == 1)
                         freqXD = digXD = true;

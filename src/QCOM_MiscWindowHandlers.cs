@@ -49,15 +49,15 @@ private void QCOM_MiscDisplayDLLFunctionsButtonClicked(System.Object sender, Sys
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
+      if ((unitInfo.flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
-          QCOM_RecordEvent(true, "Misc Display DLL Functions button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(true, "Misc Display DLL Functions button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         else
           {
-          QCOM_RecordEvent(false, "Misc Display DLL Functions button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(false, "Misc Display DLL Functions button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         QCOM_MiscDisplayDLLFunctions(unitInfo);
         return;
@@ -78,15 +78,15 @@ private void QCOM_MiscDisplayRawModuleCoeffButtonClicked(System.Object sender, S
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
+      if ((unitInfo.flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
-          QCOM_RecordEvent(true, "Misc Display Raw Module Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(true, "Misc Display Raw Module Coefficient Data button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         else
           {
-          QCOM_RecordEvent(false, "Misc Display Raw Module Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(false, "Misc Display Raw Module Coefficient Data button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         QCOM_DisplayRawCoefficientData(unitInfo, (UInt32)1);
         return;
@@ -107,15 +107,15 @@ private void QCOM_MiscDisplayRawXDCoeffButtonClicked(System.Object sender, Syste
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
+      if ((unitInfo.flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
-          QCOM_RecordEvent(true, "Misc Display Raw Transducer Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(true, "Misc Display Raw Transducer Coefficient Data button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         else
           {
-          QCOM_RecordEvent(false, "Misc Display Raw Transducer Coefficient Data button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(false, "Misc Display Raw Transducer Coefficient Data button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         QCOM_DisplayRawCoefficientData(unitInfo, (UInt32)0);
         return;
@@ -136,15 +136,15 @@ private void QCOM_MiscGetI2CDataRateButtonClicked(System.Object sender, System.E
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
+      if ((unitInfo.flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
-          QCOM_RecordEvent(true, "Misc Get I2C Data Rate button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(true, "Misc Get I2C Data Rate button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         else
           {
-          QCOM_RecordEvent(false, "Misc Get I2C Data Rate button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(false, "Misc Get I2C Data Rate button clicked for module {0}", unitInfo.moduleSerialNumber);
           }
         QCOM_MiscGetAndPostI2CDataRate(unitInfo);
         return;
@@ -200,15 +200,15 @@ private void QCOM_MiscGetSetI2CDataRateBoxClicked(System.Object sender, System.E
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((((UnitInfo)unitInfo).flags & 1u) == 1u)
+      if ((unitInfo.flags & 1u) == 1u)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
-          QCOM_RecordEvent(true, "Misc I2C Data Rate box clicked (and cleared) for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(true, "Misc I2C Data Rate box clicked (and cleared) for module {0}", unitInfo.moduleSerialNumber);
           }
         else
           {
-          QCOM_RecordEvent(false, "Misc I2C Data Rate box clicked (and cleared) for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+          QCOM_RecordEvent(false, "Misc I2C Data Rate box clicked (and cleared) for module {0}", unitInfo.moduleSerialNumber);
           }
         this.miscGetDataRateBoxArray[(int)unitNumber].Clear();
         return;

@@ -18,12 +18,12 @@ private void QCOM_MiscValidateI2CDataRateBox(Object sender,
 
     if((unitNumber <= 20) &&
        (QCOM_UnitInfoArray[unitNumber] != null) &&
-       ((((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1)){
+       ((QCOM_UnitInfoArray[unitNumber].flags & 1) == 1)){
         unitPointer = QCOM_UnitInfoArray[unitNumber];
 	if((miscGetDataRateBoxArray[unitNumber].Text != null) &&
 	   (miscGetDataRateBoxArray[unitNumber].Text.Length != 0) &&
 	   Double.TryParse(miscGetDataRateBoxArray[unitNumber].Text, out boxData)){
-	    if(boxData != ((UnitInfo)unitPointer).dataRate){
+	    if(boxData != unitPointer.dataRate){
     	        if((boxData >= 33.3) && (boxData <= 100.0)){
         	    QCOM_MiscSetAndPostI2CDataRate(unitPointer);
 		    evt.Cancel = false;
@@ -57,14 +57,14 @@ private void QCOM_MiscWriteXDMemoryButtonClicked(Object sender,
     unitNumber = Convert.ToUInt32((sender as Button).Tag);
     if((unitNumber <= 20) &&
        (QCOM_UnitInfoArray[unitNumber] != null) &&
-       ((((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1)){
+       ((QCOM_UnitInfoArray[unitNumber].flags & 1) == 1)){
         module = QCOM_UnitInfoArray[unitNumber];
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "Misc Write Transducer Coefficients button clicked for module {0}",
-			 ((UnitInfo)module).moduleSerialNumber);
+			 module.moduleSerialNumber);
 	QCOM_MiscCopyModuleMemoryToXD(module);
     }else{
 	QCOM_RecordAndModalErrorEvent("{0} called with invalid unit number {1:D}",
@@ -93,7 +93,7 @@ private void QCOM_MultipleCoefficientCloseWindow(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management window closed for module {0}",
-		((UnitInfo)QCOM_UnitInfoArray[unitNumber]).moduleSerialNumber);
+		QCOM_UnitInfoArray[unitNumber].moduleSerialNumber);
 	multipleCoefficientDataWindowArray[unitNumber].Hide();
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -134,7 +134,7 @@ private void QCOM_MultipleCoefficientClosingWindow(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management window closing for module {0}",
-		((UnitInfo)QCOM_UnitInfoArray[unitNumber]).moduleSerialNumber);
+		QCOM_UnitInfoArray[unitNumber].moduleSerialNumber);
 	multipleCoefficientDataWindowArray[unitNumber].Hide();
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -179,7 +179,7 @@ private void QCOM_MultipleCoefficientModuleClearButtonClicked(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management module {0} slot {1:D} Clear clicked",
-		((UnitInfo)unit).moduleSerialNumber, slotNumber);
+		unit.moduleSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientModuleClearSlot(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -225,7 +225,7 @@ private void QCOM_MultipleCoefficientModuleCopyButtonClicked(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management module {0} slot {1:D} Copy clicked",
-		((UnitInfo)unit).moduleSerialNumber, slotNumber);
+		unit.moduleSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientModuleCopyToTransducer(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -271,7 +271,7 @@ private void QCOM_MultipleCoefficientModuleUpdateButtonClicked(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management module {0} slot {1:D} Update clicked",
-		((UnitInfo)unit).moduleSerialNumber, slotNumber);
+		unit.moduleSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientModuleLoadSlot(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -317,7 +317,7 @@ private void QCOM_MultipleCoefficientModuleVerifyButtonClicked(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management module {0} slot {1:D} Verify clicked",
-		((UnitInfo)unit).moduleSerialNumber, slotNumber);
+		unit.moduleSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientModuleVerifySlot(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -363,7 +363,7 @@ private void QCOM_MultipleCoefficientTransducerClearButtonClicked(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management transducer {0} slot {1:D} Clear clicked",
-		((UnitInfo)unit).transducerSerialNumber, slotNumber);
+		unit.transducerSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientTransducerClearSlot(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -409,7 +409,7 @@ private void QCOM_MultipleCoefficientTransducerCopyButtonClicked(Object sender,
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management module {0} transducer {1} slot {2:D} Copy clicked",
-		((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber, slotNumber);
+		unit.moduleSerialNumber, unit.transducerSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientTransducerCopyToModule(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -455,7 +455,7 @@ private void QCOM_MultipleCoefficientTransducerUpdateButtonClicked(Object sender
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management module {0} transducer {1} slot {2:D} Update clicked",
-		((UnitInfo)unit).moduleSerialNumber, ((UnitInfo)unit).transducerSerialNumber, slotNumber);
+		unit.moduleSerialNumber, unit.transducerSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientTransducerLoadSlot(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -501,7 +501,7 @@ private void QCOM_MultipleCoefficientTransducerVerifyButtonClicked(Object sender
 			 Module1.QCOM_EventLogDetailedEnabled ||
 			 Module1.QCOM_EventLogTestEnabled,
 	    "    Multiple Coefficient Storage Management transducer {0} slot {1:D} Verify clicked",
-		((UnitInfo)unit).transducerSerialNumber, slotNumber);
+		unit.transducerSerialNumber, slotNumber);
 	QCOM_MultipleCoefficientTransducerVerifySlot(unit, slotNumber);
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -526,8 +526,8 @@ private unsafe bool QCOM_ParseAndConvertStringToUnsigned(System.String integerSt
        uint                temporaryStorage;
 
     integerCharactersParsable = UInt32.TryParse(integerString, out temporaryStorage);
-    *unsignedEquivalent       = (uint)(integerCharactersParsable ? temporaryStorage
-                                                                 : 0);
+    *unsignedEquivalent       = integerCharactersParsable ? temporaryStorage
+                                                          : 0;
     return(integerCharactersParsable);
 }	/* End of QCOM_ParseAndConvertStringToUnsigned() */
 }	/* End of class QCOM_GUIClass */

@@ -11,11 +11,11 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilResetModuleButtonClicked";
-		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
+		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
 		{
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-                        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+                        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset button clicked for module {0}", unitInfo.moduleSerialNumber);
                         QCOM_ResetUnit(unitInfo);
                 }
                 else
@@ -29,11 +29,11 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
 
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-                        moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
+                        moduleString = "module " + unitInfo.moduleSerialNumber;
                 }
 
                 QCOM_UpdateStatusLine("Resets " + moduleString);
@@ -46,15 +46,15 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilResetTransducerButtonClicked";
-		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
+		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
 		{
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
 
-			if( unitInfo != null && (((UnitInfo)unitInfo).flags & 1024) != 0 )
-                                QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset button clicked for transducer {0}", ((UnitInfo)unitInfo).transducerSerialNumber);
+			if( unitInfo != null && (unitInfo.flags & 1024) != 0 )
+                                QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset button clicked for transducer {0}", unitInfo.transducerSerialNumber);
 			else
-                                QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset Transducer button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+                                QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Reset Transducer button clicked for module {0}", unitInfo.moduleSerialNumber);
 
 			QCOM_ResetTransducer(unitInfo);
 		}
@@ -70,14 +70,14 @@ public partial class QCOM_GUIClass : Form
                 string moduleString = "this module";
                 string transducerString = "the transducer";
 
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-                        moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
+                        moduleString = "module " + unitInfo.moduleSerialNumber;
 
-			if( unitInfo != null && (((UnitInfo)unitInfo).flags & 1024) != 0 )
-                                transducerString = "transducer " + ((UnitInfo)unitInfo).transducerSerialNumber;
+			if( unitInfo != null && (unitInfo.flags & 1024) != 0 )
+                                transducerString = "transducer " + unitInfo.transducerSerialNumber;
                 }
 
                 QCOM_UpdateStatusLine("Resets " + transducerString + " attached to " + moduleString);
@@ -111,11 +111,11 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilUpdateFirmwareButtonClicked";
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-                        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Update Firmware button clicked for module {0}", ((UnitInfo)unitInfo).moduleSerialNumber);
+                        QCOM_RecordEvent(QCOM_EventLogBasicEnabled || QCOM_EventLogVerboseEnabled || QCOM_EventLogDetailedEnabled || QCOM_EventLogTestEnabled, "Update Firmware button clicked for module {0}", unitInfo.moduleSerialNumber);
                         QCOM_UpdateModuleFirmware(unitInfo);
                 }
                 else
@@ -129,11 +129,11 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
 
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (((UnitInfo)QCOM_UnitInfoArray[unitNumber]).flags & 1) == 1 )
+                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-                        moduleString = "module " + ((UnitInfo)unitInfo).moduleSerialNumber;
+                        moduleString = "module " + unitInfo.moduleSerialNumber;
                 }
 
                 QCOM_UpdateStatusLine("Updates the firmware of " + moduleString);
