@@ -36,7 +36,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_CheckForTransducerCoefficientData";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			unit.flags &= ~0x00008000u;
@@ -187,7 +187,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_DisplayRawCoefficientData";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			uint unitNumber = unit.unitNumber;
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unitNumber);
@@ -262,7 +262,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_DisplayTCCheck";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			uint unitNumber = unit.unitNumber;
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unitNumber);
@@ -331,7 +331,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_EraseCoefficientDataFromDevice";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			if (QCOM_PromptYesNoModal("Erase Coefficient Data", string.Empty, string.Empty, "Erase all four copies of the coefficient data stored in module {0} ?", unit.moduleSerialNumber))
@@ -356,7 +356,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_ExportCoefficientDataToFile";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			if ((unit.flags & 0x00008000) != 0)
@@ -388,7 +388,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_ImportCoefficientDataFromFile";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}, {2}) called", functionName, unit.unitNumber, coefficientFilePath);
 			_CoefficientDataFormat *cFData = (_CoefficientDataFormat *) Module1.malloc((uint) sizeof(_CoefficientDataFormat));
@@ -608,7 +608,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_PromptForImportCoefficientDataFromFile";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			string filePath = QCOM_PromptForCoefficientFile("Select the coefficient file to import into module " + unit.moduleSerialNumber, "Coefficient hex files (*.hex)|*.hex", unit.coefficientFilePath);
@@ -947,7 +947,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_UpdateMultipleCoefficientWindow";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			uint unitNumber = unit.unitNumber;
 			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", functionName, unitNumber);

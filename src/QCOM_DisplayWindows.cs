@@ -11,7 +11,7 @@ public partial class QCOM_GUIClass : Form
     {
         uint unitNumber = (uint)((Button)sender).Tag; string nameString = "QCOM_DisplayLoadedCoefficientDataButtonClicked";
         
-        if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null)
+        if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null)
         {
             UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
             
@@ -380,7 +380,7 @@ public partial class QCOM_GUIClass : Form
         uint unitNumber = (uint)((CheckBox)sender).Tag;
         string nameString = "QCOM_DLCountsInHexChecked";
         
-        if (unitNumber <= 20u)
+        if (unitNumber <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[unitNumber] != null)
             {
@@ -388,10 +388,10 @@ public partial class QCOM_GUIClass : Form
                 
                 UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
-                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0u, 65536u);
+                QCOM_ToggleUnitLogFlagThenSetGeneralFlag(unitInfo, 0u, QCOM_DATA_LOG_COUNTS_IN_HEX);
 
                 QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "    Log Counts in Hex {0} for module {1}", (unitInfo.dataLogFlags &
-                                                            65536u) != 0u ? "checked" : "un-checked", unitInfo.moduleSerialNumber);
+                                                            QCOM_DATA_LOG_COUNTS_IN_HEX) != 0u ? "checked" : "un-checked", unitInfo.moduleSerialNumber);
                 
                 QCOM_LogUnitUpdateCaptions(unitInfo);
                 

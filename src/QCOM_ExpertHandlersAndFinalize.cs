@@ -49,7 +49,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string functionName = "QCOM_ExpertManageMultipleCoefficientDataButtonClicked";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Manage Multiple Coefficient Data Storage button clicked for module {0}", unit.moduleSerialNumber);
@@ -80,7 +80,7 @@ public partial class QCOM_GUIClass : Form
 	private void QCOM_ExpertManageMultipleCoefficientDataButtonMouseEntered(object sender, EventArgs evt)
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			string deviceString = "module " + unit.moduleSerialNumber;
@@ -194,7 +194,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string functionName = "QCOM_ExpertTransducerPowerButtonClicked";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Transducer Power button clicked for module {0}...power {1}", unit.moduleSerialNumber, (unit.flags & 0x80000000u) != 0 ? "disabled" : "enabled");
@@ -209,7 +209,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string transducerString = "this transducer";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			if (unit != null && (unit.flags & 0x400u) != 0)
@@ -237,7 +237,7 @@ public partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = (uint) (sender as Button).Tag;
 		string functionName = "QCOM_ExportCoefficientDataFileButtonClicked";
-		if (unitNumber <= 20u && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1u) == 1u)
+		if (unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Export Coefficient Data File button clicked for module {0}", unit.moduleSerialNumber);
@@ -291,7 +291,7 @@ public partial class QCOM_GUIClass : Form
 		
 		QCOM_RecordEvent(Module1.QCOM_EventLogDetailedEnabled, "{0} called", functionName);
 		
-		if((unit != null) && ((unit.flags & 1u) == 1u))
+		if((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			switch(units)
 			{

@@ -17,7 +17,7 @@ public partial class QCOM_GUIClass: Form
 	bool littleEndian = false;
 
 		moduleSerialNumberString = "QCOM_DisplayLoadedCoefficientData";
-		if((unit != null) && ((unit.flags & 1) == 1))
+		if((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			UnitInfo unitInfo = unit;
 			cFData = unitInfo.coefficientData;

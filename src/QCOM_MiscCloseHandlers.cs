@@ -16,7 +16,7 @@ public partial class QCOM_GUIClass : Form
         string          functionName    = "QCOM_MiscCloseDisplayDLLFunctionsWindow";
         
         unitNumber = (UInt32)(((Button)sender).Tag);
-        if ((unitNumber <= 20) && (QCOM_UnitInfoArray[(int)unitNumber] != null))
+        if ((unitNumber <= QCOM_MAX_UNIT_NUM) && (QCOM_UnitInfoArray[(int)unitNumber] != null))
         {
             unit = QCOM_UnitInfoArray[(int)unitNumber];
             if ((unit.flags & UnitInfo.UnitInfoFlags.kUnitInfoValidBit) ==

@@ -419,13 +419,13 @@ public partial class QCOM_GUIClass : Form
         isValid = false;
 
         // Make sure unit no is valid and that it exists
-        if ((unitNo <= 20) && (QCOM_UnitInfoArray[unitNo] != null))
+        if ((unitNo <= QCOM_MAX_UNIT_NUM) && (QCOM_UnitInfoArray[unitNo] != null))
         {
             // If so, grab its info
             unit = QCOM_UnitInfoArray[unitNo];
 
             // Confirm that the unit is alive
-            if ((unit.flags & 0x00000001U) == 0x00000001U)
+            if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
             {
                 // Process info are in unit
                 isValid = true;
@@ -455,7 +455,7 @@ public partial class QCOM_GUIClass : Form
         {
             miscPFGeneralSoundsEnabledCheck.Checked = false;
         }
-        if ((this.QCOM_GeneralInfo.persistentLogFlags & 0x00000100U) != 0)
+        if ((this.QCOM_GeneralInfo.persistentLogFlags & QCOM_DATA_LOG_SAVE_BOTH_FORMATS) != 0)
         {
             miscPFGeneralLogBothFileFormatsCheck.Checked = true;
         }
@@ -463,7 +463,7 @@ public partial class QCOM_GUIClass : Form
         {
             miscPFGeneralLogBothFileFormatsCheck.Checked = false;
         }
-        if ((this.QCOM_GeneralInfo.persistentLogFlags & 0x00008000U) != 0)
+        if ((this.QCOM_GeneralInfo.persistentLogFlags & QCOM_DATA_LOG_DISPLAY_SUMMARY) != 0)
         {
             miscPFGeneralLogDisplayAllSummariesCheck.Checked = true;
         }
@@ -471,7 +471,7 @@ public partial class QCOM_GUIClass : Form
         {
             miscPFGeneralLogDisplayAllSummariesCheck.Checked = false;
         }
-        if ((this.QCOM_GeneralInfo.persistentLogFlags & 0x00004000U) != 0)
+        if ((this.QCOM_GeneralInfo.persistentLogFlags & QCOM_DATA_LOG_DISPLAY_WRAP) != 0)
         {
             miscPFGeneralLogDisplayAllWrappedCheck.Checked = true;
         }
@@ -479,7 +479,7 @@ public partial class QCOM_GUIClass : Form
         {
             miscPFGeneralLogDisplayAllWrappedCheck.Checked = false;
         }
-        if ((this.QCOM_GeneralInfo.persistentLogFlags & 0x00001000U) != 0)
+        if ((this.QCOM_GeneralInfo.persistentLogFlags & QCOM_DATA_LOG_PREPEND_NUMBERS) != 0)
         {
             miscPFGeneralLogPrependEntryNumbersCheck.Checked = true;
         }
@@ -487,7 +487,7 @@ public partial class QCOM_GUIClass : Form
         {
             miscPFGeneralLogPrependEntryNumbersCheck.Checked = false;
         }
-        if ((this.QCOM_GeneralInfo.persistentLogFlags & 0x00100000U) != 0)
+        if ((this.QCOM_GeneralInfo.persistentLogFlags & QCOM_DATA_LOG_SAVE_IMMEDIATELY) != 0)
         {
             miscPFGeneralLogDataSaveImmediatelyCheck.Checked = true;
         }
@@ -511,7 +511,7 @@ public partial class QCOM_GUIClass : Form
         {
             miscPFUnitHexCountsCheck.Checked = false;
         }
-        if ((this.QCOM_GeneralInfo.persistentUnitLogFlags & 0x00100000U) != 0)
+        if ((this.QCOM_GeneralInfo.persistentUnitLogFlags & QCOM_DATA_LOG_SAVE_IMMEDIATELY) != 0)
         {
             miscPFUnitLogDataSaveImmediatelyCheck.Checked = true;
         }

@@ -78,7 +78,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		for (uint unitNumber = 0; unitNumber < Module1.QCOM_CurrentNumberOfUnits; unitNumber++)
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
-			if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+			if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 			{
 				unit.flags = sending ? (unit.flags & ~0x20000000u) : (unit.flags | 0x20000000);
 				expertSendTransducerReadingsCheckArray[unitNumber].Checked = !sending;
@@ -93,7 +93,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		uint unitNumber = (uint) (sender as CheckBox).Tag;
 		string functionName = "QCOM_ExpertSendUnitTransducerReadingsChecked";
 
-		if ((unitNumber <= 20) && (QCOM_UnitInfoArray[unitNumber] != null) && ((QCOM_UnitInfoArray[unitNumber].flags & 0x00000001) == 0x00000001))
+		if ((unitNumber <= QCOM_MAX_UNIT_NUM) && (QCOM_UnitInfoArray[unitNumber] != null) && ((QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			UnitInfo unit = QCOM_UnitInfoArray[unitNumber];
 			unit.flags ^= 0x20000000;
@@ -114,7 +114,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		string functionName = "QCOM_GetTransducerPowerState";
 		uint powerState;
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			uint status = Module1.QD_GetTransducerPowerState(unit.unitHandle, out powerState);
@@ -158,7 +158,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_MiscCopyModuleMemoryToXD";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			if (QCOM_QueryEnableTransducerPower(unit))
@@ -189,7 +189,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		double dataRate;
 		int[] firmwareID = new int[4], chipID = new int[4];
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			void Result(string libraryFunction, uint status, string answer)
@@ -253,7 +253,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		string functionName = "QCOM_MiscGetAndPostI2CDataRate";
 		double dataRate;
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			uint status = Module1.QD_GetI2CDataRate(unit.unitHandle, out dataRate);
@@ -390,27 +390,27 @@ public unsafe partial class QCOM_GUIClass : Form
 
 	private void QCOM_MiscPFGeneralLogBothFileFormatsChecked(object sender, EventArgs evt)
 	{
-		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, 0x00000100, "Log Both File Formats");
+		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, QCOM_DATA_LOG_SAVE_BOTH_FORMATS, "Log Both File Formats");
 	}
 
 	private void QCOM_MiscPFGeneralLogDataSaveImmediatelyChecked(object sender, EventArgs evt)
 	{
-		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, 0x00100000, "Log Data Save Immediately");
+		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, QCOM_DATA_LOG_SAVE_IMMEDIATELY, "Log Data Save Immediately");
 	}
 
 	private void QCOM_MiscPFGeneralLogDisplayAllSummariesChecked(object sender, EventArgs evt)
 	{
-		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, 0x00008000, "Log Display All Summaries");
+		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, QCOM_DATA_LOG_DISPLAY_SUMMARY, "Log Display All Summaries");
 	}
 
 	private void QCOM_MiscPFGeneralLogDisplayAllWrappedChecked(object sender, EventArgs evt)
 	{
-		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, 0x00004000, "Log Display All Wrapped");
+		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, QCOM_DATA_LOG_DISPLAY_WRAP, "Log Display All Wrapped");
 	}
 
 	private void QCOM_MiscPFGeneralLogPrependEntryNumbersChecked(object sender, EventArgs evt)
 	{
-		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, 0x00001000, "Log Prepend Entry Numbers");
+		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentLogFlags, QCOM_DATA_LOG_PREPEND_NUMBERS, "Log Prepend Entry Numbers");
 	}
 
 	private void QCOM_MiscPFGeneralSoundsEnabledChecked(object sender, EventArgs evt)
@@ -462,7 +462,7 @@ public unsafe partial class QCOM_GUIClass : Form
 
 	private void QCOM_MiscPFUnitLogDataSaveImmediatelyChecked(object sender, EventArgs evt)
 	{
-		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentUnitLogFlags, 0x00100000, "Unit Log Data Save Immediately");
+		QCOM_MiscPFToggle(ref QCOM_GeneralInfo.persistentUnitLogFlags, QCOM_DATA_LOG_SAVE_IMMEDIATELY, "Unit Log Data Save Immediately");
 	}
 
 	private void QCOM_MiscPFUnitSendXDReadingsChecked(object sender, EventArgs evt)
@@ -622,7 +622,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_MiscSetAndPostI2CDataRate";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			double dataRate = Convert.ToDouble(miscGetDataRateBoxArray[unit.unitNumber].Text);
@@ -708,7 +708,7 @@ public unsafe partial class QCOM_GUIClass : Form
 		string serialNumber, partNumber;
 		uint transducerType;
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			if (unit.transducerType == 1)
@@ -737,7 +737,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		uint unitNumber = Convert.ToUInt32((sender as Control).Tag);
 
-		if ((unitNumber <= 20) && (QCOM_UnitInfoArray[unitNumber] != null) && ((QCOM_UnitInfoArray[unitNumber].flags & 0x00000001) == 0x00000001))
+		if ((unitNumber <= QCOM_MAX_UNIT_NUM) && (QCOM_UnitInfoArray[unitNumber] != null) && ((QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled,
 				"Misc {0} button clicked for module {1}", controlName, QCOM_UnitInfoArray[unitNumber].moduleSerialNumber);
@@ -750,7 +750,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	//	firmware mode 1 is the boot loader, 0 the application; the unit flag 0x00200000 marks boot loader mode
 	private void QCOM_MiscSetFirmwareMode(UnitInfo unit, uint mode, string functionName)
 	{
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			uint status = Module1.QD_SetFirmwareMode(unit.unitHandle, mode);
@@ -946,7 +946,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_ResetTransducer";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			if (QCOM_QueryEnableTransducerPower(unit))
@@ -979,7 +979,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_ToggleTransducerPowerState";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			uint status = Module1.QD_SetTransducerPowerState(unit.unitHandle, ((unit.flags & 0x80000000) != 0) ? 0u : 1u);
@@ -1000,7 +1000,7 @@ public unsafe partial class QCOM_GUIClass : Form
 	{
 		string functionName = "QCOM_UpdateModuleFirmware";
 
-		if ((unit != null) && ((unit.flags & 0x00000001) == 0x00000001))
+		if ((unit != null) && ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS))
 		{
 			QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "{0}({1:D}) called", functionName, unit.unitNumber);
 			if (QCOM_QueryStopSampling("The module firmware cannot be updated while transducers are being sampled.") == false)

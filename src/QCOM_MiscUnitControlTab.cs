@@ -44,7 +44,7 @@ using System.Threading;
 
             // Create a GroupBox for this Unit, to hold its miscellaneous controls
             groupLocal = new GroupBox();
-            if(((i<=20) && (QCOM_UnitInfoArray[i] != null) && ((QCOM_UnitInfoArray[i].flags & 0x00000001)==0x00000001)))
+            if(((i<=QCOM_MAX_UNIT_NUM) && (QCOM_UnitInfoArray[i] != null) && ((QCOM_UnitInfoArray[i].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)))
                 {
                     if(unitInfo.transducerType == 1)
                         freqXD = digXD = true;

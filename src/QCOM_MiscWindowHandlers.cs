@@ -44,12 +44,12 @@ private void QCOM_MiscDisplayDLLFunctionsButtonClicked(System.Object sender, Sys
   UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscDisplayDLLFunctionsButtonClicked";
 
-  if (unitNumber <= 20)
+  if (unitNumber <= QCOM_MAX_UNIT_NUM)
     {
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((unitInfo.flags & 1u) == 1u)
+      if ((unitInfo.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
@@ -73,12 +73,12 @@ private void QCOM_MiscDisplayRawModuleCoeffButtonClicked(System.Object sender, S
   UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscDisplayRawModuleCoeffButtonClicked";
 
-  if (unitNumber <= 20)
+  if (unitNumber <= QCOM_MAX_UNIT_NUM)
     {
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((unitInfo.flags & 1u) == 1u)
+      if ((unitInfo.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
@@ -102,12 +102,12 @@ private void QCOM_MiscDisplayRawXDCoeffButtonClicked(System.Object sender, Syste
   UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscDisplayRawXDCoeffButtonClicked";
 
-  if (unitNumber <= 20)
+  if (unitNumber <= QCOM_MAX_UNIT_NUM)
     {
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((unitInfo.flags & 1u) == 1u)
+      if ((unitInfo.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
@@ -131,12 +131,12 @@ private void QCOM_MiscGetI2CDataRateButtonClicked(System.Object sender, System.E
   UInt32 unitNumber = (UInt32)((Button)sender).Tag;
   string funcName = "QCOM_MiscGetI2CDataRateButtonClicked";
 
-  if (unitNumber <= 20)
+  if (unitNumber <= QCOM_MAX_UNIT_NUM)
     {
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((unitInfo.flags & 1u) == 1u)
+      if ((unitInfo.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {
@@ -195,12 +195,12 @@ private void QCOM_MiscGetSetI2CDataRateBoxClicked(System.Object sender, System.E
   UInt32 unitNumber = (UInt32)((TextBox)sender).Tag;
   string funcName = "QCOM_MiscGetSetI2CDataRateBoxClicked";
 
-  if (unitNumber <= 20)
+  if (unitNumber <= QCOM_MAX_UNIT_NUM)
     {
     if (QCOM_UnitInfoArray[(int)unitNumber] != null)
       {
       var unitInfo = QCOM_UnitInfoArray[(int)unitNumber];
-      if ((unitInfo.flags & 1u) == 1u)
+      if ((unitInfo.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
         if (Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled)
           {

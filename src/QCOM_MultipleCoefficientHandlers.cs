@@ -16,9 +16,9 @@ private void QCOM_MiscValidateI2CDataRateBox(Object sender,
     sourceName = "QCOM_MiscValidateI2CDataRateBox";
     unitNumber = Convert.ToUInt32((sender as TextBox).Tag);
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null) &&
-       ((QCOM_UnitInfoArray[unitNumber].flags & 1) == 1)){
+       ((QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)){
         unitPointer = QCOM_UnitInfoArray[unitNumber];
 	if((miscGetDataRateBoxArray[unitNumber].Text != null) &&
 	   (miscGetDataRateBoxArray[unitNumber].Text.Length != 0) &&
@@ -55,9 +55,9 @@ private void QCOM_MiscWriteXDMemoryButtonClicked(Object sender,
 
     sourceName = "QCOM_MiscWriteXDMemoryButtonClicked";
     unitNumber = Convert.ToUInt32((sender as Button).Tag);
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null) &&
-       ((QCOM_UnitInfoArray[unitNumber].flags & 1) == 1)){
+       ((QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)){
         module = QCOM_UnitInfoArray[unitNumber];
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -80,7 +80,7 @@ private void QCOM_MultipleCoefficientCloseWindow(Object sender,
     unitNumber = Convert.ToUInt32((sender as Button).Tag);
 
     sourceName = "QCOM_MultipleCoefficientCloseWindow";
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -121,7 +121,7 @@ private void QCOM_MultipleCoefficientClosingWindow(Object sender,
     closeEvent.Cancel = true;
 
     sourceName = "QCOM_MultipleCoefficientClosingWindow";
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -165,7 +165,7 @@ private void QCOM_MultipleCoefficientModuleClearButtonClicked(Object sender,
     sourceName = "QCOM_MultipleCoefficientModuleClearButtonClicked";
     unitNumber &= 0xFF;
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -211,7 +211,7 @@ private void QCOM_MultipleCoefficientModuleCopyButtonClicked(Object sender,
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -257,7 +257,7 @@ private void QCOM_MultipleCoefficientModuleUpdateButtonClicked(Object sender,
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -303,7 +303,7 @@ private void QCOM_MultipleCoefficientModuleVerifyButtonClicked(Object sender,
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -349,7 +349,7 @@ private void QCOM_MultipleCoefficientTransducerClearButtonClicked(Object sender,
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -395,7 +395,7 @@ private void QCOM_MultipleCoefficientTransducerCopyButtonClicked(Object sender,
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -441,7 +441,7 @@ private void QCOM_MultipleCoefficientTransducerUpdateButtonClicked(Object sender
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||
@@ -487,7 +487,7 @@ private void QCOM_MultipleCoefficientTransducerVerifyButtonClicked(Object sender
     unitNumber &= 0xFF;
 
 
-    if((unitNumber <= 20) &&
+    if((unitNumber <= QCOM_MAX_UNIT_NUM) &&
        (QCOM_UnitInfoArray[unitNumber] != null)){
 	QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled   ||
 			 Module1.QCOM_EventLogVerboseEnabled ||

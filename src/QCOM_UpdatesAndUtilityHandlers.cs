@@ -230,7 +230,7 @@ public partial class QCOM_GUIClass : Form
             var QCOM_Unit = unit.unitNumber;
 
             // Continue only if this unit is actually connected
-            if ((unit.flags & 0x00000001u) == 0x00000001u)
+            if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
             {
 
                 // Update the firmware version for this unit
@@ -253,7 +253,7 @@ public partial class QCOM_GUIClass : Form
         uint QCOM_Unit;
 
         // Continue only if the unit object is valid
-        if (unit is object && (unit.flags & 0x00000001u) == 0x00000001u)
+        if (unit is object && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
             QCOM_Unit = unit.unitNumber;
             QCOM_RecordEvent(Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled, "{0}({1:D}) called", kFunctionName, QCOM_Unit);
@@ -389,7 +389,7 @@ public partial class QCOM_GUIClass : Form
         double QCOM_TemperatureFrequency;
 
         // Continue only if the unit object is valid
-        if (unit is object && (unit.flags & 0x00000001u) == 0x00000001u)
+        if (unit is object && (unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
         {
             QCOM_Unit = unit.unitNumber;
 
@@ -423,8 +423,8 @@ public partial class QCOM_GUIClass : Form
 
             // Update the graphing display as needed
             QCOM_GraphingUpdateDisplayWindow(unit);
-            QCOM_PressureFrequency = unit.pressureCount * 1.6763806343078613E-3d;
-            QCOM_TemperatureFrequency = unit.temperatureCount * 1.6763806343078613E-3d;
+            QCOM_PressureFrequency = unit.pressureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC;
+            QCOM_TemperatureFrequency = unit.temperatureCount * QCOM_TIMEBASE_PERIOD_FOR_CALC;
             readoutPressureFrequencyBoxArray[(int)QCOM_Unit].Text = string.Format("{0:F3}", QCOM_PressureFrequency);
             readoutTemperatureFrequencyBoxArray[(int)QCOM_Unit].Text = string.Format("{0:F3}", QCOM_TemperatureFrequency);
             readoutVoltageBoxArray[(int)QCOM_Unit].Text = string.Format("{0:F2}", unit.transducerVoltage);
@@ -538,12 +538,12 @@ public partial class QCOM_GUIClass : Form
         uint QCOM_Unit = (uint)((Button)sender).Tag;
         UnitInfo unit;
         string QCOM_TransducerString = "this transducer";
-        if (QCOM_Unit <= 20u)
+        if (QCOM_Unit <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((unit.flags & 0x00000001u) == 0x00000001u)
+                if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     QCOM_TransducerString = "transducer " + unit.transducerSerialNumber;
                 }
@@ -560,12 +560,12 @@ public partial class QCOM_GUIClass : Form
 
         // Validate the input
 
-        if (QCOM_Unit <= 20u)
+        if (QCOM_Unit <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((unit.flags & 0x00000001u) == 0x00000001u)
+                if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Coefficient Check button clicked for module {0}", unit.moduleSerialNumber);
                     QCOM_DisplayTCCheck(unit);
@@ -584,12 +584,12 @@ public partial class QCOM_GUIClass : Form
         UnitInfo unit;
         string QCOM_ModuleString = "this module";
         string QCOM_TransducerString = "the transducer";
-        if (QCOM_Unit <= 20u)
+        if (QCOM_Unit <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((unit.flags & 0x00000001u) == 0x00000001u)
+                if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     QCOM_ModuleString = "module " + unit.moduleSerialNumber;
                     if (unit is object && (unit.flags & 0x00000400u) != 0u)
@@ -622,12 +622,12 @@ public partial class QCOM_GUIClass : Form
         uint QCOM_Unit = (uint)((Button)sender).Tag;
         UnitInfo unit;
         string QCOM_Transducer = "this transducer";
-        if (QCOM_Unit <= 20u)
+        if (QCOM_Unit <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((unit.flags & 0x00000001u) == 0x00000001u)
+                if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     QCOM_Transducer = "transducer " + unit.transducerSerialNumber;
                 }
@@ -644,12 +644,12 @@ public partial class QCOM_GUIClass : Form
 
         // Validate the input
 
-        if (QCOM_Unit <= 20u)
+        if (QCOM_Unit <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((unit.flags & 0x00000001u) == 0x00000001u)
+                if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     QCOM_RecordEvent(Module1.QCOM_EventLogBasicEnabled || Module1.QCOM_EventLogVerboseEnabled || Module1.QCOM_EventLogDetailedEnabled || Module1.QCOM_EventLogTestEnabled, "Import Coefficient Data button clicked for module {0}", unit.moduleSerialNumber);
                     QCOM_PromptForImportCoefficientDataFromFile(unit);
@@ -667,12 +667,12 @@ public partial class QCOM_GUIClass : Form
         uint QCOM_Unit = (uint)((Button)sender).Tag;
         UnitInfo unit;
         string QCOM_ModuleString = "this module";
-        if (QCOM_Unit <= 20u)
+        if (QCOM_Unit <= QCOM_MAX_UNIT_NUM)
         {
             if (QCOM_UnitInfoArray[(int)QCOM_Unit] is object)
             {
                 unit = QCOM_UnitInfoArray[(int)QCOM_Unit];
-                if ((unit.flags & 0x00000001u) == 0x00000001u)
+                if ((unit.flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS)
                 {
                     QCOM_ModuleString = "module " + unit.moduleSerialNumber;
                 }

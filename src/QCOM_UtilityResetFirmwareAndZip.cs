@@ -11,7 +11,7 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilResetModuleButtonClicked";
-		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
+		if( unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS )
 		{
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
@@ -29,7 +29,7 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
 
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
+                if( unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
@@ -46,7 +46,7 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilResetTransducerButtonClicked";
-		if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
+		if( unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS )
 		{
 			UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
@@ -70,7 +70,7 @@ public partial class QCOM_GUIClass : Form
                 string moduleString = "this module";
                 string transducerString = "the transducer";
 
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
+                if( unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
@@ -111,7 +111,7 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
 
                 string method = "QCOM_UtilUpdateFirmwareButtonClicked";
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
+                if( unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 
@@ -129,7 +129,7 @@ public partial class QCOM_GUIClass : Form
                 uint unitNumber = (uint)((Button)sender).Tag;
                 string moduleString = "this module";
 
-                if( unitNumber <= 20 && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & 1) == 1 )
+                if( unitNumber <= QCOM_MAX_UNIT_NUM && QCOM_UnitInfoArray[unitNumber] != null && (QCOM_UnitInfoArray[unitNumber].flags & QCOM_UNIT_EXISTS) == QCOM_UNIT_EXISTS )
                 {
                         UnitInfo unitInfo = QCOM_UnitInfoArray[unitNumber];
 

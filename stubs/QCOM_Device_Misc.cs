@@ -174,12 +174,12 @@ public static unsafe partial class Module1
 		if (transducer && !module.TransducerHasMemory())
 			return QD_ERROR_TRANSDUCER_UNAVAILABLE;
 		byte[] memory = transducer ? module.transducerMemory : module.moduleMemory;
-		if ((page + 1) * 256 > memory.Length)
+		if ((page + 1) * QD_MEMORY_PAGE_SIZE > memory.Length)
 			return QD_ERROR_INVALID_PARAMETER;
 		if (write)
-			Array.Copy(data, 0, memory, page * 256, 256);
+			Array.Copy(data, 0, memory, page * QD_MEMORY_PAGE_SIZE, QD_MEMORY_PAGE_SIZE);
 		else
-			Array.Copy(memory, page * 256, data, 0, 256);
+			Array.Copy(memory, page * QD_MEMORY_PAGE_SIZE, data, 0, QD_MEMORY_PAGE_SIZE);
 		return QD_SUCCESS;
 	}
 
